@@ -1,0 +1,132 @@
+// Stand-in for NGUI's controls and layout (UIButton, UIToggle, UISlider, UIScrollView, UIDragScrollView,
+// SpringPanel, UIGrid, UIRoot, NGUITools): they keep their state; a disabled button turns a touch away.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIButtonColor : MonoBehaviour
+{
+	public enum State { Normal, Hover, Pressed, Disabled }
+
+	public State state { get; set; }
+
+	public void SetState(State state, bool instant) { this.state = state; }
+}
+
+public class UIButton : UIButtonColor, IClickGate
+{
+	public bool Blocks { get { return !enabled; } }
+}
+
+// A check box; toggles sharing a group number other than 0 are radio buttons: one on turns the others off.
+public class UIToggle : MonoBehaviour
+{
+	static readonly List<UIToggle> s_Enabled = new List<UIToggle>();
+
+	public static UIToggle current;
+
+	public int group;
+	public bool optionCanBeNone;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	bool m_Value;
+
+	public bool value
+	{
+		get { return m_Value; }
+		set { if (group == 0 || value || optionCanBeNone) Set(value); }
+	}
+
+	public void Set(bool state)
+	{
+		if (m_Value == state) return;
+		if (state && group != 0)
+			foreach (UIToggle t in s_Enabled.ToArray())
+				if (t != this && t.group == group && t.isActiveAndEnabled) t.Set(false);
+		m_Value = state;
+		UIToggle before = current;
+		current = this;
+		try { EventDelegate.Execute(onChange); }
+		finally { current = before; }
+	}
+
+	void OnEnable()
+	{
+		s_Enabled.RemoveAll(t => t.gameObject == null);
+		if (!s_Enabled.Contains(this)) s_Enabled.Add(this);
+	}
+	void OnDisable() { s_Enabled.Remove(this); }
+	void OnClick() { if (enabled) value = !value; }
+}
+
+public class UISlider : MonoBehaviour
+{
+	float m_Value;
+
+	public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
+}
+
+public class UIScrollView : MonoBehaviour { }
+
+public class UIDragScrollView : MonoBehaviour
+{
+	public UIScrollView scrollView;
+}
+
+// Springs a scroll view to a position; here it arrives at once.
+public class SpringPanel : MonoBehaviour
+{
+	public Vector3 target;
+	public float strength = 10f;
+
+	public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
+	{
+		SpringPanel sp = go.GetComponent<SpringPanel>();
+		if (sp == null) sp = go.AddComponent<SpringPanel>();
+		sp.target = pos;
+		sp.strength = strength;
+		go.transform.localPosition = pos;
+		return sp;
+	}
+}
+
+// Lays its children out in cells, left to right, wrapping after maxPerLine (0: one row), when asked.
+public class UIGrid : MonoBehaviour
+{
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+	public int maxPerLine;
+
+	public void Reposition()
+	{
+		int i = 0;
+		foreach (Transform child in transform)
+		{
+			int x = maxPerLine > 0 ? i % maxPerLine : i, y = maxPerLine > 0 ? i / maxPerLine : 0;
+			child.localPosition = new Vector3(cellWidth * x, -cellHeight * y, child.localPosition.z);
+			i++;
+		}
+	}
+}
+
+public class UIRoot : MonoBehaviour
+{
+	public int manualHeight = 720;
+
+	public int activeHeight { get { return manualHeight; } }
+}
+
+public static class NGUITools
+{
+	// The nearest T on the object or its parents. Every NGUI widget sits under a UIRoot: when the scene was
+	// built without one, the root object gets it (the scripts use the answer without a check).
+	public static T FindInParents<T>(GameObject go) where T : Component
+	{
+		if (go == null) return null;
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			T[] found = t.gameObject.GetComponents<T>();
+			if (found.Length > 0) return found[0];
+		}
+		return typeof(T) == typeof(UIRoot) ? go.transform.root.gameObject.AddComponent<T>() : null;
+	}
+}

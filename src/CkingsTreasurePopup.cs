@@ -139,7 +139,7 @@ public class CkingsTreasurePopup : CPopupBase
     public void SuperPotionCallback(bool result)
     {
         Hide();
-        if (CMapManager.m_Type != CMapManager.eType.WORLD)
+        if (CMapManager.m_Type != CMapManager.eMode.MEUN)
         {
             Vector2 pos = new Vector2(CStaticValues.m_Hero.CurPos.x + 300, CStaticValues.m_Hero.CurPos.y);
 

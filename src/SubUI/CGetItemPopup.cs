@@ -49,7 +49,7 @@ public class CGetItemPopup : MonoBehaviour
 	public void Show(CHeroInfo.eGears type, string name, int costume, int grade)
 	{
 		//아이템 획득전시에만 전설 카운트 계산
-		if(CMapManager.m_Type != CMapManager.MapType.Ready)
+		if(CMapManager.m_Type != CMapManager.eMode.MEUN)
 		{
 			CGameData.Instance.m_GainGearCnt++;
 		}

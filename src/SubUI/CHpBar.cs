@@ -78,7 +78,7 @@ public class CHpBar : MonoBehaviour
 	void Start () 
 	{
 		//초기 위치
-		if(CMapManager.m_Type == CMapManager.MapType.Ready)
+		if(CMapManager.m_Type == CMapManager.eMode.MEUN)
 		{
 			m_CurPos.y = m_BackObject.transform.localPosition.y-15f;
 		}

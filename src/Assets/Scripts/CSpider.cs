@@ -193,7 +193,7 @@ public class CSpider : MonoBehaviour
         }
         
         string msg = string.Empty;
-        if (type == CkingsTreasurePopup.eTreasure.COIN)
+        if (type == CkingsTreasurePopup.eTreasure.GOLD)
         {
             msg = amount.ToString() + "골드를 획득 하였습니다";
             if (!CGameData.Instance.m_bIsKorean)

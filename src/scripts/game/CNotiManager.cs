@@ -4,6 +4,8 @@ using Area730.Notifications;
 
 public class CNotiManager
 {
+	public enum eType { GHOST_MODE = 2 }
+
     // hour, min, sec
     // 타이틀, 내용, 티커
 	public static void AddNoti(int id, string title, string body, string ticker, int hour, int min, int sec)

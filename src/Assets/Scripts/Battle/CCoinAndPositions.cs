@@ -166,7 +166,7 @@ public class CCoinAndPositions : MonoBehaviour {
 		m_bIsBounding = false;
 		m_Speed = 0.0f;
 
-		if(CMapManager.m_Type == CMapManager.MapType.E_RUN)
+		if(CMapManager.m_Type == CMapManager.eMode.RUNMODE)
 		{
 			m_bIsGoToHero = true;
 		}

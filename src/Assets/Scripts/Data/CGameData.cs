@@ -8,7 +8,7 @@ public class CGameData
 
     public const int MAPCNTEACHTHEME = 2;
 
-    public static void AddString<T>(ref string fp, T Value, bool bIsAddComma)
+    public static void AddString<T>(ref string fp, T Value, bool bIsAddComma = true)
     {
         fp += Value.ToString();
         if (bIsAddComma) fp += ",";
@@ -513,15 +513,15 @@ public class CGameData
 
         if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.STAMINARECOVERY] >= 60) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQJQ");
 
-        if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.ATTACK] >= 10) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQDA");
-        if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.ATTACK] >= 100) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQDQ");
-        if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.ATTACK] >= 1000) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQDg");
-        if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.ATTACK] >= 3000) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQJA");
+        if (CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK] >= 10) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQDA");
+        if (CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK] >= 100) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQDQ");
+        if (CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK] >= 1000) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQDg");
+        if (CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK] >= 3000) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQJA");
 
-        if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.DEFENCE] >= 10) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQKQ");
-        if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.DEFENCE] >= 100) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQKg");
-        if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.DEFENCE] >= 1000) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQKw");
-        if (CHeroInfo.Instance.m_SkillLevels[(int)ESkill.DEFENCE] >= 3000) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQLA");
+        if (CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.DEFENCE] >= 10) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQKQ");
+        if (CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.DEFENCE] >= 100) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQKg");
+        if (CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.DEFENCE] >= 1000) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQKw");
+        if (CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.DEFENCE] >= 3000) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQLA");
 
         if (CHeroInfo.Instance.m_ArtiList.Count > 9) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQMQ");
         if (CHeroInfo.Instance.m_ArtiList.Count >= 20) CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQMg");
@@ -676,10 +676,10 @@ public class CGameData
     {
         CHeroInfo.Instance.m_ArtiList.Clear();
 
-        CHeroInfo.Instance.m_SkillLevels[(int)ESkill.ATTACK] = 4000;
-        CHeroInfo.Instance.m_SkillLevels[(int)ESkill.DEFENCE] = 2000000;
+        CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK] = 4000;
+        CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.DEFENCE] = 2000000;
         CHeroInfo.Instance.m_SkillLevels[(int)ESkill.STAMINA] = 10000;
-        CHeroInfo.Instance.m_SkillLevels[(int)ESkill.CRITICAL] = 3000;
+        CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.CRITICAL] = 3000;
 
         CHeroInfo.Instance.m_SkillLevels[(int)ESkill.BUFFKILLER] = 50;
         CHeroInfo.Instance.m_SkillLevels[(int)ESkill.METEO] = 50;

@@ -183,7 +183,7 @@ public class CEffectManager : MonoBehaviour {
         }
     }
 
-    public CHeroParticle CreateSleepEffect(Transform parent, CDelegate.VoidNoneArg callback)
+    public CHeroParticle CreateSleepEffect(Transform parent, CDelegate.VoidNoneArg callback = null)
     {
         CHeroParticle ret = m_SleepList[m_CurSleepNumber];
         ret.transform.SetParent(parent);
@@ -199,7 +199,7 @@ public class CEffectManager : MonoBehaviour {
         return ret;
     }
 
-    public CHeroParticle CreateStunEffect(Transform parent, CDelegate.VoidNoneArg callback)
+    public CHeroParticle CreateStunEffect(Transform parent, CDelegate.VoidNoneArg callback = null)
     {
         CHeroParticle ret = m_StunList[m_CurStunNumber];
         ret.transform.SetParent(parent);

@@ -88,7 +88,7 @@ public class CResurrectionPage : CCostumePage
 		
 		if( CGameData.Instance.m_bIsKorean == true )
 		{
-			CStaticValues.m_PopManager[(int)CPopupManager.ePopup.NORMAL].Show( CNormalPopup.eType.OK_CANCEL,
+			CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show( CNormalPopup.eType.OK_CANCEL,
 				                                      						   "환생을 하면 챕터와 골드와 스킬이 초기화 됩니다.\n\r" +
 			                                      							   "환생하시겠습니까?\n\r"+
 			                                      							   "획득 예상 포인트 " + resurrentionpoint , 
@@ -96,7 +96,7 @@ public class CResurrectionPage : CCostumePage
 		}
 		else
 		{
-			CStaticValues.m_PopManager[(int)CPopupManager.ePopup.NORMAL].Show( CNormalPopup.eType.OK_CANCEL,
+			CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show( CNormalPopup.eType.OK_CANCEL,
 				                                      						   "If reincarnation is skill and gold and chapters are reset.\n\r" +
 				                                      						   "Would you like to raincarnation?\n\r"+
 				                                      						   "Acquisition Expected Points "  + resurrentionpoint , 

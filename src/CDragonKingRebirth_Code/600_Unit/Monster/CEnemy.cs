@@ -76,7 +76,7 @@ public class CEnemy : CObjBase
 
     protected virtual void Die(int speed)
     {
-        if(CMapManager.m_Type != CMapManager.eMode.NORMAL)
+        if(CMapManager.m_Type != CMapManager.eMode.MEUN)
             CGameData.Instance.m_TotalKillMobCnt += 1;
         
         CGameData.Instance.m_KillMobCnt += 1;
@@ -94,7 +94,7 @@ public class CEnemy : CObjBase
         if (CMapManager.m_Type != CMapManager.eMode.RUNMODE)
             CreateItemAtDie(speed);
 
-        if (CMapManager.m_Type != CMapManager.eMode.NORMAL)
+        if (CMapManager.m_Type != CMapManager.eMode.MEUN)
         {
             if (m_HeroKillme.Action == eAction.DIE)
                 return;
@@ -328,7 +328,7 @@ public class CEnemy : CObjBase
         m_bIsDamaged = true;
         m_DamageCalTime = 0;
 
-        if (CMapManager.m_Type == CMapManager.eMode.NORMAL)
+        if (CMapManager.m_Type == CMapManager.eMode.MEUN)
             m_Speed = speed * Random.Range(0.7f, 1.1f);
         else
             m_Speed = speed * Random.Range(1.3f, 1.6f);
@@ -641,7 +641,7 @@ public class CEnemy : CObjBase
         if (HP <= 0)
             return;
 
-        if (CMapManager.m_Type == CMapManager.eMode.NORMAL)
+        if (CMapManager.m_Type == CMapManager.eMode.MEUN)
             return;
 
         int randomValue = Random.Range(0, 100);

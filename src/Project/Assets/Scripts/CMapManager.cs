@@ -21,6 +21,7 @@ public class CMapManager : MonoBehaviour
 		RAIDMODE,
 		BOSSMODE,
 		RUNMODE,
+		TUTORIAL,
 		MAX
 	};
 

@@ -40,11 +40,11 @@ public class CClearPopupEX : CClearPopup
 
         if (CGameData.Instance.m_bIsKorean)
 		{
-			CNotiManager.AddNoti( CNotiManager.eType.GHOST_MODE, "진격의용사", "고스트모드오픈!!" ,"용사님!!", 2, 0, 0 );
+			CNotiManager.AddNoti( (int)CNotiManager.eType.GHOST_MODE, "진격의용사", "고스트모드오픈!!" ,"용사님!!", 2, 0, 0 );
 		}
 		else
 		{
-			CNotiManager.AddNoti( CNotiManager.eType.GHOST_MODE, "The Lancer Attack", "GhostMode Open!! " ,"Hurry!!", 2, 0, 0 );
+			CNotiManager.AddNoti( (int)CNotiManager.eType.GHOST_MODE, "The Lancer Attack", "GhostMode Open!! " ,"Hurry!!", 2, 0, 0 );
 		}
         CGameData.Instance.PlusGoods();
 	}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// What an animation's attack box touched, handed to CObjBase.ColliderEnterTrigger.
+public class CDamagedObjAndEffType
+{
+	public Component Data;
+}

@@ -1,0 +1,44 @@
+// The start's frame loop and typed commands, shared by the console program and the tests.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public static class GameStart
+{
+	public static void Init(string dataPath, int seed)
+	{
+		Engine.Reset(dataPath, seed);
+		Scenes.Register();
+	}
+
+	// One typed command: frames N, click NAME [METHOD], press NAME, release NAME, key escape, axis X, screen,
+	// scene, quit.
+	public static void Command(string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return;
+		switch (w[0])
+		{
+			case "frames": Engine.Frames(w.Length > 1 ? int.Parse(w[1]) : 1); break;
+			case "click": Touch(w, Engine.Click(Arg(w, 1), w.Length > 2 ? w[2] : null)); break;
+			case "press": Touch(w, Engine.Press(Arg(w, 1), true)); break;
+			case "release": Touch(w, Engine.Press(Arg(w, 1), false)); break;
+			case "key":
+				if (Arg(w, 1) == "escape") Engine.Key(KeyCode.Escape);
+				else Engine.Print("[start] unknown key " + Arg(w, 1));
+				break;
+			case "axis": Engine.Axis = float.Parse(Arg(w, 1), CultureInfo.InvariantCulture); break;
+			case "screen": foreach (string s in Engine.Screen()) Engine.Print(s); break;
+			case "scene": Engine.Print(Engine.SceneName); break;
+			case "quit": Engine.QuitRequested = true; break;
+			default: Engine.Print("[start] unknown command " + w[0]); break;
+		}
+	}
+
+	static string Arg(string[] w, int i) { return i < w.Length ? w[i] : ""; }
+
+	static void Touch(string[] w, bool taken)
+	{
+		if (!taken) Engine.Print("[start] nothing active named " + Arg(w, 1) + " takes " + (w.Length > 2 ? w[2] : w[0] == "click" ? "OnClick" : "OnPress"));
+	}
+}

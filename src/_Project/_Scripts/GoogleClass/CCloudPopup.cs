@@ -113,11 +113,11 @@ public class CCloudPopup : CPopupBase
         Hide();
         if (CGameData.Instance.m_bIsKorean)
         {
-            CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK_CANCEL, "자동 저정된 데이터를 불러옵니다.\n\r데이터를 불러오면\n\r지금 게임 정보는 사라집니다.\n\r게임내 재화도 모두 사라집니다.\n\r불러오시겠습니까?", LoadRepairCallback, 0);
+            CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK_CANCEL, "자동 저정된 데이터를 불러옵니다.\n\r데이터를 불러오면\n\r지금 게임 정보는 사라집니다.\n\r게임내 재화도 모두 사라집니다.\n\r불러오시겠습니까?", LoadAnswerCallback, 0);
         }
         else
         {
-            CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK_CANCEL, "load saving data. after load datem, current game date will remove. do you want to load?", LoadRepairCallback, 0);
+            CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK_CANCEL, "load saving data. after load datem, current game date will remove. do you want to load?", LoadAnswerCallback, 0);
         }
     }
     public void SaveEndCallback(bool result)

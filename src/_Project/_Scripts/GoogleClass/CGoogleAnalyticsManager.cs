@@ -1,15 +1,26 @@
-// Analytics events (category, action, label, value).
+using System.Collections.Generic;
+using UnityEngine;
+
+// Analytics events (category, action, label, value): recorded and printed, no analytics service here.
 public class CGoogleAnalyticsManager
 {
 	public static CGoogleAnalyticsManager Instance = new CGoogleAnalyticsManager();
 
+	public List<string> m_Events = new List<string>();
+
 	public void SendEvent(string category, string action)
 	{
-		throw new System.NotImplementedException();
+		Record(category + " / " + action);
 	}
 
 	public void SendEventWithLabelAndValue(string category, string action, string label, int value)
 	{
-		throw new System.NotImplementedException();
+		Record(category + " / " + action + " / " + label + " / " + value);
+	}
+
+	void Record(string ev)
+	{
+		m_Events.Add(ev);
+		Debug.Log("[analytics] " + ev);
 	}
 }

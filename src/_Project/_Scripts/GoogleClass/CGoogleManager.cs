@@ -1,64 +1,104 @@
 using System;
+using GooglePlayGames;
 
 // Google Play Games for the game: sign-in, leaderboard, achievements and the cloud save.
 public class CGoogleManager
 {
 	public static CGoogleManager Instance = new CGoogleManager();
 
+	// Two saved games: the player's own (Save/Load) and the automatic one (AutoSave/Rapair, "restore").
+	const string SAVE_NAME = "lancer_save";
+	const string AUTOSAVE_NAME = "lancer_autosave";
+
 	public bool bIsConnected;
 
+	// At the start: signs in once, quietly.
 	public void Init()
 	{
-		throw new NotImplementedException();
+		Login(null);
 	}
 
 	public void Login(Action<bool> callback)
 	{
-		throw new NotImplementedException();
+		PlayGamesPlatform.Instance.Authenticate((result) =>
+		{
+			bIsConnected = result;
+			if (callback != null) callback(result);
+		});
 	}
 
 	public string GetName()
 	{
-		throw new NotImplementedException();
+		return PlayGamesPlatform.Instance.localUserName;
 	}
 
 	public string GetID()
 	{
-		throw new NotImplementedException();
+		return PlayGamesPlatform.Instance.localUserId;
 	}
 
 	public void SendHighScore(long score)
 	{
-		throw new NotImplementedException();
+		if (!bIsConnected) return;
+		PlayGamesPlatform.Instance.ReportScore(score, google.stroyboard.leaderboard_high_score, null);
+	}
+
+	// The ids CGameData.CalAchievement clears.
+	public void UnlockAchievement(string achievementId)
+	{
+		if (!bIsConnected) return;
+		PlayGamesPlatform.Instance.UnlockAchievement(achievementId, null);
 	}
 
 	public void ShowLeaderboardUI()
 	{
-		throw new NotImplementedException();
+		PlayGamesPlatform.Instance.ShowLeaderboardUI();
 	}
 
 	public void ShowAchievementsUI()
 	{
-		throw new NotImplementedException();
+		PlayGamesPlatform.Instance.ShowAchievementsUI();
 	}
 
+	// At chapter milestones and stage ends, without an answer.
 	public void AutoSave()
 	{
-		throw new NotImplementedException();
+		if (!bIsConnected) return;
+		PlayGamesPlatform.Instance.SaveGame(AUTOSAVE_NAME, CGameData.Instance.ToByteArray(), null);
 	}
 
 	public void Save(Action<bool> callback)
 	{
-		throw new NotImplementedException();
+		if (!bIsConnected)
+		{
+			callback(false);
+			return;
+		}
+		PlayGamesPlatform.Instance.SaveGame(SAVE_NAME, CGameData.Instance.ToByteArray(), callback);
 	}
 
 	public void Load(Action<bool> callback)
 	{
-		throw new NotImplementedException();
+		LoadGame(SAVE_NAME, callback);
 	}
 
+	// Restores the automatic save.
 	public void Rapair(Action<bool> callback)
 	{
-		throw new NotImplementedException();
+		LoadGame(AUTOSAVE_NAME, callback);
+	}
+
+	void LoadGame(string name, Action<bool> callback)
+	{
+		if (!bIsConnected)
+		{
+			callback(false);
+			return;
+		}
+		PlayGamesPlatform.Instance.LoadGame(name, (result, data) =>
+		{
+			if (result) CGameData.Instance.ChangeData(data);
+			callback(result);
+		});
 	}
 }

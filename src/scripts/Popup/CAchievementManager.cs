@@ -61,8 +61,11 @@ public class CAchievementManager
 	public void Clear(string achievementId)
 	{
 		CAchieveClearInfo info;
-		if (m_ClearInfoById.TryGetValue(achievementId, out info))
+		if (m_ClearInfoById.TryGetValue(achievementId, out info) && !info.bIsCleared)
+		{
 			info.bIsCleared = true;
+			CGoogleManager.Instance.UnlockAchievement(achievementId);
+		}
 	}
 
 	public void Save(BinaryWriter fp)

@@ -10,6 +10,11 @@ public static class Scenes
 	{
 		Engine.RegisterScene("loading", Loading);
 		Engine.RegisterScene("title_1", Title);
+		Engine.RegisterScene("MenuMode", () => Game<CMapManager>(false));
+		Engine.RegisterScene("MainGame", () => Game<CInGameManager>(false));
+		Engine.RegisterScene("GhostMode", () => Game<CGhostModeManager>(true));
+		Engine.RegisterScene("RaidMode", () => Game<CRaidModeManager>(false));
+		Engine.RegisterScene("RunMode", () => Game<CRunModeManager>(false));
 	}
 
 	static GameObject Obj(string name, Transform parent = null)
@@ -26,7 +31,21 @@ public static class Scenes
 
 	static GameObject[] Row(string name, int count, Transform parent)
 	{
-		return Enumerable.Range(0, count).Select(i => Obj(name + i, parent)).ToArray();
+		return Enumerable.Range(0, count).Select(i => Engine.Blank(name + i, parent)).ToArray();
+	}
+
+	// A button whose touch runs its handler, as its NGUI onClick list was wired in the scene.
+	static GameObject Button(string name, Transform parent, EventDelegate.Callback handler)
+	{
+		GameObject go = Engine.Blank(name, parent);
+		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(handler));
+		return go;
+	}
+
+	static GameObject At(GameObject go, float x, float y)
+	{
+		go.transform.localPosition = new Vector3(x, y);
+		return go;
 	}
 
 	// A popup waits off screen; its scale tween shows and hides it and then calls back.
@@ -55,7 +74,8 @@ public static class Scenes
 
 	static void Loading()
 	{
-		Add<CTitleLoadingManager>(UI());
+		CTitleLoadingManager loading = Add<CTitleLoadingManager>(UI());
+		loading.m_RedDragon = Actor("m_RedDragon", loading.transform, "UI/Datas/reddragon", "UI");
 	}
 
 	static void Title()
@@ -72,11 +92,169 @@ public static class Scenes
 		map.m_RadioButtons = Row("m_RadioButtons", 4, ui);
 		map.m_ChapterIcons = Row("m_ChapterIcons", 5, ui);
 		map.m_SkillRemainTime = Row("m_SkillRemainTime", 5, ui);
-		map.m_SkillBtn = Row("m_SkillBtn", 5, ui);
+		EventDelegate.Callback[] skills = { map.OnSkill1Click, map.OnSkill2Click, map.OnSkill3Click, map.OnSkill4Click, map.OnSkill5Click };
+		map.m_SkillBtn = Enumerable.Range(0, 5).Select(i => Button("m_SkillBtn" + i, ui, skills[i])).ToArray();
+		map.m_GiftBtn = Button("m_GiftBtn", ui, map.OnGiftBtnClick);
+		map.m_RunBtn = Button("m_RunBtn", ui, map.OnRunBtnClick);
+		map.m_RaidBtn = Button("m_RaidBtn", ui, map.OnRaidBtnClick);
+		map.m_BossBtn = Button("m_BossBtn", ui, map.OnBossBtnClick);
+		map.m_GhostBtn = Button("m_GhostBtn", ui, map.OnGoToGhostBtn);
+		map.m_RunModeExplainObj = At(Engine.Blank("m_RunModeExplainObj", ui), -10000, 75);
+		map.m_GhostModeExplainObj = At(Engine.Blank("m_GhostModeExplainObj", ui), -10000, 75);
 		CTitlePopup popup = OffScreen(Add<CTitlePopup>(ui, "NormalPopup"));
 		popup.m_TweenObj = ScaleTween(Obj("m_TweenObj", popup.transform), popup.HideEndCallback).gameObject;
 		CQuitPopup quit = OffScreen(Add<CQuitPopup>(ui, "QuitPopup"));
 		quit.m_TweenObj = ScaleTween(Obj("m_TweenObj", quit.transform), quit.HideEndCallback).gameObject;
+	}
+
+	// The camp and the stages: CGameMain with what it registers, the scene's map manager, the hero, the popups
+	// and, in the camp, the pages.
+	static void Game<TMap>(bool ghost) where TMap : CMapManager
+	{
+		Transform ui = UI();
+		CGameMain main = Add<CGameMain>();
+		TMap map = Add<TMap>();
+		map.gameObject.AddComponent<CMapFactory>();
+		main.m_MapManager = map.m_MapFactoryObj = map.gameObject;
+		GameObject hero = Hero(null);
+		CHero heroScript = ghost ? hero.AddComponent<CHero>() : hero.AddComponent<CHero>();
+		main.m_HeroObj = map.m_HeroObj = hero;
+		heroScript.m_MapObject = map.gameObject;
+		main.m_SoundManager = heroScript.m_SoundObj = Add<CSoundPlayer>().gameObject;
+		main.m_CoinManager = Coins().gameObject;
+		main.m_EffectManager = Effects().gameObject;
+		main.m_PopupManager = Popups(ui, ghost).gameObject;
+		main.m_MenuMobGenManager = map.m_MenuMobGenManager = Add<CMenuMobGenManager>().gameObject;
+		map.m_Spider = Spider(ui).gameObject;
+		Add<CStartAndEndManager>(ui, "StartAndEndManager");
+		Add<CExplainManager>(ui, "explainManager");
+		Add<CGameInfoPanel>(ui, "GameInfoManager");
+		Add<CMiniMapManager>(ui, "MiniMapManager");
+		if (typeof(TMap) == typeof(CMapManager))
+			Pages(main, map, ui);
+	}
+
+	static CCoinManager Coins()
+	{
+		CCoinManager coins = Add<CCoinManager>();
+		coins.m_GemsObj = Prefab<CGemS>("m_GemsObj", "Mobs/Datas/gem");
+		coins.m_CoinObj = Prefab<CCoinAndPositions>("m_CoinObj", "Mobs/Datas/coin");
+		coins.m_PotionObj = Prefab<CPotions>("m_PotionObj", "Mobs/Datas/potion");
+		return coins;
+	}
+
+	static CEffectManager Effects()
+	{
+		CEffectManager effects = Add<CEffectManager>();
+		effects.m_DodgeFontObj = Prefab<CFontAni>("m_DodgeFontObj", "Effects/Datas/dodge");
+		effects.m_BlockFontObj = Prefab<CFontAni>("m_BlockFontObj", "Effects/Datas/block");
+		return effects;
+	}
+
+	// A prefab the scripts copy: an animated model with its script, out of the scene.
+	static GameObject Prefab<T>(string name, string data) where T : Component
+	{
+		GameObject go = Actor(name, null, data, "coins");
+		go.AddComponent<T>();
+		return Engine.Prefab(go);
+	}
+
+	static CSpider Spider(Transform ui)
+	{
+		CSpider spider = Add<CSpider>(ui);
+		spider.m_SpiderObj = Actor("m_SpiderObj", spider.transform, "Mobs/Datas/spider", "UI");
+		return spider;
+	}
+
+	// One popup a slot of CPopupManager.ePopup.
+	static CPopupManager Popups(Transform ui, bool ghost)
+	{
+		CPopupManager manager = Add<CPopupManager>(ui);
+		manager.gameObject.AddComponent<BoxCollider>();
+		manager.gameObject.AddComponent<UIButton>();
+		manager.m_PopupObjs = new[]
+		{
+			Popup<CBuyGemPopup>(ui), Popup<CMadangPopup>(ui), Popup<CkingsTreasurePopup>(ui),
+			ghost ? Popup<CFailPopupEX>(ui) : Popup<CFailPopup>(ui), ghost ? Popup<CClearPopupEX>(ui) : Popup<CClearPopup>(ui),
+			Popup<COptionPopup>(ui), Popup<CResurrectionPopup>(ui), Popup<CClearManager>(ui), Popup<CNormalPopup>(ui),
+			Popup<CCloudPopup>(ui), Popup<CCreditPopup>(ui), Popup<CBuyEnergyPopup>(ui), Popup<CBoxOpenPopup>(ui),
+			Popup<CCouponPopup>(ui, "couponPopup"), Popup<CAchievementPopup>(ui)
+		};
+		return manager;
+	}
+
+	static GameObject Popup<T>(Transform ui, string name = null) where T : CPopupBase
+	{
+		T popup = OffScreen(Add<T>(ui, name));
+		ScaleTween(popup.gameObject, popup.HideEndCallback);
+		return popup.gameObject;
+	}
+
+	// The camp's pages: skills, equipment, artifacts, shop, home and the special page, with their tabs.
+	static void Pages(CGameMain main, CMapManager map, Transform ui)
+	{
+		CUIPage pages = Add<CUIPage>(ui);
+		main.m_UiPage = map.m_PageManager = pages.gameObject;
+		CSkillPage skills = Add<CSkillPage>(pages.transform);
+		skills.m_Items = Enumerable.Range(0, (int)CHeroInfo.eSkill.MAX).Select(i => SkillItem(skills.transform, (CHeroInfo.eSkill)i)).ToArray();
+		CEquipPage equip = Add<CEquipPage>(pages.transform);
+		equip.m_Pages = new[] { Equip<CWeaponPage>(equip, CHeroInfo.eGears.WEAPON), Equip<CHelmetPage>(equip, CHeroInfo.eGears.HELMET),
+			Equip<CArmorPage>(equip, CHeroInfo.eGears.AROMR), Equip<CShieldPage>(equip, CHeroInfo.eGears.SHIELD), Equip<CPetPage>(equip, CHeroInfo.eGears.PET) };
+		main.m_EquipPage = equip.m_Pages;
+		equip.m_RadioButtons = Tabs(equip.transform, equip.OnWeaponChecked, equip.OnHelmetChecked, equip.OnArmorChecked, equip.OnShieldChecked, equip.OnPetCkecked);
+		CArtiPage arti = Add<CArtiPage>(pages.transform);
+		CShopPage shop = Add<CShopPage>(pages.transform);
+		shop.m_Item = Enumerable.Range(0, 5).Select(i => ShopSkill(shop.transform, (CActiveSkillManager.eType)i)).ToArray();
+		CHomePage home = Add<CHomePage>(pages.transform, "homePage");
+		CSpecialPage special = Add<CSpecialPage>(pages.transform);
+		CResurrectionPage rebirth = Add<CResurrectionPage>(special.transform, "2page");
+		rebirth.m_Items = Enumerable.Range(0, 8).Select(i => Item<CResurrectionItem>(rebirth.transform, "m_Items" + i, r => r.m_Type = (CResurrectionItem.eType)i)).ToArray();
+		special.m_Pages = new[] { Add<CSShopPage>(special.transform).gameObject, Engine.Blank("page1", special.transform), rebirth.gameObject,
+			Engine.Blank("page3", special.transform), Engine.Blank("page4", special.transform) };
+		special.m_RadioButtons = Tabs(special.transform, special.BntClick1, special.BntClick2, special.BntClick3, special.BntClick4, special.BntClick5);
+		main.m_SkillPage = skills.gameObject;
+		main.m_ArtiPage = arti.gameObject;
+		main.m_ShopPage = shop.gameObject;
+		main.m_ResurrectionPage = rebirth.gameObject;
+		pages.m_Pages = new[] { skills.gameObject, equip.gameObject, arti.gameObject, shop.gameObject, home.gameObject, special.gameObject };
+		pages.m_TopBnts = Tabs(pages.transform, pages.OnSkillChecked, pages.OnEquipChecked, pages.OnArtifactChecked, pages.OnShopChecked, pages.OnHomeChecked, pages.OnSpecialChecked);
+	}
+
+	static GameObject Item<T>(Transform parent, string name, System.Action<T> set) where T : Component
+	{
+		T item = Add<T>(parent, name);
+		set(item);
+		return item.gameObject;
+	}
+
+	static GameObject SkillItem(Transform parent, CHeroInfo.eSkill type)
+	{
+		return Item<CSkillItem>(parent, "skill_" + type, s => s.m_Type = type);
+	}
+
+	static GameObject ShopSkill(Transform parent, CActiveSkillManager.eType type)
+	{
+		return Item<CShopItem1>(parent, "shop_" + type, s => s.m_Type = type);
+	}
+
+	static GameObject Equip<T>(CEquipPage equip, CHeroInfo.eGears type) where T : CEquipPageBase
+	{
+		return Item<T>(equip.transform, typeof(T).Name, p => p.m_Type = type);
+	}
+
+	static int s_TabGroup;
+
+	// Radio tabs: the one turned on calls its page's handler.
+	static GameObject[] Tabs(Transform parent, params EventDelegate.Callback[] handlers)
+	{
+		return handlers.Select((h, i) =>
+		{
+			GameObject go = Engine.Blank(parent.name + "Tab" + i, parent);
+			UIToggle toggle = go.AddComponent<UIToggle>();
+			toggle.group = ++s_TabGroup;
+			toggle.onChange.Add(new EventDelegate(() => { if (UIToggle.current.value) h(); }));
+			return go;
+		}).ToArray();
 	}
 
 	static GameObject FadeOut()
@@ -86,11 +264,16 @@ public static class Scenes
 		return go;
 	}
 
-	// The hero's animated model.
+	// An animated model, its data installed as the scene held it.
+	static GameObject Actor(string name, Transform parent, string data, string layer)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<CAniClipManager>().PreInstallEX(data, data.Replace("Datas", "Images"), LayerMask.NameToLayer(layer), layer, 0);
+		return go;
+	}
+
 	static GameObject Hero(Transform parent)
 	{
-		GameObject go = Obj("Hero", parent);
-		go.AddComponent<CAniClipManager>();
-		return go;
+		return Actor("Hero", parent, "Hero/Datas/hero", "heros");
 	}
 }

@@ -12,9 +12,14 @@ public class UIButtonColor : MonoBehaviour
 	public void SetState(State state, bool instant) { this.state = state; }
 }
 
+// A button: a touch runs its onClick list (the handlers the scene wired), unless the button is off.
 public class UIButton : UIButtonColor, IClickGate
 {
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
 	public bool Blocks { get { return !enabled; } }
+
+	void OnClick() { EventDelegate.Execute(onClick); }
 }
 
 // A check box; toggles sharing a group number other than 0 are radio buttons: one on turns the others off.

@@ -88,7 +88,28 @@ namespace UnityEngine
 			}
 			finally { s_Building = outer; }
 			foreach (Component c in placed)
-				if (c is MonoBehaviour mb && !c.m_Destroyed && c.gameObject.activeInHierarchy) Wake(mb);
+				if (c is MonoBehaviour mb && !c.m_Destroyed && !c.gameObject.m_Asset && c.gameObject.activeInHierarchy) Wake(mb);
+		}
+
+		// A blank object of the scene, as a placeholder is: asked for a component, it has it.
+		public static GameObject Blank(string name, Transform parent)
+		{
+			GameObject go = new GameObject(name) { m_Placeholder = true };
+			go.transform.SetParent(parent);
+			return go;
+		}
+
+		// An object kept as a prefab is: out of the scene (no messages, not found), only copied by Instantiate.
+		public static T Prefab<T>(T obj) where T : Object
+		{
+			GameObject go = obj as GameObject ?? (obj as Component).gameObject;
+			foreach (GameObject g in Hierarchy(go).ToArray())
+			{
+				g.m_Asset = true;
+				s_Objects.Remove(g);
+				foreach (MonoBehaviour mb in g.m_Components.OfType<MonoBehaviour>()) { s_Behaviours.Remove(mb); s_Starting.Remove(mb); }
+			}
+			return obj;
 		}
 
 		internal static void RequestScene(string name) { s_PendingScene = name; }

@@ -48,6 +48,7 @@ namespace UnityEngine
 		internal readonly List<Component> m_Components = new List<Component>();
 		internal bool m_ActiveSelf = true;
 		internal bool m_Kept;
+		internal bool m_Asset;
 		internal bool m_Placeholder;
 		internal int m_PlaceholderDepth;
 		int m_Layer;

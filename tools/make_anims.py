@@ -106,10 +106,10 @@ for name, size in [("slime", 0.8), ("goblin", 1.0), ("skeleton", 1.1), ("orc", 1
            ("stun", 16, (0, 0), {1: dict(angle=[(0, (-10,)), (8, (10,)), (15, (-10,))])}, False),
            ("fly", 8, bob(8, 6, 20), {}, False)])
 
+# The box, once open, has no body: the hero runs past it.
 write("Mobs/Datas/treasurebox", 1, [
     ("idle", 16, node(0, img=(0, 0), pos=bob(16, 1), collider=(0, 30, 60, 60, 0))),
-    ("open", 8, node(0, img=[(0, (0, 0)), (4, (0, 1))], scale=[(0, (1, 1)), (4, (1.2, 1.2)), (7, (1, 1))],
-                     collider=(0, 30, 60, 60, 0)))])
+    ("open", 8, node(0, img=[(0, (0, 0)), (4, (0, 1))], scale=[(0, (1, 1)), (4, (1.2, 1.2)), (7, (1, 1))]))])
 
 # Drops: costume 0/1 of the gem is gem/rune, of the potion HP/power; the coin has costumes 0-2.
 one_part("Mobs/Datas/gem", [("spin", 8, dict(scale=[(0, (1, 1)), (4, (0.2, 1)), (7, (1, 1))]))])

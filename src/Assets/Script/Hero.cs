@@ -917,6 +917,7 @@ public class CHero : CObjBase
 	
 	void Update()
     {	
+		CActiveSkillManager.Tick();
 		if( m_TimerForFadeOut.checkTimer() )
 		{
 			CGameData.Instance.Save();

@@ -1,22 +1,29 @@
 using UnityEngine;
 
-// The first page of the special page: the gem shop.
-public class CSShopPage : MonoBehaviour
+// The special page's first page, the gem shop: CCostumePage's items (gem boxes, the box for an ad, gold for gems), set up by the special page.
+public class CSShopPage : CCostumePage
 {
-	public static CSShopPage Instance;
+	public static new CSShopPage Instance;
 
-	public void Init()
+	void Awake()
 	{
-		throw new System.NotImplementedException();
+		Instance = this;
 	}
 
-	public void CheckHaveEnoughMoney()
+	// m_Buttons: the CShopItem3 boxes, then the CShopItem1_1 ad box (CheckHaveEnoughMoney leaves it out: it costs no gem).
+	public void Init()
 	{
-		throw new System.NotImplementedException();
+		for (int i = 0; i < m_Buttons.Length - 1; i++)
+		{
+			m_Buttons[i].GetComponent<CShopItem3>().Init();
+		}
+		m_Buttons[m_Buttons.Length - 1].GetComponent<CShopItem1_1>().Init();
+		m_GoldItem.GetComponent<CShopItem2>().Init();
+		SetLanguage();
 	}
 
 	public void ChangeLanEvent()
 	{
-		throw new System.NotImplementedException();
+		Init();
 	}
 }

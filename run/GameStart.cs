@@ -1,14 +1,22 @@
 // The start's frame loop and typed commands, shared by the console program and the tests.
 using System;
 using System.Globalization;
+using System.IO;
+using UnityEngine.Servers;
 using UnityEngine;
 
 public static class GameStart
 {
+	static CouponServer s_Coupons;
+
+	// A fresh player on the data folder; the coupon server's host points at its stand-in on this machine.
 	public static void Init(string dataPath, int seed)
 	{
 		Engine.Reset(dataPath, seed);
 		Scenes.Register();
+		if (s_Coupons != null) s_Coupons.Stop();
+		s_Coupons = new CouponServer(Path.Combine(Path.GetFullPath(dataPath), "coupons.txt"));
+		WWW.HostMap["lorvitia.example"] = "127.0.0.1:" + s_Coupons.Port;
 	}
 
 	// One typed command: frames N, click NAME [METHOD], press NAME, release NAME, key escape, axis X, screen,

@@ -15,13 +15,13 @@ public static class Scenes
 		Engine.RegisterScene("GhostMode", () => Game<CGhostModeManager>(true));
 		Engine.RegisterScene("RaidMode", () => Game<CRaidModeManager>(false));
 		Engine.RegisterScene("RunMode", () => Game<CRunModeManager>(false));
+		Engine.RegisterScene("BossMode", () => Game<CBossModeManager>(false));
 	}
 
+	// An object of the scene: what the scripts ask it for, it has (Engine.Blank).
 	static GameObject Obj(string name, Transform parent = null)
 	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent);
-		return go;
+		return Engine.Blank(name, parent);
 	}
 
 	static T Add<T>(Transform parent = null, string name = null) where T : Component
@@ -31,13 +31,13 @@ public static class Scenes
 
 	static GameObject[] Row(string name, int count, Transform parent)
 	{
-		return Enumerable.Range(0, count).Select(i => Engine.Blank(name + i, parent)).ToArray();
+		return Enumerable.Range(0, count).Select(i => Obj(name + i, parent)).ToArray();
 	}
 
 	// A button whose touch runs its handler, as its NGUI onClick list was wired in the scene.
 	static GameObject Button(string name, Transform parent, EventDelegate.Callback handler)
 	{
-		GameObject go = Engine.Blank(name, parent);
+		GameObject go = Obj(name, parent);
 		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(handler));
 		return go;
 	}
@@ -86,7 +86,7 @@ public static class Scenes
 		main.m_MapManager = main.m_MapFactory = map.m_MapFactoryObj = map.gameObject;
 		map.gameObject.AddComponent<CMapFactory>();
 		main.m_HeroObj = map.m_HeroObj = Hero(Obj("HeroRoot").transform);
-		main.m_FadeOutObj = map.m_FadeoutManagerObj = FadeOut();
+		main.m_FadeOutObj = map.m_FadeoutManagerObj = Add<CFadeOutManager>().gameObject;
 		main.m_SoundManager = Add<CSoundPlayer>().gameObject;
 		main.m_CiImgs = Row("m_CiImgs", 2, main.transform);
 		map.m_RadioButtons = Row("m_RadioButtons", 4, ui);
@@ -99,8 +99,8 @@ public static class Scenes
 		map.m_RaidBtn = Button("m_RaidBtn", ui, map.OnRaidBtnClick);
 		map.m_BossBtn = Button("m_BossBtn", ui, map.OnBossBtnClick);
 		map.m_GhostBtn = Button("m_GhostBtn", ui, map.OnGoToGhostBtn);
-		map.m_RunModeExplainObj = At(Engine.Blank("m_RunModeExplainObj", ui), -10000, 75);
-		map.m_GhostModeExplainObj = At(Engine.Blank("m_GhostModeExplainObj", ui), -10000, 75);
+		map.m_RunModeExplainObj = At(Obj("m_RunModeExplainObj", ui), -10000, 75);
+		map.m_GhostModeExplainObj = At(Obj("m_GhostModeExplainObj", ui), -10000, 75);
 		CTitlePopup popup = OffScreen(Add<CTitlePopup>(ui, "NormalPopup"));
 		popup.m_TweenObj = ScaleTween(Obj("m_TweenObj", popup.transform), popup.HideEndCallback).gameObject;
 		CQuitPopup quit = OffScreen(Add<CQuitPopup>(ui, "QuitPopup"));
@@ -112,26 +112,72 @@ public static class Scenes
 	static void Game<TMap>(bool ghost) where TMap : CMapManager
 	{
 		Transform ui = UI();
+		CSpider spider = Spider(ui);
+		CPopupManager popups = Popups(ui, ghost);
 		CGameMain main = Add<CGameMain>();
 		TMap map = Add<TMap>();
 		map.gameObject.AddComponent<CMapFactory>();
 		main.m_MapManager = map.m_MapFactoryObj = map.gameObject;
-		GameObject hero = Hero(null);
-		CHero heroScript = ghost ? hero.AddComponent<CHero>() : hero.AddComponent<CHero>();
-		main.m_HeroObj = map.m_HeroObj = hero;
-		heroScript.m_MapObject = map.gameObject;
-		main.m_SoundManager = heroScript.m_SoundObj = Add<CSoundPlayer>().gameObject;
+		map.m_Spider = spider.gameObject;
+		Transform layer = Obj("CharactorLayer").transform;
+		GameObject ground = map.m_TileStartPos = At(Obj("TileStartPos", layer), 0, -200);
+		CHero hero = Fighter<CHero>(layer, map, ground, ui);
+		main.m_HeroObj = map.m_HeroObj = hero.gameObject;
+		if (ghost)
+		{
+			CGhostModeManager race = map as CGhostModeManager;
+			race.m_AnchorTileAndBackBot = At(Obj("AnchorTileAndBackBot", layer), 0, -500);
+			race.m_HeroCloneObj = Fighter<CHeroClone>(layer, map, race.m_AnchorTileAndBackBot, ui).gameObject;
+			race.m_EnemyIconObj = Engine.Prefab(Actor("m_EnemyIconObj", null, "UI/Datas/bossicon", "UI"));
+			race.m_EnemyIconObj.AddComponent<CBossIcon>();
+		}
+		if (map is CRunModeManager run)
+			run.m_TopObjStartPos = At(Obj("TopObjStartPos", layer), 0, 0);
+		map.m_CursorObj = Actor("m_CursorObj", ui, "UI/Datas/cursor", "UI");
+		map.m_CursorObj.AddComponent<CCursor>();
+		main.m_SoundManager = hero.m_SoundObj = Add<CSoundPlayer>().gameObject;
+		CCamManager cam = Add<CCamManager>();
+		main.m_CamManager = cam.gameObject;
+		main.m_Camera = Obj("Camera", cam.transform);
+		main.m_Camera.AddComponent<Camera>();
 		main.m_CoinManager = Coins().gameObject;
-		main.m_EffectManager = Effects().gameObject;
-		main.m_PopupManager = Popups(ui, ghost).gameObject;
-		main.m_MenuMobGenManager = map.m_MenuMobGenManager = Add<CMenuMobGenManager>().gameObject;
-		map.m_Spider = Spider(ui).gameObject;
+		CEffectManager effects = Effects();
+		effects.m_MainCamManager = cam.gameObject;
+		main.m_EffectManager = effects.gameObject;
+		main.m_PopupManager = popups.gameObject;
+		CJoysitckSetting joystick = Obj("Joystick", ui).AddComponent<CJoysitckSetting>();
+		joystick.m_JoyStick = Obj("m_JoyStick", joystick.transform);
+		joystick.m_JoyStick.AddComponent<CnControls.SimpleJoystick>();
+		joystick.m_JoyStick.AddComponent<CJoystickEvent>().m_HeroObj = hero.gameObject;
+		main.m_JoyStick = joystick.gameObject;
+		CMenuMobGenManager mobs = Add<CMenuMobGenManager>(null, "MenuMobGenManager");
+		main.m_MenuMobGenManager = map.m_MenuMobGenManager = mobs.gameObject;
+		mobs.m_CharactorLayer = layer.gameObject;
+		mobs.m_HpBarLayer = hero.m_HpBarLayer;
+		mobs.m_AnchorTileAndBack = ground;
+		mobs.m_MapManager = map.gameObject;
+		mobs.m_CoinManager = main.m_CoinManager;
+		Add<CAutoSpiderManager>(ui);
 		Add<CStartAndEndManager>(ui, "StartAndEndManager");
 		Add<CExplainManager>(ui, "explainManager");
 		Add<CGameInfoPanel>(ui, "GameInfoManager");
 		Add<CMiniMapManager>(ui, "MiniMapManager");
 		if (typeof(TMap) == typeof(CMapManager))
 			Pages(main, map, ui);
+	}
+
+	// The hero (or its ghost-mode clone) on its ground line, on the scene's map.
+	static T Fighter<T>(Transform layer, CMapManager map, GameObject ground, Transform ui) where T : CHero
+	{
+		T hero = Hero(layer).AddComponent<T>();
+		hero.m_MapObject = map.gameObject;
+		hero.m_ObjectPos = ground;
+		hero.m_HpBarLayer = Obj("HpBarLayer", layer);
+		hero.m_GhostModeSkillIconObj = Row("m_GhostModeSkillIconObj", hero.m_GhostModeSkill.Length, ui);
+		hero.m_BossHpBar = Add<CBossHpBar>(ui);
+		hero.m_BossHpBarObj = hero.m_BossHpBar.gameObject;
+		hero.m_BossHpBar.m_BarObject = Row("m_BarObject", 2, hero.m_BossHpBarObj.transform);
+		return hero;
 	}
 
 	static CCoinManager Coins()
@@ -159,10 +205,18 @@ public static class Scenes
 		return Engine.Prefab(go);
 	}
 
+	// The spider comes down on its tween between From and To.
 	static CSpider Spider(Transform ui)
 	{
 		CSpider spider = Add<CSpider>(ui);
 		spider.m_SpiderObj = Actor("m_SpiderObj", spider.transform, "Mobs/Datas/spider", "UI");
+		spider.From = Obj("From", spider.transform);
+		spider.To = Obj("To", spider.transform);
+		TweenTransform tween = spider.m_SpiderObj.AddComponent<TweenTransform>();
+		tween.from = spider.From.transform;
+		tween.to = spider.To.transform;
+		tween.enabled = false;
+		tween.onFinished.Add(new EventDelegate(spider.TweenEndCallback));
 		return spider;
 	}
 
@@ -170,8 +224,6 @@ public static class Scenes
 	static CPopupManager Popups(Transform ui, bool ghost)
 	{
 		CPopupManager manager = Add<CPopupManager>(ui);
-		manager.gameObject.AddComponent<BoxCollider>();
-		manager.gameObject.AddComponent<UIButton>();
 		manager.m_PopupObjs = new[]
 		{
 			Popup<CBuyGemPopup>(ui), Popup<CMadangPopup>(ui), Popup<CkingsTreasurePopup>(ui),
@@ -204,13 +256,18 @@ public static class Scenes
 		equip.m_RadioButtons = Tabs(equip.transform, equip.OnWeaponChecked, equip.OnHelmetChecked, equip.OnArmorChecked, equip.OnShieldChecked, equip.OnPetCkecked);
 		CArtiPage arti = Add<CArtiPage>(pages.transform);
 		CShopPage shop = Add<CShopPage>(pages.transform);
+		shop.m_PlusObj = Row("m_PlusObj", 7, shop.transform);
 		shop.m_Item = Enumerable.Range(0, 5).Select(i => ShopSkill(shop.transform, (CActiveSkillManager.eType)i)).ToArray();
 		CHomePage home = Add<CHomePage>(pages.transform, "homePage");
 		CSpecialPage special = Add<CSpecialPage>(pages.transform);
 		CResurrectionPage rebirth = Add<CResurrectionPage>(special.transform, "2page");
 		rebirth.m_Items = Enumerable.Range(0, 8).Select(i => Item<CResurrectionItem>(rebirth.transform, "m_Items" + i, r => r.m_Type = (CResurrectionItem.eType)i)).ToArray();
-		special.m_Pages = new[] { Add<CSShopPage>(special.transform).gameObject, Engine.Blank("page1", special.transform), rebirth.gameObject,
-			Engine.Blank("page3", special.transform), Engine.Blank("page4", special.transform) };
+		CSShopPage gemShop = Add<CSShopPage>(special.transform);
+		gemShop.m_Buttons = Enumerable.Range(0, 5).Select(i => Item<CShopItem3>(gemShop.transform, "box" + i, b => b.m_Type = (CShopItem3.eboxType)i))
+			.Concat(new[] { Add<CShopItem1_1>(gemShop.transform).gameObject }).ToArray();
+		gemShop.m_GoldItem = Add<CShopItem2>(gemShop.transform).gameObject;
+		special.m_Pages = new[] { gemShop.gameObject, Obj("page1", special.transform), rebirth.gameObject,
+			Obj("page3", special.transform), Obj("page4", special.transform) };
 		special.m_RadioButtons = Tabs(special.transform, special.BntClick1, special.BntClick2, special.BntClick3, special.BntClick4, special.BntClick5);
 		main.m_SkillPage = skills.gameObject;
 		main.m_ArtiPage = arti.gameObject;
@@ -249,19 +306,12 @@ public static class Scenes
 	{
 		return handlers.Select((h, i) =>
 		{
-			GameObject go = Engine.Blank(parent.name + "Tab" + i, parent);
+			GameObject go = Obj(parent.name + "Tab" + i, parent);
 			UIToggle toggle = go.AddComponent<UIToggle>();
 			toggle.group = ++s_TabGroup;
 			toggle.onChange.Add(new EventDelegate(() => { if (UIToggle.current.value) h(); }));
 			return go;
 		}).ToArray();
-	}
-
-	static GameObject FadeOut()
-	{
-		GameObject go = Add<CFadeOutManager>().gameObject;
-		go.AddComponent<SpriteRenderer>();
-		return go;
 	}
 
 	// An animated model, its data installed as the scene held it.

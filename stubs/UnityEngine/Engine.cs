@@ -46,7 +46,7 @@ namespace UnityEngine
 		// Everything back to a fresh player: no objects, time 0, the given seed and data folder.
 		public static void Reset(string dataPath = "save", int seed = DefaultSeed)
 		{
-			foreach (GameObject go in s_Objects.ToArray()) go.m_Destroyed = true;
+			foreach (GameObject go in s_Objects.ToArray()) { go.m_Destroyed = true; foreach (Component c in go.m_Components) c.m_Destroyed = true; }
 			s_Objects.Clear(); s_Behaviours.Clear(); s_Starting.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
 			s_ToDestroy.Clear(); s_Later.Clear(); s_Touching.Clear(); Exceptions.Clear(); KeysDown.Clear(); s_KeysQueued.Clear();
 			s_Building = null; s_PendingScene = null; SceneName = ""; QuitRequested = false; Axis = 0; s_FixedTime = 0;
@@ -493,7 +493,7 @@ namespace UnityEngine
 					if (!(w is Behaviour b) || b.enabled)
 					{
 						string shown = w.Shown;
-						if (shown != null) lines.Add(Path(go) + " " + shown);
+						if (shown != null) lines.Add(Path(go) + " " + shown.Replace("\r", "").Replace("\n", "\\n"));
 					}
 			return lines;
 		}

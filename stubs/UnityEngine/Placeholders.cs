@@ -1,5 +1,5 @@
-// Stand-in for what a Unity scene would have held: the public GameObject and component fields that the
-// placed components leave empty get a blank child named after the field (with the component, when the field
+// Stand-in for what a Unity scene would have held: the public GameObject and component fields (not hidden from
+// the inspector) that the placed components leave empty get a blank child named after the field (with the component, when the field
 // asks for one); public arrays, lists and strings left null are empty, as Unity serialises them.
 using System;
 using System.Collections;
@@ -19,7 +19,7 @@ namespace UnityEngine
 			for (Type t = owner.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.GetValue(owner) is object v && !(v is Object o && o == null)) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(HideInInspector), false) || f.GetValue(owner) is object v && !(v is Object o && o == null)) continue;
 					Type ft = f.FieldType;
 					if (ft == typeof(string)) f.SetValue(owner, "");
 					else if (ft.IsArray) f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0));

@@ -6,10 +6,6 @@ using Xunit;
 // The game's Google Play services (CGoogleManager): sign-in, the two cloud saved games, the leaderboard.
 public class GoogleServicesTests
 {
-	// CGameData.SaveData/Load call CAchievementManager.Save/Load (issue 5); ChangeData's CHeroInfo.SetHeroStatus needs
-	// CDataManager, CStaticValues.m_Hero and the "GameInfoManager" object (the game scene). Passed with those stood in.
-	const string NeedsSaveParts = "waits for CAchievementManager.Save/Load, CDataManager and the game scene";
-
 	static string Fresh()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "gpg-" + Path.GetRandomFileName());
@@ -23,11 +19,12 @@ public class GoogleServicesTests
 	}
 
 	// J17: a cloud load after the local state changed gives the saved state back; restore gives the auto-save.
-	[Fact(Skip = NeedsSaveParts)]
+	[Fact]
 	public void CloudLoadGivesBackThePlayersSaveAndRestoreTheAutoSave()
 	{
-		Fresh();
-		CGoogleManager.Instance.Init();
+		global::Fresh.Game();
+		Engine.LoadScene("loading");
+		global::Fresh.Type("frames 60", "click MapManager OnGoToCampBtn", "frames 150");
 		CGameData.Instance.m_OpendThemeCnt = 10;
 		CGoogleManager.Instance.AutoSave();
 		CGameData.Instance.m_OpendThemeCnt = 20;

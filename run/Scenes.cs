@@ -145,6 +145,9 @@ public static class Scenes
 		effects.m_MainCamManager = cam.gameObject;
 		main.m_EffectManager = effects.gameObject;
 		main.m_PopupManager = popups.gameObject;
+		CGetItemPopup got = Add<CGetItemPopup>(main.transform, "m_GetItemPopup");
+		got.m_IconObj = Row("m_IconObj", 4, got.transform);
+		main.m_GetItemPopup = got.gameObject;
 		CJoysitckSetting joystick = Obj("Joystick", ui).AddComponent<CJoysitckSetting>();
 		joystick.m_JoyStick = Obj("m_JoyStick", joystick.transform);
 		joystick.m_JoyStick.AddComponent<CnControls.SimpleJoystick>();
@@ -217,6 +220,7 @@ public static class Scenes
 		tween.to = spider.To.transform;
 		tween.enabled = false;
 		tween.onFinished.Add(new EventDelegate(spider.TweenEndCallback));
+		spider.m_SpiderObj.AddComponent<UIButton>().onClick.Add(new EventDelegate(spider.OnClicked));
 		return spider;
 	}
 
@@ -226,19 +230,22 @@ public static class Scenes
 		CPopupManager manager = Add<CPopupManager>(ui);
 		manager.m_PopupObjs = new[]
 		{
-			Popup<CBuyGemPopup>(ui), Popup<CMadangPopup>(ui), Popup<CkingsTreasurePopup>(ui),
+			Popup<CBuyGemPopup>(ui), Popup<CMadangPopup>(ui),
+			Popup<CkingsTreasurePopup>(ui, null, p => p.m_Images = Row("m_Images", 4, p.transform)),
 			ghost ? Popup<CFailPopupEX>(ui) : Popup<CFailPopup>(ui), ghost ? Popup<CClearPopupEX>(ui) : Popup<CClearPopup>(ui),
 			Popup<COptionPopup>(ui), Popup<CResurrectionPopup>(ui), Popup<CClearManager>(ui), Popup<CNormalPopup>(ui),
-			Popup<CCloudPopup>(ui), Popup<CCreditPopup>(ui), Popup<CBuyEnergyPopup>(ui), Popup<CBoxOpenPopup>(ui),
+			Popup<CCloudPopup>(ui), Popup<CCreditPopup>(ui), Popup<CBuyEnergyPopup>(ui, null, p => p.m_BntObj = Button("m_BntObj", p.transform, p.OnFirstBtnClick)),
+			Popup<CBoxOpenPopup>(ui, null, p => { p.m_IconObj = Row("m_IconObj", 4, p.transform); p.m_LeftLabelObj = Row("m_LeftLabelObj", 3, p.transform); p.m_TopIcon = Row("m_TopIcon", 2, p.transform); }),
 			Popup<CCouponPopup>(ui, "couponPopup"), Popup<CAchievementPopup>(ui)
 		};
 		return manager;
 	}
 
-	static GameObject Popup<T>(Transform ui, string name = null) where T : CPopupBase
+	static GameObject Popup<T>(Transform ui, string name = null, System.Action<T> set = null) where T : CPopupBase
 	{
 		T popup = OffScreen(Add<T>(ui, name));
 		ScaleTween(popup.gameObject, popup.HideEndCallback);
+		set?.Invoke(popup);
 		return popup.gameObject;
 	}
 
@@ -258,14 +265,19 @@ public static class Scenes
 		CShopPage shop = Add<CShopPage>(pages.transform);
 		shop.m_PlusObj = Row("m_PlusObj", 7, shop.transform);
 		shop.m_Item = Enumerable.Range(0, 5).Select(i => ShopSkill(shop.transform, (CActiveSkillManager.eType)i)).ToArray();
+		shop.m_Auto100Btn = Button("m_Auto100Btn", shop.transform, shop.OnAuto100);
+		shop.m_AutoForeverBtn = Button("m_AutoForeverBtn", shop.transform, shop.OnAutoForever);
 		CHomePage home = Add<CHomePage>(pages.transform, "homePage");
 		CSpecialPage special = Add<CSpecialPage>(pages.transform);
 		CResurrectionPage rebirth = Add<CResurrectionPage>(special.transform, "2page");
-		rebirth.m_Items = Enumerable.Range(0, 8).Select(i => Item<CResurrectionItem>(rebirth.transform, "m_Items" + i, r => r.m_Type = (CResurrectionItem.eType)i)).ToArray();
+		rebirth.m_Items = Enumerable.Range(0, 8).Select(i => Item<CResurrectionItem>(rebirth.transform, "m_Items" + i, r => { r.m_Type = (CResurrectionItem.eType)i;
+			r.m_UpgradeBtnObj = Button("m_UpgradeBtnObj", r.transform, r.OnUpgradeBtnClick); })).ToArray();
+		rebirth.m_ResurrectionBtn = Button("m_ResurrectionBtn", rebirth.transform, rebirth.OnResurrectionBtnClick);
 		CSShopPage gemShop = Add<CSShopPage>(special.transform);
-		gemShop.m_Buttons = Enumerable.Range(0, 5).Select(i => Item<CShopItem3>(gemShop.transform, "box" + i, b => b.m_Type = (CShopItem3.eboxType)i))
-			.Concat(new[] { Add<CShopItem1_1>(gemShop.transform).gameObject }).ToArray();
-		gemShop.m_GoldItem = Add<CShopItem2>(gemShop.transform).gameObject;
+		gemShop.m_Buttons = Enumerable.Range(0, 5).Select(i => Item<CShopItem3>(gemShop.transform, "box" + i, b => { b.m_Type = (CShopItem3.eboxType)i;
+			b.m_bIsNormal = i == 0; b.m_BntObj = Button("m_BntObj", b.transform, b.OnClicked); }))
+			.Concat(new[] { Item<CShopItem1_1>(gemShop.transform, "CShopItem1_1", a => a.m_BntObj = Button("m_BntObj", a.transform, a.OnFirstBtnClick)) }).ToArray();
+		gemShop.m_GoldItem = Item<CShopItem2>(gemShop.transform, "CShopItem2", g => g.m_BntObj = Button("m_BntObj", g.transform, g.OnClicked));
 		special.m_Pages = new[] { gemShop.gameObject, Obj("page1", special.transform), rebirth.gameObject,
 			Obj("page3", special.transform), Obj("page4", special.transform) };
 		special.m_RadioButtons = Tabs(special.transform, special.BntClick1, special.BntClick2, special.BntClick3, special.BntClick4, special.BntClick5);
@@ -273,6 +285,7 @@ public static class Scenes
 		main.m_ArtiPage = arti.gameObject;
 		main.m_ShopPage = shop.gameObject;
 		main.m_ResurrectionPage = rebirth.gameObject;
+		Button("EnergyBtn", ui, () => map.OnBuyEnergyCallback(true));
 		pages.m_Pages = new[] { skills.gameObject, equip.gameObject, arti.gameObject, shop.gameObject, home.gameObject, special.gameObject };
 		pages.m_TopBnts = Tabs(pages.transform, pages.OnSkillChecked, pages.OnEquipChecked, pages.OnArtifactChecked, pages.OnShopChecked, pages.OnHomeChecked, pages.OnSpecialChecked);
 	}
@@ -291,7 +304,7 @@ public static class Scenes
 
 	static GameObject ShopSkill(Transform parent, CActiveSkillManager.eType type)
 	{
-		return Item<CShopItem1>(parent, "shop_" + type, s => s.m_Type = type);
+		return Item<CShopItem1>(parent, "shop_" + type, s => { s.m_Type = type; s.m_BntObj = Button("m_BntObj", s.transform, s.OnFirstBtnClick); });
 	}
 
 	static GameObject Equip<T>(CEquipPage equip, CHeroInfo.eGears type) where T : CEquipPageBase
@@ -304,11 +317,12 @@ public static class Scenes
 	// Radio tabs: the one turned on calls its page's handler.
 	static GameObject[] Tabs(Transform parent, params EventDelegate.Callback[] handlers)
 	{
+		int group = ++s_TabGroup;
 		return handlers.Select((h, i) =>
 		{
 			GameObject go = Obj(parent.name + "Tab" + i, parent);
 			UIToggle toggle = go.AddComponent<UIToggle>();
-			toggle.group = ++s_TabGroup;
+			toggle.group = group;
 			toggle.onChange.Add(new EventDelegate(() => { if (UIToggle.current.value) h(); }));
 			return go;
 		}).ToArray();

@@ -130,7 +130,7 @@ namespace UnityEngine
 			Triggers();
 			Broadcast("Update");
 			RunInvokes();
-			foreach (Action a in s_Later.ToArray()) { s_Later.Remove(a); a(); }
+			foreach (Action a in s_Later.ToArray()) { s_Later.Remove(a); try { a(); } catch (Exception e) { Fail(e); } }
 			RunCoroutines(false);
 			Broadcast("LateUpdate");
 			RunCoroutines(true);

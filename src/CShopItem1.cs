@@ -79,9 +79,9 @@ public class CShopItem1 : MonoBehaviour
             CGameData.Instance.m_SkillTime[(int)m_Type].Time += 1200;
             CGameData.Instance.m_SkillTimerShop[(int)m_Type].Start(0, 20, 0);
             if (CGameData.Instance.m_bIsKorean)
-                CNotiManager.AddNoti(1, "진격의용사", "스킬을 충전하세요", "용사님!!", (int)m_Type + 100, 20, 0);
+                CNotiManager.AddNoti((int)m_Type + 100, "진격의용사", "스킬을 충전하세요", "용사님!!", 0, 20, 0);
             else
-                CNotiManager.AddNoti(1, "The Lancer Attack", "Charge the  Skills ", "Hurry!!", (int)m_Type + 100, 20, 0);
+                CNotiManager.AddNoti((int)m_Type + 100, "The Lancer Attack", "Charge the  Skills ", "Hurry!!", 0, 20, 0);
             Visible(false);
         }
         else

@@ -90,7 +90,8 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Equal("20 minutes offense power acquire 25%", Said());
 		Assert.InRange(Data.m_SkillTime[(int)CActiveSkillManager.eType.ATTACK].Time, 1190, 1200);
 		Assert.True(CHeroInfo.Instance.m_Attak > attack);
-		Assert.Equal(1, Area730.Notifications.AndroidNotifications.Scheduled.Last().Id);
+		Area730.Notifications.Notification note = Area730.Notifications.AndroidNotifications.Scheduled.Last();
+		Assert.Equal((101, 1200000L), (note.Id, note.Delay));	// the skill's own id, when its 20 minutes are up
 		Assert.Contains(Engine.Screen(), l => l.StartsWith("UI Root/CUIPage/CShopPage/shop_ATTACK/m_TimeLabel label"));
 		Assert.False(Engine.Click("shop_ATTACK/m_BntObj"));
 

@@ -76,6 +76,10 @@ public static class Scenes
 	{
 		CTitleLoadingManager loading = Add<CTitleLoadingManager>(UI());
 		loading.m_RedDragon = Actor("m_RedDragon", loading.transform, "UI/Datas/reddragon", "UI");
+		loading.m_PopupObj = At(Obj("m_PopupObj", loading.transform), -10000, 265);
+		Button("m_OkBtn", loading.m_PopupObj.transform, loading.OnOkClick);
+		CQuitPopup quit = OffScreen(Add<CQuitPopup>(UI(), "QuitPopup"));	// kept from here on, on a root of its own
+		quit.m_TweenObj = ScaleTween(Obj("m_TweenObj", quit.transform), quit.HideEndCallback).gameObject;
 	}
 
 	static void Title()
@@ -101,10 +105,10 @@ public static class Scenes
 		map.m_GhostBtn = Button("m_GhostBtn", ui, map.OnGoToGhostBtn);
 		map.m_RunModeExplainObj = At(Obj("m_RunModeExplainObj", ui), -10000, 75);
 		map.m_GhostModeExplainObj = At(Obj("m_GhostModeExplainObj", ui), -10000, 75);
+		map.m_RunModeToggleObj = Add<UIToggle>(map.m_RunModeExplainObj.transform, "m_RunModeToggleObj").gameObject;
+		map.m_GhostModeToggleObj = Add<UIToggle>(map.m_GhostModeExplainObj.transform, "m_GhostModeToggleObj").gameObject;
 		CTitlePopup popup = OffScreen(Add<CTitlePopup>(ui, "NormalPopup"));
 		popup.m_TweenObj = ScaleTween(Obj("m_TweenObj", popup.transform), popup.HideEndCallback).gameObject;
-		CQuitPopup quit = OffScreen(Add<CQuitPopup>(ui, "QuitPopup"));
-		quit.m_TweenObj = ScaleTween(Obj("m_TweenObj", quit.transform), quit.HideEndCallback).gameObject;
 	}
 
 	// The camp and the stages: CGameMain with what it registers, the scene's map manager, the hero, the popups

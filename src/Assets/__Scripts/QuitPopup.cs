@@ -99,6 +99,7 @@ public class CQuitPopup : MonoBehaviour {
         else
         {
             CBackgroundMain.m_bIsCallFromStart = false;
+            Hide();
 			CGameData.Instance.Save();
             Application.LoadLevel("title_1");
         }

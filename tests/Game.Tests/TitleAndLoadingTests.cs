@@ -131,4 +131,104 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Equal(-10000, X("COptionPopup"));
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// J2: the chapter select moves by 1 and 10 inside the opened chapters, its name and icon following; a free
+	// skill buff taken in the title cools down an hour and goes with the hero into the chosen chapter's stage.
+	[Fact]
+	public void TheChosenChapterAndATitleBuffGoWithTheHeroIntoTheStage()
+	{
+		Title();
+		CGameData.Instance.m_OpendThemeCnt = 23;	// chapters cleared
+		string[] clicks = { "OnLeftBtnClick", "OnRightBtnClick", "OnRight10BtnClick", "OnRight10BtnClick", "OnRight10BtnClick",
+			"OnRightBtnClick", "OnLeft10BtnClick", "OnLeft10BtnClick", "OnLeft10BtnClick", "OnRight10BtnClick", "OnRightBtnClick" };
+		int[] chapters = { 0, 1, 11, 21, 23, 23, 13, 3, 0, 10, 11 };
+		for (int i = 0; i < clicks.Length; i++)
+		{
+			Fresh.Type("click MapManager " + clicks[i]);
+			Assert.Equal(chapters[i], CGameData.Instance.m_CurPlayTheme);
+		}
+		Assert.Contains("MapManager/m_ChapterNameObj label \"CHAPTER 12\\nDUNGEON\"", Engine.Screen());
+		Assert.NotNull(Engine.Find("m_ChapterIcons1"));
+		Assert.Null(Engine.Find("m_ChapterIcons0"));
+
+		Fresh.Type("click m_SkillBtn0", "frames 1");
+		Assert.Contains("[notification] 100 The Lancer Attack Skills can be charged .  in 3600 s", m_Printed.ToString());
+		Assert.Contains(Engine.Screen(), l => l.StartsWith("UI Root/m_SkillRemainTime0 label \"0"));
+		Assert.False(Engine.Click("m_SkillBtn0"));	// cooling down
+		Fresh.Type("click MapManager OnStartMoveToEnd", "frames 130");
+		Assert.Equal("MainGame", Engine.SceneName);
+		Assert.Contains("CGameMain/m_TitleMapNameManager/m_ChapterLabel label \"CHAPTER 12\"", Engine.Screen());
+		Assert.Contains("UI Root/GameInfoManager/m_BSLabel label \"BLOODSUCKING : 2%\"", Engine.Screen());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// J2: the gift gives 50 rune stones, twelve hours later 50 gems; meanwhile its button refuses.
+	[Fact]
+	public void TheGiftGivesRunesThenGemsAndRefusesWhileCoolingDown()
+	{
+		Title();
+		Fresh.Type("click m_GiftBtn", "frames 1");
+		Assert.Equal(550, CGameData.Instance.ArtiGem);
+		Assert.Contains("UI Root/NormalPopup/m_MainStr label \"RuneStone acquired 50\"", Engine.Screen());
+		Assert.Contains("[notification] 0 The Lancer Attack This gem has arrived.  in 43200 s", m_Printed.ToString());
+		Assert.Contains(Engine.Screen(), l => l.StartsWith("MapManager/m_GiftRemainTime label \"12 : 0"));
+		Assert.False(Engine.Click("m_GiftBtn"));
+		Assert.Equal(550, CGameData.Instance.ArtiGem);
+
+		CGameData.Instance.m_GiftTimer.m_StartTime -= CUtile.GetTicks(13, 0, 0);	// thirteen hours later
+		Fresh.Type("frames 1", "click m_GiftBtn");
+		Assert.Equal(550, CGameData.Instance.Cash);
+		Assert.Equal(550, CGameData.Instance.ArtiGem);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// J2: run (past its explanation) and raid (boss alike) each load their scene, and their button cools down.
+	[Theory]
+	[InlineData("m_RunBtn", "OnRunStartBtnClick", "RunMode")]
+	[InlineData("m_RaidBtn", null, "RaidMode")]
+	public void AModeEntryLoadsItsSceneAndCoolsDown(string button, string start, string scene)
+	{
+		Title();
+		Fresh.Type("click " + button);
+		if (start != null)
+			Fresh.Type("click MapManager " + start);
+		Assert.Contains("[notification] 1 The Lancer Attack", m_Printed.ToString());
+		Assert.False(Engine.Click(button));
+		Fresh.Type("frames 125");
+		Assert.Equal(scene, Engine.SceneName);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// J2: the run and ghost entries show their explanation; cancel hides it, "do not show again" is kept.
+	[Fact]
+	public void TheExplanationPanelsShowUntilToldNotTo()
+	{
+		Title();
+		Fresh.Type("click m_RunBtn");
+		Assert.Equal(0, X("m_RunModeExplainObj"));
+		Fresh.Type("click MapManager OnRunCancelBtnClick", "click m_GhostBtn");
+		Assert.Equal(-10000, X("m_RunModeExplainObj"));
+		Assert.Equal(0, X("m_GhostModeExplainObj"));
+		Fresh.Type("click m_GhostModeToggleObj", "click MapManager OnGhostStartBtnClick", "frames 125");
+		Assert.Equal("GhostMode", Engine.SceneName);
+		Assert.False(CGameData.Instance.m_bIsShowGhostModeExplain);
+		Assert.True(CGameData.Instance.m_bIsShowRunModeExplain);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// J2: a Korean phone sees the title in Korean, with the SNS links, which open their pages.
+	[Fact]
+	public void AKoreanPhoneSeesKoreanLabelsAndTheSnsLinks()
+	{
+		Engine.Language = SystemLanguage.Korean;
+		Title();
+		Assert.Contains("CBackgroundMain/m_CampLabelObj label \"캠프\"", Engine.Screen());
+		Assert.Contains("CBackgroundMain/m_AdventureLabelObj label \"모험하기\"", Engine.Screen());
+		Assert.Contains("MapManager/m_ChapterNameObj label \"챕터 1\\n숲\"", Engine.Screen());
+		Assert.NotNull(Engine.Find("m_SnsManager"));
+		Fresh.Type("click CBackgroundMain OnCafeClicked", "click CBackgroundMain OnTalkClicked");
+		Assert.Contains("[url] http://cafe.community.example/game", m_Printed.ToString());
+		Assert.Contains("[url] https://chat.community.example/game", m_Printed.ToString());
+		Assert.Empty(Engine.Exceptions);
+	}
 }

@@ -232,7 +232,31 @@ public static class Scenes
 			Popup<CCloudPopup>(ui), Popup<CCreditPopup>(ui), Popup<CBuyEnergyPopup>(ui), Popup<CBoxOpenPopup>(ui),
 			Popup<CCouponPopup>(ui, "couponPopup"), Popup<CAchievementPopup>(ui)
 		};
+		CAchievementPopup achieve = manager.m_PopupObjs[(int)CPopupManager.ePopup.ACHIEVEMENT].GetComponent<CAchievementPopup>();
+		achieve.Items = Enumerable.Range(0, 35).Select(i => Item<CAchievementItem>(achieve.transform, "Items" + i, r => r.m_BtnObj = Button("m_BtnObj", r.transform, r.OnOkClicked))).ToArray();
+		foreach (char key in "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789")
+			Add<CCouponKey>(manager.m_PopupObjs[(int)CPopupManager.ePopup.COUPON].transform, key.ToString());
+		CCloudPopup cloud = manager.m_PopupObjs[(int)CPopupManager.ePopup.CLOUD].GetComponent<CCloudPopup>();
+		cloud.m_LoadBntObj = Button("m_LoadBntObj", cloud.transform, cloud.OnLoadClick);
+		cloud.m_AutoLoadBtnObj = Button("m_AutoLoadBtnObj", cloud.transform, cloud.OnRepairClick);
+		COptionPopup option = manager.m_PopupObjs[(int)CPopupManager.ePopup.OPTION].GetComponent<COptionPopup>();
+		option.m_PushBtnObj = Toggle("m_PushBtnObj", option.transform, option.OnPushBtnClick);
+		option.m_EffSndBtnObj = Toggle("m_EffSndBtnObj", option.transform, option.OnEffeSndRBtnClick);
+		option.m_BgmBtnObj = Toggle("m_BgmBtnObj", option.transform, option.OnBgmRBtnClick);
+		option.m_EffectBtnObj = Toggle("m_EffectBtnObj", option.transform, option.OnEffectBtnClick);
+		option.m_LanguageBtnObj = Toggle("m_LanguageBtnObj", option.transform, option.OnLanguageBtnClick);
+		option.m_HelmetBtnObj = Toggle("m_HelmetBtnObj", option.transform, option.OnHelmetBtnClick);
+		option.m_VibBtnObj = Toggle("m_VibBtnObj", option.transform, option.OnVibBtnClick);
+		option.m_CampBtnObj = Button("m_CampBtnObj", option.transform, option.OnCampBtnClick);
 		return manager;
+	}
+
+	// A check box whose change runs its handler.
+	static GameObject Toggle(string name, Transform parent, EventDelegate.Callback handler)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<UIToggle>().onChange.Add(new EventDelegate(handler));
+		return go;
 	}
 
 	static GameObject Popup<T>(Transform ui, string name = null) where T : CPopupBase
@@ -259,6 +283,7 @@ public static class Scenes
 		shop.m_PlusObj = Row("m_PlusObj", 7, shop.transform);
 		shop.m_Item = Enumerable.Range(0, 5).Select(i => ShopSkill(shop.transform, (CActiveSkillManager.eType)i)).ToArray();
 		CHomePage home = Add<CHomePage>(pages.transform, "homePage");
+		Button("m_GoogleBtn", home.transform, () => home.GoogleCallback(true));
 		CSpecialPage special = Add<CSpecialPage>(pages.transform);
 		CResurrectionPage rebirth = Add<CResurrectionPage>(special.transform, "2page");
 		rebirth.m_Items = Enumerable.Range(0, 8).Select(i => Item<CResurrectionItem>(rebirth.transform, "m_Items" + i, r => r.m_Type = (CResurrectionItem.eType)i)).ToArray();

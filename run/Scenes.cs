@@ -329,11 +329,12 @@ public static class Scenes
 	// Radio tabs: the one turned on calls its page's handler.
 	static GameObject[] Tabs(Transform parent, params EventDelegate.Callback[] handlers)
 	{
+		int group = ++s_TabGroup;
 		return handlers.Select((h, i) =>
 		{
 			GameObject go = Obj(parent.name + "Tab" + i, parent);
 			UIToggle toggle = go.AddComponent<UIToggle>();
-			toggle.group = ++s_TabGroup;
+			toggle.group = group;
 			toggle.onChange.Add(new EventDelegate(() => { if (UIToggle.current.value) h(); }));
 			return go;
 		}).ToArray();

@@ -256,7 +256,7 @@ public class COptionPopup : CPopupBase {
 
 	public void OnContinueBtnClick()
 	{
-		CStaticValues.m_PopManager.Hide();
+		Hide();
 	}
 
 	public void OnEffeSndRBtnClick()

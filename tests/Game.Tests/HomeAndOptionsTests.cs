@@ -178,4 +178,58 @@ public class HomeAndOptionsTests
 		Assert.True(Engine.Click("m_LoadBntObj"));
 		Done();
 	}
+
+	// J18: each option turns its setting over and is remembered in the save; the language switches the open labels.
+	[Fact]
+	public void EachOptionIsRememberedAndTheLanguageSwitchesTheOpenLabels()
+	{
+		Camp();
+		Fresh.Type("click CUIPageTab0", "click COptionPopup OnPauseBtnClick", "frames 5");
+		CHeroInfo.Instance.m_GearsList[(int)CHeroInfo.eGears.HELMET].Add(new CGearsInfo { m_Type = CHeroInfo.eGears.HELMET, m_bIsSelected = true });
+		int[] costumes = Engine.Find("CharactorLayer/Hero").GetComponent<CAniClipManager>().m_CostumesIdx;
+		Fresh.Type("click m_HelmetBtnObj", "click m_HelmetBtnObj");
+		Assert.Equal(1, costumes[1]);
+		Fresh.Type("click m_PushBtnObj", "click m_EffSndBtnObj", "click m_BgmBtnObj", "click m_EffectBtnObj",
+			"click m_LanguageBtnObj", "click m_HelmetBtnObj", "click m_VibBtnObj", "frames 5");
+		Assert.Equal(0, costumes[1]);
+		Assert.Contains("UI Root/COptionPopup/m_TitleLabelObj label \"일시 정지\"", Engine.Screen());
+		Assert.Contains("UI Root/CUIPage/CSkillPage/skill_ATTACK/m_NameLabelObj label \"공격력\"", Engine.Screen());
+
+		CGameData data = CGameData.Instance;
+		data.m_bIsSendPush = data.m_bIsEffSndPlay = data.m_bIsBGMPlay = data.m_bisShowHelmet = data.m_bIsPlayVib = true;
+		data.m_bIsLowMode = data.m_bIsKorean = false;
+		Assert.True(data.Load());
+		Assert.False(data.m_bIsSendPush || data.m_bIsEffSndPlay || data.m_bIsBGMPlay || data.m_bisShowHelmet || data.m_bIsPlayVib);
+		Assert.True(data.m_bIsLowMode && data.m_bIsKorean);
+		Done();
+	}
+
+	// J18: exit asks first and quits only on OK.
+	[Fact]
+	public void ExitAsksAndQuitsOnlyOnOk()
+	{
+		Camp();
+		Fresh.Type("click COptionPopup OnPauseBtnClick", "frames 5", "click COptionPopup OnExitBtnClick", "frames 5");
+		Assert.Equal("Are you sure you want to quit?", Message());
+		Fresh.Type("click CNormalPopup OnCancelClick");
+		Assert.False(Engine.QuitRequested);
+		Fresh.Type("click COptionPopup OnExitBtnClick", "click CNormalPopup OnOkClick");
+		Assert.True(Engine.QuitRequested);
+		Done();
+	}
+
+	// J18: in a stage, continue closes the pause popup and its title button goes back to the title (the camp has none).
+	[Fact]
+	public void InAStageContinueClosesThePauseAndTheTitleButtonLeavesIt()
+	{
+		Camp();
+		Fresh.Type("click COptionPopup OnPauseBtnClick", "frames 5");
+		Assert.Null(Engine.Find("m_CampBtnObj"));
+		Engine.LoadScene("MainGame");
+		Fresh.Type("frames 30", "click COptionPopup OnPauseBtnClick", "frames 10", "click COptionPopup OnContinueBtnClick", "frames 10");
+		Assert.Equal(-10000, Engine.Find("COptionPopup").transform.localPosition.x);
+		Fresh.Type("click COptionPopup OnPauseBtnClick", "frames 10", "click m_CampBtnObj", "frames 5");
+		Assert.Equal("title_1", Engine.SceneName);
+		Done();
+	}
 }

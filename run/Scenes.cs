@@ -108,7 +108,7 @@ public static class Scenes
 	}
 
 	// The camp and the stages: CGameMain with what it registers, the scene's map manager, the hero, the popups
-	// and, in the camp, the pages.
+	// and, in the camp and the main game (whose gains check what the pages can buy), the pages.
 	static void Game<TMap>(bool ghost) where TMap : CMapManager
 	{
 		Transform ui = UI();
@@ -162,7 +162,7 @@ public static class Scenes
 		Add<CExplainManager>(ui, "explainManager");
 		Add<CGameInfoPanel>(ui, "GameInfoManager");
 		Add<CMiniMapManager>(ui, "MiniMapManager");
-		if (typeof(TMap) == typeof(CMapManager))
+		if (typeof(TMap) == typeof(CMapManager) || typeof(TMap) == typeof(CInGameManager))
 			Pages(main, map, ui);
 	}
 
@@ -232,6 +232,9 @@ public static class Scenes
 			Popup<CCloudPopup>(ui), Popup<CCreditPopup>(ui), Popup<CBuyEnergyPopup>(ui), Popup<CBoxOpenPopup>(ui),
 			Popup<CCouponPopup>(ui, "couponPopup"), Popup<CAchievementPopup>(ui)
 		};
+		// The clear/fail banner's title scales in, then the banner hands on to the clear, resurrection or fail popup.
+		CClearManager banner = manager.m_PopupObjs[(int)CPopupManager.ePopup.CLEAR_FIRST].GetComponent<CClearManager>();
+		banner.m_TitleBackBackObj = ScaleTween(Obj("m_TitleBackBackObj", banner.transform), banner.OnEndCallback).gameObject;
 		return manager;
 	}
 

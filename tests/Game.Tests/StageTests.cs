@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// J4 stage play: the main game of the chapter chosen in the title, its fights, its clear and the hero's death.
+public class StageTests
+{
+	// From the title's adventure into the main game at a chapter (the highest opened), the hero's attack and speed
+	// skills at the levels given.
+	static string Enter(int chapter, int attack = 0, int speed = 0)
+	{
+		string dir = Fresh.Game();
+		Engine.LoadScene("loading");
+		Fresh.Type("frames 60");
+		CGameData.Instance.m_CurPlayTheme = CGameData.Instance.m_OpendThemeCnt = chapter;
+		CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK] = attack;
+		CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.SPEED] = speed;
+		Fresh.Type("click MapManager OnStartMoveToEnd", "frames 150");
+		Assert.Equal("MainGame", Engine.SceneName);
+		return dir;
+	}
+
+	static void Until(Func<bool> done, int frames)
+	{
+		for (int i = 0; i < frames && !done(); i++) Engine.Frame();
+		Assert.True(done());
+	}
+
+	static bool Shown(CPopupManager.ePopup popup)
+	{
+		return CStaticValues.m_PopManager.m_PopupObjs[(int)popup].transform.localPosition.x == 0;
+	}
+
+	// J4: the hero runs at the map's mobs one after the other, breaks the boxes, picks up the gold; the last mob
+	// down, he wins, the highest chapter clears, the next one opens and loads and the leaderboard gets it.
+	[Fact]
+	public void AHeroWhoClearsTheChapterOpensTheNext()
+	{
+		Enter(0, 20, 20);
+		Assert.Contains("CGameMain/m_TitleMapNameManager/m_ChapterLabel label \"CHAPTER 1\"", Engine.Screen());
+		CMapManager.CMapData map = CStaticValues.m_Hero.m_MapData;
+		Until(() => CStaticValues.m_Hero.Action == CObjBase.eAction.VICTORY, 1500);
+		Assert.All(map.m_EnemyList, e => Assert.Equal(CObjBase.eAction.DIE, e.Action));
+		Assert.All(map.m_TreasureBox, b => Assert.Equal(CObjBase.eAction.DIE, b.Action));
+		Assert.Equal(map.m_EnemyList.Count, CGameData.Instance.m_KillMobCnt);
+		Until(() => CGameData.Instance.m_CurPlayTheme == 1, 300);
+		Assert.Equal(1, CGameData.Instance.m_OpendThemeCnt);
+		Assert.True(CGameData.Instance.Money > 0);
+		Assert.Equal(2, GooglePlayGames.PlayGamesPlatform.Instance.Scores["LEADERBOARD_HIGH_SCORE_ID_PLACEHOLDER"]);
+		Assert.Contains("CInGameManager/m_MapNameInMenuObj label \"CHAPTER 2\\nDUNGEON\"", Engine.Screen());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// A chapter too strong for him: he falls to a mob, the fail banner hands on to the resurrection popup; cancelled,
+	// or left for 5 s, it drops him back one chapter on a new map.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AHeroWhoFallsDropsBackAChapter(bool cancel)
+	{
+		Enter(30);
+		Until(() => CStaticValues.m_Hero.Action == CObjBase.eAction.DIE, 900);
+		Assert.NotNull(CHero.m_KillMob);
+		Until(() => Shown(CPopupManager.ePopup.RESURRECTION), 30);
+		if (cancel) Fresh.Type("click CResurrectionPopup OnCancelBtnClick");
+		else
+		{
+			Fresh.Type("frames 140");
+			Assert.Equal(30, CGameData.Instance.m_CurPlayTheme);
+			Fresh.Type("frames 20");
+		}
+		Assert.Equal(29, CGameData.Instance.m_CurPlayTheme);
+		Assert.Equal(30, CGameData.Instance.m_OpendThemeCnt);
+		Assert.Equal(CStaticValues.m_Hero.MaxHP, CStaticValues.m_Hero.HP);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// An ad watched to the end revives him where he fell, in the same chapter, with a power potion to pick up.
+	[Fact]
+	public void AnAdRevivesTheHeroWithAPowerPotion()
+	{
+		Enter(0);
+		Fresh.Type("frames 150");
+		CStaticValues.m_Hero.SetDamage(CStaticValues.m_Hero.MaxHP, CStaticValues.m_Hero.m_MapData.m_EnemyList[0]);
+		Until(() => Shown(CPopupManager.ePopup.RESURRECTION), 30);
+		Fresh.Type("click CResurrectionPopup OnOkBtnClick", "frames 1");
+		Assert.Equal(CObjBase.eAction.MOVE, CStaticValues.m_Hero.Action);
+		Assert.Equal(CStaticValues.m_Hero.MaxHP, CStaticValues.m_Hero.HP);
+		Until(() => CStaticValues.m_Hero.m_bIsSuperPower, 150);
+		Assert.Equal(0, CGameData.Instance.m_CurPlayTheme);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The super potion button spends a stored potion on the power; with none it does nothing.
+	[Fact]
+	public void TheSuperPotionButtonSpendsAStoredPotion()
+	{
+		Enter(0);
+		Fresh.Type("frames 150");
+		CStaticValues.m_Hero.m_bIsSuperPower = false;
+		Fresh.Type("click CInGameManager OnSuperPotionClick");
+		Assert.False(CStaticValues.m_Hero.m_bIsSuperPower);
+		CGameData.Instance.SuperPoitonCount = 1;
+		Fresh.Type("click CInGameManager OnSuperPotionClick");
+		Assert.True(CStaticValues.m_Hero.m_bIsSuperPower);
+		Assert.Equal(0, CGameData.Instance.SuperPoitonCount);
+		Assert.Contains("CInGameManager/m_SuperPotionCountlabel label \"0\"", Engine.Screen());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The main game saves every 10 s.
+	[Fact]
+	public void TheMainGameSavesEveryTenSeconds()
+	{
+		string save = Path.Combine(Enter(0), "whatthefuck.dat");
+		File.Delete(save);
+		Until(() => File.Exists(save), 300);
+		File.Delete(save);
+		Fresh.Type("frames 290");
+		Assert.False(File.Exists(save));
+		Fresh.Type("frames 20");
+		Assert.True(File.Exists(save));
+		Assert.Empty(Engine.Exceptions);
+	}
+}

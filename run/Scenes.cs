@@ -164,6 +164,19 @@ public static class Scenes
 		Add<CMiniMapManager>(ui, "MiniMapManager");
 		if (typeof(TMap) == typeof(CMapManager) || typeof(TMap) == typeof(CInGameManager))
 			Pages(main, map, ui);
+		if (map is CInGameManager stage && typeof(TMap) == typeof(CInGameManager))
+		{
+			stage.m_AutoRunToggleObj = Toggle("m_AutoRunToggleObj", ui, stage.OnAutoRunToggleChangeCallback);
+			stage.m_AutoNextToggleObj = Toggle("m_AutoNextToggleObj", ui, stage.OnAutoNextToggleChangeCallback);
+		}
+	}
+
+	// A check box whose touch turns it and tells its handler.
+	static GameObject Toggle(string name, Transform parent, EventDelegate.Callback handler)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<UIToggle>().onChange.Add(new EventDelegate(handler));
+		return go;
 	}
 
 	// The hero (or its ghost-mode clone) on its ground line, on the scene's map.

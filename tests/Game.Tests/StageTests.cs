@@ -92,6 +92,24 @@ public class StageTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// With auto run on (as saved), its toggle turned off stops the hero where he is; on again, he runs at his mob.
+	[Fact]
+	public void TheAutoRunToggleStopsAndRunsTheHero()
+	{
+		Fresh.Game();
+		Engine.LoadScene("loading");
+		Fresh.Type("frames 60");
+		CGameData.Instance.m_bIsAutoMode = true;
+		Fresh.Type("click MapManager OnStartMoveToEnd", "frames 300", "click m_AutoRunToggleObj", "frames 30");
+		Assert.False(CGameData.Instance.m_bIsAutoMode);
+		float x = CStaticValues.m_Hero.Pos;
+		Fresh.Type("frames 30");
+		Assert.Equal(x, CStaticValues.m_Hero.Pos);
+		Fresh.Type("click m_AutoRunToggleObj", "frames 30");
+		Assert.True(CStaticValues.m_Hero.Pos > x);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// The super potion button spends a stored potion on the power; with none it does nothing.
 	[Fact]
 	public void TheSuperPotionButtonSpendsAStoredPotion()

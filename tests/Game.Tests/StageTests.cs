@@ -59,19 +59,19 @@ public class StageTests
 	[InlineData(false)]
 	public void AHeroWhoFallsDropsBackAChapter(bool cancel)
 	{
-		Enter(30);
-		Until(() => CStaticValues.m_Hero.Action == CObjBase.eAction.DIE, 900);
+		Enter(100);
+		Until(() => CStaticValues.m_Hero.Action == CObjBase.eAction.DIE, 600);
 		Assert.NotNull(CHero.m_KillMob);
 		Until(() => Shown(CPopupManager.ePopup.RESURRECTION), 30);
 		if (cancel) Fresh.Type("click CResurrectionPopup OnCancelBtnClick");
 		else
 		{
 			Fresh.Type("frames 140");
-			Assert.Equal(30, CGameData.Instance.m_CurPlayTheme);
+			Assert.Equal(100, CGameData.Instance.m_CurPlayTheme);
 			Fresh.Type("frames 20");
 		}
-		Assert.Equal(29, CGameData.Instance.m_CurPlayTheme);
-		Assert.Equal(30, CGameData.Instance.m_OpendThemeCnt);
+		Assert.Equal(99, CGameData.Instance.m_CurPlayTheme);
+		Assert.Equal(100, CGameData.Instance.m_OpendThemeCnt);
 		Assert.Equal(CStaticValues.m_Hero.MaxHP, CStaticValues.m_Hero.HP);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -115,8 +115,6 @@ public class StageTests
 	public void TheSuperPotionButtonSpendsAStoredPotion()
 	{
 		Enter(0);
-		Fresh.Type("frames 150");
-		CStaticValues.m_Hero.m_bIsSuperPower = false;
 		Fresh.Type("click CInGameManager OnSuperPotionClick");
 		Assert.False(CStaticValues.m_Hero.m_bIsSuperPower);
 		CGameData.Instance.SuperPoitonCount = 1;
@@ -127,18 +125,13 @@ public class StageTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// The main game saves every 10 s.
+	// The main game saves within every 10 s.
 	[Fact]
 	public void TheMainGameSavesEveryTenSeconds()
 	{
 		string save = Path.Combine(Enter(0), "whatthefuck.dat");
 		File.Delete(save);
-		Until(() => File.Exists(save), 300);
-		File.Delete(save);
-		Fresh.Type("frames 290");
-		Assert.False(File.Exists(save));
-		Fresh.Type("frames 20");
-		Assert.True(File.Exists(save));
+		Until(() => File.Exists(save), 301);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

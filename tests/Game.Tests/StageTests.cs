@@ -61,7 +61,7 @@ public class StageTests
 	{
 		Enter(100);
 		Until(() => CStaticValues.m_Hero.Action == CObjBase.eAction.DIE, 600);
-		Assert.NotNull(CHero.m_KillMob);
+		Assert.Contains(CHero.m_KillMob, CStaticValues.m_Hero.m_MapData.m_EnemyList);
 		Until(() => Shown(CPopupManager.ePopup.RESURRECTION), 30);
 		if (cancel) Fresh.Type("click CResurrectionPopup OnCancelBtnClick");
 		else
@@ -76,18 +76,26 @@ public class StageTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// An ad watched to the end revives him where he fell, in the same chapter, with a power potion to pick up.
+	// An ad watched to the end revives him where he fell, in the same chapter, with a power potion to pick up; a
+	// second fall in that chapter drops him back one at once.
 	[Fact]
 	public void AnAdRevivesTheHeroWithAPowerPotion()
 	{
-		Enter(0);
-		Fresh.Type("frames 150");
-		CStaticValues.m_Hero.SetDamage(CStaticValues.m_Hero.MaxHP, CStaticValues.m_Hero.m_MapData.m_EnemyList[0]);
+		Enter(1);
+		Fresh.Type("frames 100");
+		CHero hero = CStaticValues.m_Hero;
+		Assert.False(hero.m_bIsSuperPower);
+		hero.SetDamage(hero.MaxHP, hero.m_MapData.m_EnemyList[0]);
 		Until(() => Shown(CPopupManager.ePopup.RESURRECTION), 30);
 		Fresh.Type("click CResurrectionPopup OnOkBtnClick", "frames 1");
-		Assert.Equal(CObjBase.eAction.MOVE, CStaticValues.m_Hero.Action);
-		Assert.Equal(CStaticValues.m_Hero.MaxHP, CStaticValues.m_Hero.HP);
-		Until(() => CStaticValues.m_Hero.m_bIsSuperPower, 150);
+		Assert.Equal(CObjBase.eAction.MOVE, hero.Action);
+		Assert.Equal(hero.MaxHP, hero.HP);
+		Until(() => hero.m_bIsSuperPower, 150);
+		Assert.Equal(1, CGameData.Instance.m_CurPlayTheme);
+		// Fallen again in the same chapter, he has no second chance: back one chapter.
+		hero.SetDamage(hero.MaxHP, hero.m_MapData.m_EnemyList[0]);
+		Fresh.Type("frames 30");
+		Assert.False(Shown(CPopupManager.ePopup.RESURRECTION));
 		Assert.Equal(0, CGameData.Instance.m_CurPlayTheme);
 		Assert.Empty(Engine.Exceptions);
 	}

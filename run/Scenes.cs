@@ -112,7 +112,7 @@ public static class Scenes
 	}
 
 	// The camp and the stages: CGameMain with what it registers, the scene's map manager, the hero, the popups
-	// and, in the camp, the pages.
+	// and, in the camp and the main game (whose gains check what the pages can buy), the pages.
 	static void Game<TMap>(bool ghost) where TMap : CMapManager
 	{
 		Transform ui = UI();
@@ -169,8 +169,21 @@ public static class Scenes
 		Add<CExplainManager>(ui, "explainManager");
 		Add<CGameInfoPanel>(ui, "GameInfoManager");
 		Add<CMiniMapManager>(ui, "MiniMapManager");
-		if (typeof(TMap) == typeof(CMapManager))
+		if (typeof(TMap) == typeof(CMapManager) || typeof(TMap) == typeof(CInGameManager))
 			Pages(main, map, ui);
+		if (map is CInGameManager stage && typeof(TMap) == typeof(CInGameManager))
+		{
+			stage.m_AutoRunToggleObj = Toggle("m_AutoRunToggleObj", ui, stage.OnAutoRunToggleChangeCallback);
+			stage.m_AutoNextToggleObj = Toggle("m_AutoNextToggleObj", ui, stage.OnAutoNextToggleChangeCallback);
+		}
+	}
+
+	// A check box whose touch turns it and tells its handler.
+	static GameObject Toggle(string name, Transform parent, EventDelegate.Callback handler)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<UIToggle>().onChange.Add(new EventDelegate(handler));
+		return go;
 	}
 
 	// The hero (or its ghost-mode clone) on its ground line, on the scene's map.
@@ -258,15 +271,10 @@ public static class Scenes
 		option.m_HelmetBtnObj = Toggle("m_HelmetBtnObj", option.transform, option.OnHelmetBtnClick);
 		option.m_VibBtnObj = Toggle("m_VibBtnObj", option.transform, option.OnVibBtnClick);
 		option.m_CampBtnObj = Button("m_CampBtnObj", option.transform, option.OnCampBtnClick);
+		// The clear/fail banner's title scales in, then the banner hands on to the clear, resurrection or fail popup.
+		CClearManager banner = manager.m_PopupObjs[(int)CPopupManager.ePopup.CLEAR_FIRST].GetComponent<CClearManager>();
+		banner.m_TitleBackBackObj = ScaleTween(Obj("m_TitleBackBackObj", banner.transform), banner.OnEndCallback).gameObject;
 		return manager;
-	}
-
-	// A check box whose change runs its handler.
-	static GameObject Toggle(string name, Transform parent, EventDelegate.Callback handler)
-	{
-		GameObject go = Obj(name, parent);
-		go.AddComponent<UIToggle>().onChange.Add(new EventDelegate(handler));
-		return go;
 	}
 
 	static GameObject Popup<T>(Transform ui, string name = null, System.Action<T> set = null) where T : CPopupBase

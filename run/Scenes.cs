@@ -145,6 +145,9 @@ public static class Scenes
 		effects.m_MainCamManager = cam.gameObject;
 		main.m_EffectManager = effects.gameObject;
 		main.m_PopupManager = popups.gameObject;
+		CGetItemPopup gained = Add<CGetItemPopup>(ui);
+		gained.m_IconObj = Row("m_IconObj", 4, gained.transform);
+		main.m_GetItemPopup = gained.gameObject;
 		CJoysitckSetting joystick = Obj("Joystick", ui).AddComponent<CJoysitckSetting>();
 		joystick.m_JoyStick = Obj("m_JoyStick", joystick.transform);
 		joystick.m_JoyStick.AddComponent<CnControls.SimpleJoystick>();
@@ -255,6 +258,14 @@ public static class Scenes
 		main.m_EquipPage = equip.m_Pages;
 		equip.m_RadioButtons = Tabs(equip.transform, equip.OnWeaponChecked, equip.OnHelmetChecked, equip.OnArmorChecked, equip.OnShieldChecked, equip.OnPetCkecked);
 		CArtiPage arti = Add<CArtiPage>(pages.transform);
+		arti.m_CraftBtn = Button("m_CraftBtn", arti.transform, arti.OnAritfactCraftBtnClick);
+		CArtiFactItemManager artifact = Obj("artifact").AddComponent<CArtiFactItemManager>();
+		artifact.m_ButtonObj = Trigger("m_ButtonObj", artifact, "OnUpgradeBtnClick");
+		Trigger("m_SellBtn", artifact, "OnSellClick");
+		arti.m_PrefabObj = Engine.Prefab(artifact.gameObject);
+		CArtiExtendItem extend = Obj("extend").AddComponent<CArtiExtendItem>();
+		extend.m_BuyBtn = Trigger("m_BuyBtn", extend, "OnExtendBtnClick");
+		arti.m_ExtendItemObj = Engine.Prefab(extend.gameObject);
 		CShopPage shop = Add<CShopPage>(pages.transform);
 		shop.m_PlusObj = Row("m_PlusObj", 7, shop.transform);
 		shop.m_Item = Enumerable.Range(0, 5).Select(i => ShopSkill(shop.transform, (CActiveSkillManager.eType)i)).ToArray();
@@ -284,9 +295,10 @@ public static class Scenes
 		return item.gameObject;
 	}
 
+	// A skill row: its upgrade button upgrades on press and release, and again and again while it is held.
 	static GameObject SkillItem(Transform parent, CHeroInfo.eSkill type)
 	{
-		return Item<CSkillItem>(parent, "skill_" + type, s => s.m_Type = type);
+		return Item<CSkillItem>(parent, "skill_" + type, s => { s.m_Type = type; s.m_UpgradeBtnObj = Trigger("m_UpgradeBtnObj", s, null, "OnPressBtn", "OnReleaseBtn"); });
 	}
 
 	static GameObject ShopSkill(Transform parent, CActiveSkillManager.eType type)
@@ -296,7 +308,42 @@ public static class Scenes
 
 	static GameObject Equip<T>(CEquipPage equip, CHeroInfo.eGears type) where T : CEquipPageBase
 	{
-		return Item<T>(equip.transform, typeof(T).Name, p => p.m_Type = type);
+		return Item<T>(equip.transform, typeof(T).Name, p =>
+		{
+			p.m_Type = type;
+			p.m_Prefab = type == CHeroInfo.eGears.PET ? GearRow<CPetItem>(type) : GearRow<CEquipItemManager>(type);
+			if (p is CPetPage pets) pets.m_HatchBtnObj = Button("m_HatchBtnObj", pets.transform, pets.OnHatchBtnClick);
+		});
+	}
+
+	// A row of an equipment page, copied for each item: the equipped one shows its upgrade button, the others
+	// their sell and equip buttons.
+	static GameObject GearRow<T>(CHeroInfo.eGears type) where T : CEquipItemManager
+	{
+		T row = Obj(type.ToString().ToLower()).AddComponent<T>();
+		row.m_Type = type;
+		row.m_UpgradeRootObj = Obj("m_UpgradeRootObj", row.transform);
+		row.m_UpgradeBtnObj = Trigger("m_UpgradeBtnObj", row, "OnUpgradeButtonClick", parent: row.m_UpgradeRootObj.transform);
+		row.m_EtcBtnsObj = Obj("m_EtcBtnsObj", row.transform);
+		Trigger("m_SellBtn", row, "OnSellButtonClick", parent: row.m_EtcBtnsObj.transform);
+		Trigger("m_EquipBtn", row, "OnEquipButtonClick", parent: row.m_EtcBtnsObj.transform);
+		row.m_EtcBtnsObj.SetActive(false);
+		if (row is CPetItem pet) pet.m_OptionLabelObj = Row("m_OptionLabelObj", 3, row.transform);
+		return Engine.Prefab(row.gameObject);
+	}
+
+	// A button of a row as the scene wired it (NGUI's event trigger): a touch, a press, a release call the
+	// row's handlers, on the row itself in each copy.
+	static GameObject Trigger(string name, MonoBehaviour target, string click, string press = null, string release = null, Transform parent = null)
+	{
+		GameObject go = Obj(name, parent ?? target.transform);
+		go.AddComponent<UIButton>();
+		SceneTrigger trigger = go.AddComponent<SceneTrigger>();
+		trigger.m_Target = target;
+		trigger.m_Click = click;
+		trigger.m_Press = press;
+		trigger.m_Release = release;
+		return go;
 	}
 
 	static int s_TabGroup;
@@ -326,4 +373,16 @@ public static class Scenes
 	{
 		return Actor("Hero", parent, "Hero/Datas/hero", "heros");
 	}
+}
+
+// NGUI's event trigger as the scene wired it: a touch, a press and a release on its object call the named handlers
+// of its target (in a copied row, the copy's own).
+public class SceneTrigger : MonoBehaviour
+{
+	public MonoBehaviour m_Target;
+	public string m_Click, m_Press, m_Release;
+
+	void OnClick() { Call(m_Click); }
+	void OnPress(bool pressed) { Call(pressed ? m_Press : m_Release); }
+	void Call(string handler) { if (!string.IsNullOrEmpty(handler)) Engine.Call(m_Target, handler, new object[0]); }
 }

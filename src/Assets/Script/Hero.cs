@@ -993,7 +993,7 @@ public class CHero : CObjBase
 			CalEndGame();
 		else if( CMapManager.m_Type != CMapManager.eMode.RUNMODE )
 		{
-			if( CMapManager.m_Type == CMapManager.eMode.MAINGAME )
+			if( CMapManager.m_Type == CMapManager.eMode.MEUN )
 			{
 				CalMenuAI();
 			}

@@ -109,6 +109,7 @@ public class CMenuMobGenManager : MonoBehaviour
         m_OpenEmenyList.Add(enemy);
 
         CStaticValues.m_Hero.CheckKillMobAndSelectedMobSame(enemy);
+        CStaticValues.m_Hero.SetSelectedEnemy(GetNextGenedEnemy());
     }
 
 	public void CreateEnemy (Vector2 pos)

@@ -85,6 +85,7 @@ public class CEnemy : CObjBase
         m_DiePos.y = m_CurPos.y + 70;
 
         Die();
+        if (CMapManager.m_Type == CMapManager.eMode.MEUN) CMenuMobGenManager.Instance.RemoveFromGenList(this);
 
         CStaticValues.m_SoundPlayer.PlayEffect(CSoundPlayer.eEfSndType.EST_DIEM);
         CStaticValues.m_CoinManager.CreateDieEffect(m_DiePos);

@@ -232,10 +232,20 @@ public static class Scenes
 			Popup<CBuyGemPopup>(ui), Popup<CMadangPopup>(ui), Popup<CkingsTreasurePopup>(ui),
 			ghost ? Popup<CFailPopupEX>(ui) : Popup<CFailPopup>(ui), ghost ? Popup<CClearPopupEX>(ui) : Popup<CClearPopup>(ui),
 			Popup<COptionPopup>(ui), Popup<CResurrectionPopup>(ui), Popup<CClearManager>(ui), Popup<CNormalPopup>(ui),
-			Popup<CCloudPopup>(ui), Popup<CCreditPopup>(ui), Popup<CBuyEnergyPopup>(ui), Popup<CBoxOpenPopup>(ui),
+			Popup<CCloudPopup>(ui), Popup<CCreditPopup>(ui), Popup<CBuyEnergyPopup>(ui), BoxPopup(ui),
 			Popup<CCouponPopup>(ui, "couponPopup"), Popup<CAchievementPopup>(ui)
 		};
 		return manager;
+	}
+
+	// The box popup shows the gear a box gave: a top icon a box kind, an icon a gear kind, a label a bar.
+	static GameObject BoxPopup(Transform ui)
+	{
+		CBoxOpenPopup box = Popup<CBoxOpenPopup>(ui).GetComponent<CBoxOpenPopup>();
+		box.m_TopIcon = Row("m_TopIcon", 2, box.transform);
+		box.m_IconObj = Row("m_IconObj", 4, box.transform);
+		box.m_LeftLabelObj = Row("m_LeftLabelObj", 3, box.transform);
+		return box.gameObject;
 	}
 
 	static GameObject Popup<T>(Transform ui, string name = null) where T : CPopupBase

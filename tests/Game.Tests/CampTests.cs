@@ -103,6 +103,20 @@ public class CampTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Gear also comes from boxes: the special page's ad box puts a unique in its equipment page.
+	[Fact]
+	public void AnAdBoxGivesGearToItsPage()
+	{
+		Camp();
+		Fresh.Type("click CUIPageTab5", "click CShopItem1_1 OnFirstBtnClick", "frames 2");
+		CGearsInfo gear = CHeroInfo.Instance.m_GearsList.SelectMany(g => g).Single();
+		Assert.Equal(CCSVDataLoader.eItemGrade.UNIQUE, gear.m_Grade);
+		Assert.Contains(Engine.Screen(), s => s.StartsWith("UI Root/CBoxOpenPopup/m_NameObj label \"Legendary "));
+		Fresh.Type("click CUIPageTab1", "click CEquipPageTab" + (int)gear.m_Type);
+		Assert.True(Shown("/m_CntLabelObj", "1/20"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// J11: an egg hatches for 100 gems; an equipped pet follows the hero, upgrades with gems and its option adds to his stats.
 	[Fact]
 	public void APetHatchesFollowsTheHeroAndUpgrades()

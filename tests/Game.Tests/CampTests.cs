@@ -41,6 +41,20 @@ public class CampTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// The hero reads the camp's mode as the camp: in a stage he walks by the joystick, and the gold he picks up
+	// there leaves the camp's pages alone.
+	[Fact]
+	public void InAStageTheHeroWalksByTheJoystickAndPicksUpGold()
+	{
+		Fresh.Game();
+		Engine.LoadScene("loading");
+		Fresh.Type("frames 60", "click MapManager OnStartMoveToEnd", "frames 200", "axis 1", "frames 200");
+		Assert.Equal("MainGame", Engine.SceneName);
+		Assert.True(CStaticValues.m_Hero.Pos > 1000, "hero at " + CStaticValues.m_Hero.Pos);
+		Assert.True(CGameData.Instance.Money > 0);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// J9: a press and release upgrades once; held, it upgrades again and again; the hero's attack follows.
 	[Fact]
 	public void ASkillRowUpgradesOnReleaseAndWhileHeld()

@@ -799,7 +799,7 @@ public class CHero : CObjBase
 	
 	public void CheckHaveEnoughMoneyInMenu()
 	{
-		if( CMapManager.m_Type != CMapManager.eMode.MAINGAME )
+		if( CMapManager.m_Type != CMapManager.eMode.MEUN )
 		{
 			return;
 		}

@@ -12,7 +12,7 @@ public class CampTests
 		Engine.LoadScene("loading");
 		CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.TIME] = timeSkill;
 		Fresh.Type("frames 60", "click MapManager OnGoToCampBtn");
-		while (Engine.SceneName != "MenuMode") Engine.Frame();
+		for (int i = 0; i < 300 && Engine.SceneName != "MenuMode"; i++) Engine.Frame();
 		Engine.Frames(2);
 	}
 

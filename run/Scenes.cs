@@ -145,6 +145,9 @@ public static class Scenes
 		effects.m_MainCamManager = cam.gameObject;
 		main.m_EffectManager = effects.gameObject;
 		main.m_PopupManager = popups.gameObject;
+		CGetItemPopup gain = Add<CGetItemPopup>(ui);
+		gain.m_IconObj = Row("m_IconObj", 4, gain.transform);
+		main.m_GetItemPopup = gain.gameObject;
 		CJoysitckSetting joystick = Obj("Joystick", ui).AddComponent<CJoysitckSetting>();
 		joystick.m_JoyStick = Obj("m_JoyStick", joystick.transform);
 		joystick.m_JoyStick.AddComponent<CnControls.SimpleJoystick>();
@@ -228,11 +231,20 @@ public static class Scenes
 		{
 			Popup<CBuyGemPopup>(ui), Popup<CMadangPopup>(ui), Popup<CkingsTreasurePopup>(ui),
 			ghost ? Popup<CFailPopupEX>(ui) : Popup<CFailPopup>(ui), ghost ? Popup<CClearPopupEX>(ui) : Popup<CClearPopup>(ui),
-			Popup<COptionPopup>(ui), Popup<CResurrectionPopup>(ui), Popup<CClearManager>(ui), Popup<CNormalPopup>(ui),
+			Popup<COptionPopup>(ui), Popup<CResurrectionPopup>(ui), ClearTitle(ui), Popup<CNormalPopup>(ui),
 			Popup<CCloudPopup>(ui), Popup<CCreditPopup>(ui), Popup<CBuyEnergyPopup>(ui), Popup<CBoxOpenPopup>(ui),
 			Popup<CCouponPopup>(ui, "couponPopup"), Popup<CAchievementPopup>(ui)
 		};
 		return manager;
+	}
+
+	// The clear/fail title: its scale tween, once shown, leads on to the clear or fail popup.
+	static GameObject ClearTitle(Transform ui)
+	{
+		CClearManager clear = OffScreen(Add<CClearManager>(ui));
+		clear.m_TitleBackBackObj = Obj("m_TitleBackBackObj", clear.transform);
+		ScaleTween(clear.m_TitleBackBackObj, clear.OnEndCallback);
+		return clear.gameObject;
 	}
 
 	static GameObject Popup<T>(Transform ui, string name = null) where T : CPopupBase

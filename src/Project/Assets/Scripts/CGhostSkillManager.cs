@@ -45,7 +45,7 @@ public class CGhostSkillManager
 		{
 			m_Hero.m_GhostDieEffect.CreateGhostNumber(Mathf.CeilToInt(m_Time[(int)type]).ToString());
 		}
-		else
+		else if (m_Time[(int)type] > 0)	// an empty slot's button (NONE) lasts no time and shows nothing
 		{
 			Effect(type).PlayAtZero();
 		}

@@ -79,26 +79,29 @@ public class ModesTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// The skill buttons: stun and slow hit the rival, angel and no-die the hero himself; an empty slot does nothing.
+	// A box gives a skill; the buttons use them: stun and slow hit the rival, angel and no-die the hero himself; an
+	// empty slot does nothing. The clone uses its own.
 	[Fact]
 	public void GhostSkillButtonsUseTheSkillsTheBoxesGave()
 	{
 		Enter("click MapManager OnGoToGhostBtn", "click MapManager OnGhostStartBtnClick");
+		Hero.m_MapData.m_TreasureBox[0].OneKill(0);
+		Assert.NotEqual(CGhostModeManager.eGhostSkill.NONE, Hero.m_GhostModeSkill[0]);
 		Hero.AddGhostSkill(CGhostModeManager.eGhostSkill.STUN);
 		Hero.AddGhostSkill(CGhostModeManager.eGhostSkill.NODIE);
-		Assert.True(Shows("UI Root/m_GhostModeSkillIconObj0 sprite skillIcon5"));
-		Fresh.Type("click CGhostModeManager OnFirstSkillBtnClick", "click CGhostModeManager OnSecSkillBtnClick",
-			"click CGhostModeManager OnThirdSkillBtnClick", "frames 1");
+		Assert.True(Shows("UI Root/m_GhostModeSkillIconObj1 sprite skillIcon5"));
+		Fresh.Type("click CGhostModeManager OnSecSkillBtnClick", "click CGhostModeManager OnThirdSkillBtnClick",
+			"click CGhostModeManager OnFirstSkillBtnClick", "click CGhostModeManager OnFirstSkillBtnClick", "frames 1");
 		Assert.True(Clone().m_GhostSkillManager.bIsStun());
 		Assert.Equal(CObjBase.eAction.STUN, Clone().Action);
 		Assert.True(Hero.m_GhostSkillManager.bIsNoDie());
-		Assert.False(Hero.m_GhostSkillManager.bIsStun());
 		Assert.All(Hero.m_GhostModeSkill, s => Assert.Equal(CGhostModeManager.eGhostSkill.NONE, s));
 
 		Hero.AddGhostSkill(CGhostModeManager.eGhostSkill.ANGEL);
 		Clone().AddGhostSkill(CGhostModeManager.eGhostSkill.SLOW);
 		Fresh.Type("click CGhostModeManager OnFirstSkillBtnClick", "frames 2");
-		Assert.False(Hero.m_GhostSkillManager.bIsSlow());	// the clone's slow finds the angel on him
+		Assert.DoesNotContain(CGhostModeManager.eGhostSkill.SLOW, Clone().m_GhostModeSkill);
+		Assert.False(Hero.m_GhostSkillManager.bIsSlow());	// the clone's slow found the angel on him
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -103,7 +103,7 @@ public static class Scenes
 		map.m_GhostModeExplainObj = At(Obj("m_GhostModeExplainObj", ui), -10000, 75);
 		CTitlePopup popup = OffScreen(Add<CTitlePopup>(ui, "NormalPopup"));
 		popup.m_TweenObj = ScaleTween(Obj("m_TweenObj", popup.transform), popup.HideEndCallback).gameObject;
-		CQuitPopup quit = OffScreen(Add<CQuitPopup>(ui, "QuitPopup"));
+		CQuitPopup quit = OffScreen(Add<CQuitPopup>(UI(), "QuitPopup"));	// a root of its own: it stays on in the next scenes
 		quit.m_TweenObj = ScaleTween(Obj("m_TweenObj", quit.transform), quit.HideEndCallback).gameObject;
 	}
 

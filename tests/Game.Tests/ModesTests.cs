@@ -136,6 +136,8 @@ public class ModesTests
 		Fresh.Type("axis 0", "click CFailPopup OnWorldSelectBtnClick", "frames 5");
 		Assert.True(Shows("MapManager/m_RaidModeRemainTime label \"02 : "));
 		Assert.False(Engine.Click("m_RaidBtn"));
+		Assert.True(Engine.Click("m_GhostBtn"));	// the ghost race's button is ready: its explanation comes up
+		Assert.Equal(0f, GameObject.Find("m_GhostModeExplainObj").transform.localPosition.x);
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -41,6 +41,7 @@ public class ModesTests
 		Enter("click MapManager OnGoToGhostBtn", "click MapManager OnGhostStartBtnClick");
 		Assert.Equal("GhostMode", Engine.SceneName);
 		Assert.Equal(-500f - -200f, Clone().transform.position.y - Hero.transform.position.y);
+		AndroidNotifications.Scheduled.Clear();
 		CGameData.Instance.PlusMoney = 40;	// coins picked up in the race
 		Assert.Equal(40, CGameData.Instance.Money);
 		NearTheWeakBoss(Hero);

@@ -117,7 +117,7 @@ public class ModesTests
 		Fresh.Type("axis 1", "frames 150");
 		Assert.True(Shows("UI Root/CClearManager/m_ClearLabel label \"CLEAR!!\""));
 		Assert.True(Shows("UI Root/CClearPopup/m_NextChapterObj label \"Chapter Select\""));
-		Assert.True(Shows("UI Root/CGetItemPopup/m_NameObj label \"Legendary"));
+		Assert.True(Shows("CGameMain/m_GetItemPopup/m_NameObj label \"Legendary"));
 		Assert.InRange(CGameData.Instance.Cash, 502, 503);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -199,7 +199,7 @@ public class ModesTests
 		Assert.Equal("BossMode", Engine.SceneName);
 		Assert.All(Hero.m_MapData.m_EnemyList, e => Assert.IsType<CBoss>(e));
 		Hero.m_MapData.m_EnemyList[0].OneKill(0);
-		Assert.True(Shows("UI Root/CGetItemPopup/m_GainObj label"));
+		Assert.True(Shows("CGameMain/m_GetItemPopup/m_GainObj label"));
 		Fresh.Type("frames 90");
 		Assert.Equal(0, CGameData.Instance.m_GainGemCnt);
 		Assert.Equal(500, CGameData.Instance.Cash);

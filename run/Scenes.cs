@@ -197,6 +197,10 @@ public static class Scenes
 		hero.m_BossHpBar = Add<CBossHpBar>(ui);
 		hero.m_BossHpBarObj = hero.m_BossHpBar.gameObject;
 		hero.m_BossHpBar.m_BarObject = Row("m_BarObject", 2, hero.m_BossHpBarObj.transform);
+		TweenPosition slide = hero.m_BossHpBarObj.AddComponent<TweenPosition>();	// the boss's HP bar slides in from off screen
+		slide.from = hero.m_BossHpBarObj.transform.localPosition = new Vector3(-10000, 0);
+		slide.duration = 0.2f;
+		slide.enabled = false;
 		return hero;
 	}
 

@@ -55,7 +55,7 @@ public class MapsAndModesTests : System.IDisposable
 		tiles.transform.localPosition = new Vector3(0, -300);
 
 		CMapManager.CMapData first = new CMapManager.CMapData();
-		float width = factory.CreateMapAndReturnMapWidth(1, 1, first, tiles, hero, true, true);
+		float width = factory.CreateMapAndReturnMapWidth(1, 0, first, tiles, hero, true, true);
 		string[] themeMobs = Enumerable.Range(0, 5).Select(i => "Mobs/Datas/" + CMobData.Instance[1, i].name).ToArray();
 		Assert.Equal(12, first.m_EnemyList.Count);
 		Assert.All(first.m_EnemyList, e => Assert.Contains(e.m_Anim.m_DataPath, themeMobs));
@@ -86,7 +86,7 @@ public class MapsAndModesTests : System.IDisposable
 
 		CGameData.Instance.m_CurPlayTheme = 31;
 		CMapManager.CMapData later = new CMapManager.CMapData();
-		Assert.True(factory.CreateMapAndReturnMapWidth(1, 1, later, tiles, hero, true, true) > width);
+		Assert.True(factory.CreateMapAndReturnMapWidth(1, 0, later, tiles, hero, true, true) > width);
 		Assert.Equal(24, later.m_EnemyList.Count);
 		Assert.Empty(Engine.Exceptions);
 	}

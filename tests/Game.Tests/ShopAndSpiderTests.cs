@@ -210,6 +210,7 @@ public class ShopAndSpiderTests : System.IDisposable
 	public void TheSpiderComesDownAndItsTreasureAdGivesARewardAndAPowerPotion()
 	{
 		Stage();
+		CGameData.Instance.m_bIsAutoMode = false;	// the hero stops past the way in, far from the chapter's boss (who sends the spider off)
 		Transform spider = GameObject.Find("m_SpiderObj").transform;
 		Fresh.Type("frames 1350");
 		Assert.Equal(-500, spider.localPosition.x);

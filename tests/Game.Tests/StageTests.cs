@@ -32,23 +32,109 @@ public class StageTests
 		return CStaticValues.m_PopManager.m_PopupObjs[(int)popup].transform.localPosition.x == 0;
 	}
 
-	// J4: the hero runs at the map's mobs one after the other, breaks the boxes, picks up the gold; the last mob
-	// down, he wins, the highest chapter clears, the next one opens and loads and the leaderboard gets it.
+	// J4: the hero runs at the map's mobs one after the other, breaks the boxes, picks up the gold; the chapter's map
+	// ends with its boss, whose HP bar slides in as the hero nears him; the boss down, he wins: the clear banner, then
+	// the clear popup with the gold, gems and kills; its next chapter opens the next one (the highest cleared), loads
+	// it, and the leaderboard gets it.
 	[Fact]
 	public void AHeroWhoClearsTheChapterOpensTheNext()
 	{
 		Enter(0, 20, 20);
 		Assert.Contains("CGameMain/m_TitleMapNameManager/m_ChapterLabel label \"CHAPTER 1\"", Engine.Screen());
-		CMapManager.CMapData map = CStaticValues.m_Hero.m_MapData;
-		Until(() => CStaticValues.m_Hero.Action == CObjBase.eAction.VICTORY, 1500);
+		CHero hero = CStaticValues.m_Hero;
+		CMapManager.CMapData map = hero.m_MapData;
+		Assert.True(map.m_EnemyList[map.m_EnemyList.Count - 1].bIsBoss);
+		Until(() => hero.m_BossHpBarObj.transform.localPosition.x == 0, 1500);
+		Until(() => hero.Action == CObjBase.eAction.VICTORY, 600);
+		Assert.Equal(-10000, hero.m_BossHpBarObj.transform.localPosition.x);
 		Assert.All(map.m_EnemyList, e => Assert.Equal(CObjBase.eAction.DIE, e.Action));
 		Assert.All(map.m_TreasureBox, b => Assert.Equal(CObjBase.eAction.DIE, b.Action));
-		Assert.Equal(map.m_EnemyList.Count, CGameData.Instance.m_KillMobCnt);
-		Until(() => CGameData.Instance.m_CurPlayTheme == 1, 300);
+		Until(() => Shown(CPopupManager.ePopup.CLEAR), 60);
+		Assert.Contains("UI Root/CClearManager/m_ClearLabel label \"CLEAR!!\"", Engine.Screen());
+		Assert.Contains("UI Root/CClearPopup/m_GoldObj label \"" + CGameData.Instance.m_GainCoinCnt + "\"", Engine.Screen());
+		Assert.Contains("UI Root/CClearPopup/m_MobObj label \"" + CGameData.Instance.m_KillMobCnt + "\"", Engine.Screen());
+		Assert.Contains("UI Root/CClearPopup/m_NextChapterObj label \"Next Chapter\"", Engine.Screen());
+		Assert.True(CGameData.Instance.m_GainCoinCnt > 0 && CGameData.Instance.m_KillMobCnt >= map.m_EnemyList.Count);
+		Assert.Equal(0, CGameData.Instance.m_CurPlayTheme);
+		Fresh.Type("click CClearPopup OnContinueBtnClick", "frames 1");
+		Assert.Equal(1, CGameData.Instance.m_CurPlayTheme);
 		Assert.Equal(1, CGameData.Instance.m_OpendThemeCnt);
 		Assert.True(CGameData.Instance.Money > 0);
 		Assert.Equal(2, GooglePlayGames.PlayGamesPlatform.Instance.Scores["LEADERBOARD_HIGH_SCORE_ID_PLACEHOLDER"]);
 		Assert.Contains("CInGameManager/m_MapNameInMenuObj label \"CHAPTER 2\\nDUNGEON\"", Engine.Screen());
+		Assert.False(Shown(CPopupManager.ePopup.CLEAR));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The boss down clears the map at once (the mobs left go with him). With auto-next on, the clear popup moves on
+	// to the next chapter by itself after 5 s.
+	[Fact]
+	public void TheBossDownClearsTheMapAndAutoNextMovesOnAfterFiveSeconds()
+	{
+		Enter(0);
+		Fresh.Type("click m_AutoNextToggleObj");
+		Assert.True(CGameData.Instance.m_bIsAutoNext);
+		CMapManager.CMapData map = CStaticValues.m_Hero.m_MapData;
+		CEnemy boss = map.m_EnemyList[map.m_EnemyList.Count - 1];
+		boss.SetDamage(boss.MaxHP, 100);
+		Until(() => Shown(CPopupManager.ePopup.CLEAR), 150);
+		Assert.All(map.m_EnemyList, e => Assert.Equal(CObjBase.eAction.DIE, e.Action));
+		Fresh.Type("frames 140");
+		Assert.Equal(0, CGameData.Instance.m_CurPlayTheme);
+		Fresh.Type("frames 20");
+		Assert.Equal(1, CGameData.Instance.m_CurPlayTheme);
+		Assert.Equal(1, CGameData.Instance.m_OpendThemeCnt);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The clear popup's other buttons: replay plays the chapter again (it opens the next all the same), the camp and
+	// the chapter select leave the main game.
+	[Theory]
+	[InlineData("OnReplayBtnClick", "MainGame", 0, 1)]
+	[InlineData("OnCampBtnClick", "MenuMode", 1, 1)]
+	[InlineData("OnSelectChapterBtnClick", "title_1", 0, 0)]
+	public void TheClearPopupReplaysOrLeaves(string button, string scene, int chapter, int opened)
+	{
+		Enter(0);
+		CMapManager.CMapData map = CStaticValues.m_Hero.m_MapData;
+		CEnemy boss = map.m_EnemyList[map.m_EnemyList.Count - 1];
+		boss.SetDamage(boss.MaxHP, 100);
+		Until(() => Shown(CPopupManager.ePopup.CLEAR), 150);
+		Fresh.Type("click CClearPopup " + button, "frames 2");
+		Assert.Equal(scene, Engine.SceneName);
+		Assert.Equal(chapter, CGameData.Instance.m_CurPlayTheme);
+		Assert.Equal(opened, CGameData.Instance.m_OpendThemeCnt);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// A torch lights as the hero comes to it and brings back, once, the mobs fallen beside it.
+	[Fact]
+	public void ATorchLightsAndBringsBackTheMobsFallenBesideIt()
+	{
+		Enter(0, 20, 20);
+		CMapManager.CMapData map = CStaticValues.m_Hero.m_MapData;
+		CTorch torch = map.m_TorchDataList[0];
+		Until(() => torch.m_bIsHeroInMyArea, 300);
+		Assert.True(torch.m_TorchObj.GetComponent<ParticleSystem>().isPlaying);
+		Assert.True(CGameData.Instance.m_KillMobCnt >= 1);
+		Assert.Equal(CObjBase.eAction.IDLE, map.m_EnemyList[0].Action);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The joystick shows once the hero has walked in: its axis turns him back, and let go, auto run keeps him
+	// running that way.
+	[Fact]
+	public void TheJoystickTurnsTheHero()
+	{
+		Enter(0);
+		Until(() => CStaticValues.m_JoyStick.bIsVisible, 150);
+		float x = CStaticValues.m_Hero.Pos;
+		Fresh.Type("axis -1", "frames 10");
+		Assert.True(CStaticValues.m_Hero.Pos < x);
+		Fresh.Type("axis 0", "frames 2");
+		x = CStaticValues.m_Hero.Pos;
+		Fresh.Type("frames 10");
+		Assert.True(CStaticValues.m_Hero.Pos < x);
 		Assert.Empty(Engine.Exceptions);
 	}
 

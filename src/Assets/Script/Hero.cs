@@ -242,7 +242,7 @@ public class CHero : CObjBase
 			{
 				CStaticValues.m_MapManager.m_Spider.GetComponent<CSpider>().HideInInGame();
 			}
-			if( CMapManager.m_Type ==  CMapManager.eMode.GHOSTMODE ||
+			if( CMapManager.m_Type ==  CMapManager.eMode.GHOSTMODE || CMapManager.m_Type == CMapManager.eMode.MAINGAME ||
 			    CMapManager.m_Type == CMapManager.eMode.RAIDMODE ||
 			    CMapManager.m_Type == CMapManager.eMode.BOSSMODE ||
 			    CMapManager.m_Type == CMapManager.eMode.RUNMODE  )
@@ -405,7 +405,7 @@ public class CHero : CObjBase
 		Action = eAction.IDLE;
 		HP = MaxHP;
 		m_HpBar.Pos = Pos;
-		if( CMapManager.m_Type != CMapManager.eMode.MAINGAME )
+		if( CMapManager.m_Type != CMapManager.eMode.MEUN )
 		{
 			CStaticValues.m_JoyStick.Show();
 		}
@@ -723,7 +723,7 @@ public class CHero : CObjBase
 			}
 			m_bIsNewGameActing = false;
 			if( CMapManager.m_Type != CMapManager.eMode.RUNMODE &&
-			   CMapManager.m_Type != CMapManager.eMode.MAINGAME )
+			   CMapManager.m_Type != CMapManager.eMode.MEUN )
 			{
 				CStaticValues.m_JoyStick.Reset();
 				CStaticValues.m_JoyStick.Show();
@@ -1074,7 +1074,7 @@ public class CHero : CObjBase
 		m_Map.CheckMobInCameraAndAniPlayOrStop( CStaticValues.m_CameraManager.Pos - 200,
 		                                       CStaticValues.m_CameraManager.Pos + CConstValues.CamWidth + 200 );
 		
-		if( CMapManager.m_Type == CMapManager.eMode.MAINGAME )
+		if( CMapManager.m_Type == CMapManager.eMode.MEUN )
 			return;
 		
 		CheckHeroInTorch();

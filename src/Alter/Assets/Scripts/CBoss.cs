@@ -182,7 +182,7 @@ public class CBoss : CEnemy
 
         CreateItemAtDie(speed);
 
-        if (CMapManager.m_Type != CMapManager.eMode.MAINGAME)
+        if (CMapManager.m_Type != CMapManager.eMode.MEUN)
         {
             if (CMapManager.m_Type != CMapManager.eMode.BOSSMODE)
             {

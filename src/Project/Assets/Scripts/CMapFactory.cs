@@ -23,7 +23,7 @@ public class CMapFactory : MonoBehaviour
 
 	// A stage: groups of the theme's mobs, each but the last followed by a treasure box (the last one gold) and a torch
 	// that regenerates the group on its left and the one on its right. The theme's last map (mapIdx from
-	// CGameData.MAPCNTEACHTHEME on: the ghost race, the raid, the boss mode) ends with the boss, in the last torch's
+	// CGameData.MAPCNTEACHTHEME - 1 on: the main game's chapter, map 1 of 0..1; the ghost race, the raid, the boss mode) ends with the boss, in the last torch's
 	// right group, so the map is won when he is down; in the boss mode every mob is a boss.
 	// bIsDelMap: the map shown before goes first; bIsInitMiniMap: the mini map shows this one (once for the ghost race's two).
 	public float CreateMapAndReturnMapWidth(int theme, int mapIdx, CMapManager.CMapData map, GameObject tileStartPos, CHero hero, bool bIsDelMap, bool bIsInitMiniMap)
@@ -33,7 +33,7 @@ public class CMapFactory : MonoBehaviour
 			DeleteMap();
 		}
 
-		bool bIsBossMap = mapIdx >= CGameData.MAPCNTEACHTHEME;
+		bool bIsBossMap = mapIdx >= CGameData.MAPCNTEACHTHEME - 1;
 		bool bIsBossMode = CMapManager.m_Type == CMapManager.eMode.BOSSMODE;
 		int mobCnt = Mathf.Min(MOBCNT + CGameData.Instance.m_CurPlayTheme / 10, MAXMOBCNT);
 		float y = tileStartPos.transform.localPosition.y;

@@ -98,6 +98,7 @@ public class CTorch : MonoBehaviour
 		{
 			if( false == CGameData.Instance.m_bIsLowMode )
 				m_Torch.Play();
+			Regen();
 			
 			bIsHeroTorch = true;
 			CStaticValues.m_CoinManager.SetCloseCoinToHero();

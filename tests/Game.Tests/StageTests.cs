@@ -162,8 +162,8 @@ public class StageTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// An ad watched to the end revives him where he fell, in the same chapter, with a power potion to pick up; a
-	// second fall in that chapter drops him back one at once.
+	// An ad watched to the end revives him where he fell, in the same chapter, with his joystick back and a power
+	// potion to pick up; a second fall in that chapter drops him back one at once.
 	[Fact]
 	public void AnAdRevivesTheHeroWithAPowerPotion()
 	{
@@ -173,8 +173,10 @@ public class StageTests
 		Assert.False(hero.m_bIsSuperPower);
 		hero.SetDamage(hero.MaxHP, hero.m_MapData.m_EnemyList[0]);
 		Until(() => Shown(CPopupManager.ePopup.RESURRECTION), 30);
+		Assert.False(CStaticValues.m_JoyStick.bIsVisible);
 		Fresh.Type("click CResurrectionPopup OnOkBtnClick", "frames 1");
 		Assert.Equal(CObjBase.eAction.MOVE, hero.Action);
+		Assert.True(CStaticValues.m_JoyStick.bIsVisible);
 		Assert.Equal(hero.MaxHP, hero.HP);
 		Until(() => hero.m_bIsSuperPower, 150);
 		Assert.Equal(1, CGameData.Instance.m_CurPlayTheme);

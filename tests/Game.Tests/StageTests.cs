@@ -107,7 +107,7 @@ public class StageTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// A torch lights as the hero comes to it and brings back, once, the mobs fallen beside it.
+	// A torch lights as the hero comes to it and brings back the mobs fallen beside it.
 	[Fact]
 	public void ATorchLightsAndBringsBackTheMobsFallenBesideIt()
 	{

@@ -39,7 +39,7 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_KeysQueued = new HashSet<KeyCode>();
 
-		sealed class Invocation { public MonoBehaviour target; public string method; public float time, repeat; }
+		sealed class Invocation { public MonoBehaviour target; public string method; public float time; }
 
 		public static void Print(string line) { Out.WriteLine(line); }
 
@@ -311,7 +311,6 @@ namespace UnityEngine
 			go.m_Placeholder = src.m_Placeholder;
 			go.m_PlaceholderDepth = src.m_PlaceholderDepth;
 			go.layer = src.layer;
-			go.tag = src.tag;
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.localPosition = src.transform.localPosition;
@@ -408,19 +407,17 @@ namespace UnityEngine
 			s_Coroutines.RemoveAll(c => c.m_Done);
 		}
 
-		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour target, string method, float time)
 		{
-			s_Invokes.Add(new Invocation { target = target, method = method, time = Time.time + time, repeat = repeat });
+			s_Invokes.Add(new Invocation { target = target, method = method, time = Time.time + time });
 		}
-		internal static void CancelInvoke(MonoBehaviour target, string method) { s_Invokes.RemoveAll(i => i.target == target && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour target, string method) { return s_Invokes.Any(i => i.target == target && i.method == method); }
 
 		static void RunInvokes()
 		{
 			foreach (Invocation i in s_Invokes.ToArray())
 			{
 				if (i.time > Time.time || !s_Invokes.Contains(i)) continue;
-				if (i.repeat > 0) i.time += i.repeat; else s_Invokes.Remove(i);
+				s_Invokes.Remove(i);
 				if (i.target.isActiveAndEnabled) Call(i.target, i.method, null);
 			}
 		}

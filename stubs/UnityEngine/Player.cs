@@ -38,7 +38,6 @@ namespace UnityEngine
 	{
 		public static string persistentDataPath { get { return Path.GetFullPath(Engine.DataPath); } }
 		public static SystemLanguage systemLanguage { get { return Engine.Language; } }
-		public static string loadedLevelName { get { return Engine.SceneName; } }
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 		public static void OpenURL(string url) { Engine.Print("[url] " + url); }
 		public static void Quit() { Engine.Print("[quit]"); Engine.QuitRequested = true; }
@@ -52,27 +51,23 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) { return Engine.KeysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return Engine.KeysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return Engine.KeysDown.Contains(key); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public static class LayerMask
 	{
 		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "heros", "coins", "popup", "effect", "tile" };
 		public static int NameToLayer(string name) { return Array.IndexOf(s_Names, name); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : ""; }
 	}
 
 	public class TextAsset : Object
@@ -118,7 +113,6 @@ namespace UnityEngine
 		public bool playOnAwake { get; set; } = true;
 		public bool loop { get; set; }
 		public float volume { get; set; } = 1f;
-		public bool mute { get; set; }
 		public AudioClip clip { get; set; }
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; if (clip != null) Engine.Print("[sound] " + clip.name); }
@@ -131,20 +125,16 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public string sortingLayerName { get; set; } = "Default";
 		public int sortingOrder { get; set; }
-		public Material material { get; set; }
 	}
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
 	public class Canvas : Behaviour { public string sortingLayerName { get; set; } = "Default"; public int sortingOrder { get; set; } }
 	public class Camera : Behaviour
 	{
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public float orthographicSize { get; set; } = 5;
 	}
 
 	public class Collider : Component { public bool enabled { get; set; } = true; public bool isTrigger { get; set; } }
@@ -185,7 +175,6 @@ namespace UnityEngine
 	{
 		public bool isKinematic { get; set; }
 		public float gravityScale { get; set; } = 1f;
-		public Vector2 velocity { get; set; }
 	}
 
 	public class ParticleSystem : Component
@@ -285,10 +274,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene { public string name { get; internal set; } }
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.SceneName }; }
 	}
 }

@@ -30,7 +30,6 @@ public class UIToggle : MonoBehaviour
 	public static UIToggle current;
 
 	public int group;
-	public bool optionCanBeNone;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	bool m_Value;
@@ -38,7 +37,7 @@ public class UIToggle : MonoBehaviour
 	public bool value
 	{
 		get { return m_Value; }
-		set { if (group == 0 || value || optionCanBeNone) Set(value); }
+		set { if (group == 0 || value) Set(value); }
 	}
 
 	public void Set(bool state)
@@ -80,37 +79,19 @@ public class UIDragScrollView : MonoBehaviour
 // Springs a scroll view to a position; here it arrives at once.
 public class SpringPanel : MonoBehaviour
 {
-	public Vector3 target;
-	public float strength = 10f;
-
 	public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
 	{
 		SpringPanel sp = go.GetComponent<SpringPanel>();
 		if (sp == null) sp = go.AddComponent<SpringPanel>();
-		sp.target = pos;
-		sp.strength = strength;
 		go.transform.localPosition = pos;
 		return sp;
 	}
 }
 
-// Lays its children out in cells, left to right, wrapping after maxPerLine (0: one row), when asked.
+// A grid of cells; nothing is drawn, so it only keeps its cell width.
 public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-	public int maxPerLine;
-
-	public void Reposition()
-	{
-		int i = 0;
-		foreach (Transform child in transform)
-		{
-			int x = maxPerLine > 0 ? i % maxPerLine : i, y = maxPerLine > 0 ? i / maxPerLine : 0;
-			child.localPosition = new Vector3(cellWidth * x, -cellHeight * y, child.localPosition.z);
-			i++;
-		}
-	}
 }
 
 public class UIRoot : MonoBehaviour

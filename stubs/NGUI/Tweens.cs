@@ -5,18 +5,12 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public static UITweener current;
-
 	public float duration = 1f;
-	public float delay;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float m_Factor;
 	bool m_Forward = true;
 	bool m_Begun;
-	float m_StartTime;
-
-	public float tweenFactor { get { return m_Factor; } set { m_Factor = Mathf.Clamp01(value); } }
 
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
@@ -43,14 +37,12 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		float delta = Time.unscaledDeltaTime, time = Time.realtimeSinceStartup;
+		float delta = Time.unscaledDeltaTime;
 		if (!m_Begun)
 		{
 			delta = 0f;
 			m_Begun = true;
-			m_StartTime = time + delay;
 		}
-		if (time < m_StartTime) return;
 		float step = duration > 0f ? delta / duration : 2f;
 		m_Factor += m_Forward ? step : -step;
 		if (m_Factor >= 0f && m_Factor <= 1f)
@@ -61,10 +53,7 @@ public abstract class UITweener : MonoBehaviour
 		m_Factor = Mathf.Clamp01(m_Factor);
 		Sample(m_Factor);
 		enabled = false;
-		UITweener before = current;
-		current = this;
-		try { EventDelegate.Execute(onFinished); }
-		finally { current = before; }
+		EventDelegate.Execute(onFinished);
 	}
 
 	void OnDisable() { m_Begun = false; }

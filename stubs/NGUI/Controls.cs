@@ -103,8 +103,7 @@ public class UIRoot : MonoBehaviour
 
 public static class NGUITools
 {
-	// The nearest T on the object or its parents. Every NGUI widget sits under a UIRoot: when the scene was
-	// built without one, the root object gets it (the scripts use the answer without a check).
+	// The nearest T on the object or its parents.
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
 		if (go == null) return null;
@@ -113,6 +112,6 @@ public static class NGUITools
 			T[] found = t.gameObject.GetComponents<T>();
 			if (found.Length > 0) return found[0];
 		}
-		return typeof(T) == typeof(UIRoot) ? go.transform.root.gameObject.AddComponent<T>() : null;
+		return null;
 	}
 }

@@ -47,6 +47,6 @@ public static class GameStart
 
 	static void Touch(string[] w, bool taken)
 	{
-		if (!taken) Engine.Print("[start] nothing active named " + Arg(w, 1) + " takes " + (w.Length > 2 ? w[2] : w[0] == "click" ? "OnClick" : "OnPress"));
+		if (!taken) Engine.Print("[start] " + w[0] + " " + Arg(w, 1) + ": refused (no active object of that name takes it, or its button is off)");
 	}
 }

@@ -868,12 +868,8 @@ public class CHero : CObjBase
 		if( m_Action != eAction.MOVE )
 			return;
 		
-		if( m_SelectedEnemy == null || m_SelectedEnemy.Action == eAction.DIE )
-		{
-			m_SelectedEnemy = null;
-			SetSelectedEnemy( m_MapData.m_EnemyList.Find( e => e.Action != eAction.DIE ) );
+		if( m_SelectedEnemy == null )
 			return;
-		}
 
 		float distBetWeen = m_SelectedEnemy.Pos - m_CurPos.x;
 		if( Mathf.Abs( distBetWeen ) > 100 )

@@ -9,10 +9,12 @@ public static class GameStart
 {
 	static CouponServer s_Coupons;
 
-	// A fresh player on the data folder; the coupon server's host points at its stand-in on this machine.
+	// A fresh player on the data folder, Google Play's records read back from it; the coupon server's host points
+	// at its stand-in on this machine.
 	public static void Init(string dataPath, int seed)
 	{
 		Engine.Reset(dataPath, seed);
+		GooglePlayGames.PlayGamesPlatform.Reset();
 		Scenes.Register();
 		if (s_Coupons != null) s_Coupons.Stop();
 		s_Coupons = new CouponServer(Path.Combine(Path.GetFullPath(dataPath), "coupons.txt"));
@@ -47,6 +49,6 @@ public static class GameStart
 
 	static void Touch(string[] w, bool taken)
 	{
-		if (!taken) Engine.Print("[start] " + w[0] + " " + Arg(w, 1) + ": refused (no active object of that name takes it, or its button is off)");
+		if (!taken) Engine.Print("[start] " + w[0] + " " + Arg(w, 1) + ": refused (no active object of that name takes it, or it is under a hidden popup, or its button is off)");
 	}
 }

@@ -8,10 +8,11 @@ static class Program
 	{
 		string data = "save";
 		int seed = Engine.DefaultSeed;
-		for (int i = 0; i + 1 < args.Length; i += 2)
+		for (int i = 0; i < args.Length; i++)
 		{
-			if (args[i] == "--data") data = args[i + 1];
-			else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
+			if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+			else if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
+			else if (args[i] == "--signed-out") GooglePlayGames.PlayGamesPlatform.SignInSucceeds = false;
 		}
 		GameStart.Init(data, seed);
 		Engine.LoadScene("loading");

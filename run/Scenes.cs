@@ -275,6 +275,7 @@ public static class Scenes
 		option.m_HelmetBtnObj = Toggle("m_HelmetBtnObj", option.transform, option.OnHelmetBtnClick);
 		option.m_VibBtnObj = Toggle("m_VibBtnObj", option.transform, option.OnVibBtnClick);
 		option.m_CampBtnObj = Button("m_CampBtnObj", option.transform, option.OnCampBtnClick);
+		Button("PauseBtn", ui, option.OnPauseBtnClick);	// the scene's pause button, outside the popup it opens
 		// The clear/fail banner's title scales in, then the banner hands on to the clear, resurrection or fail popup.
 		CClearManager banner = manager.m_PopupObjs[(int)CPopupManager.ePopup.CLEAR_FIRST].GetComponent<CClearManager>();
 		banner.m_TitleBackBackObj = ScaleTween(Obj("m_TitleBackBackObj", banner.transform), banner.OnEndCallback).gameObject;

@@ -1,9 +1,11 @@
 // Stand-in for Google Play Games (GooglePlayGames): one local player signs in; leaderboard scores and
-// achievements are recorded and printed; saved games are files in "gpg" under the data folder.
-// Callbacks are called at once. A test may set SignInSucceeds, or start afresh with Reset().
+// achievements are recorded and printed; they and the saved games are files in "gpg" under the data folder,
+// read back when the stand-in starts (Reset). Callbacks are called at once. A test (or the start's
+// --signed-out) may set SignInSucceeds.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 namespace GooglePlayGames
@@ -23,6 +25,18 @@ namespace GooglePlayGames
 		public static void Reset()
 		{
 			Instance = new PlayGamesPlatform();
+			foreach (string line in Read("scores.txt"))
+				Instance.Scores[line.Substring(0, line.LastIndexOf(' '))] = long.Parse(line.Substring(line.LastIndexOf(' ') + 1));
+			Instance.Achievements.UnionWith(Read("achievements.txt"));
+		}
+
+		static string[] Read(string name) { return File.Exists(SavePath(name)) ? File.ReadAllLines(SavePath(name)) : new string[0]; }
+
+		void Keep()
+		{
+			Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "gpg"));
+			File.WriteAllLines(SavePath("scores.txt"), Scores.Select(s => s.Key + " " + s.Value));
+			File.WriteAllLines(SavePath("achievements.txt"), Achievements);
 		}
 
 		public void Authenticate(Action<bool> callback)
@@ -38,7 +52,10 @@ namespace GooglePlayGames
 			{
 				long best;
 				if (!Scores.TryGetValue(board, out best) || score > best)
+				{
 					Scores[board] = score;
+					Keep();
+				}
 				Engine.Print("[gpg] score " + score + " on " + board + " (best " + Scores[board] + ")");
 			}
 			if (callback != null) callback(IsAuthenticated);
@@ -47,7 +64,10 @@ namespace GooglePlayGames
 		public void UnlockAchievement(string id, Action<bool> callback)
 		{
 			if (IsAuthenticated && Achievements.Add(id))
+			{
+				Keep();
 				Engine.Print("[gpg] achievement " + id + " unlocked");
+			}
 			if (callback != null) callback(IsAuthenticated);
 		}
 

@@ -448,7 +448,9 @@ namespace UnityEngine
 		public static void Key(KeyCode key) { s_KeysQueued.Add(key); }
 
 		// Finds an active object by name, or by a path of names ("a/b").
-		public static GameObject Find(string name)
+		public static GameObject Find(string name) { return FindAll(name).FirstOrDefault(); }
+
+		static IEnumerable<GameObject> FindAll(string name)
 		{
 			string[] parts = name.Split('/');
 			foreach (GameObject go in s_Objects)
@@ -461,22 +463,28 @@ namespace UnityEngine
 					t = t.parent;
 					match = t != null && t.name == parts[i];
 				}
-				if (match && (parts[0] != "" || t.parent == null)) return go;
+				if (match && (parts[0] != "" || t.parent == null)) yield return go;
 			}
-			return null;
 		}
 
-		// A touch on an object, as NGUI sends it: the message goes to its components, unless its collider or
-		// button is off. Returns whether a component took it.
+		// A touch on an object, as NGUI sends it: the message goes to the components of the active object of that
+		// name that takes it, unless it lies under a popup hidden off screen (x -10000) or its collider or button
+		// is off; a release reaches the pressed object whatever its button's state. Returns whether one took it.
 		public static bool Send(string objectName, string message, params object[] args)
 		{
-			GameObject go = Find(objectName);
-			if (go == null) return false;
-			if (go.m_Components.OfType<Collider>().Any(c => !c.enabled) || go.m_Components.OfType<IClickGate>().Any(g => g.Blocks)) return false;
-			bool taken = false;
-			foreach (MonoBehaviour mb in go.m_Components.OfType<MonoBehaviour>().ToArray())
-				if (!mb.m_Destroyed && FindMethod(mb.GetType(), message) != null) { taken = true; Call(mb, message, args); }
-			return taken;
+			bool release = message == "OnPress" && Equals(args[0], false);
+			foreach (GameObject go in FindAll(objectName))
+			{
+				MonoBehaviour[] takers = go.m_Components.OfType<MonoBehaviour>().Where(mb => FindMethod(mb.GetType(), message) != null).ToArray();
+				bool hidden = false;
+				for (Transform t = go.transform; t != null; t = t.parent) hidden |= t.localPosition.x <= -10000;
+				if (takers.Length == 0 || hidden) continue;
+				if (!release && (go.m_Components.OfType<Collider>().Any(c => !c.enabled) || go.m_Components.OfType<IClickGate>().Any(g => g.Blocks))) continue;
+				foreach (MonoBehaviour mb in takers)
+					if (!mb.m_Destroyed) Call(mb, message, args);
+				return true;
+			}
+			return false;
 		}
 		public static bool Click(string objectName, string method = null) { return Send(objectName, method ?? "OnClick"); }
 		public static bool Press(string objectName, bool pressed) { return Send(objectName, "OnPress", pressed); }

@@ -55,7 +55,7 @@ public class CampTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J9: a press and release upgrades once; held, it upgrades again and again; the hero's attack follows.
+	// J9: a press and release upgrades once; held, it upgrades again and again until released; the hero's attack follows.
 	[Fact]
 	public void ASkillRowUpgradesOnReleaseAndWhileHeld()
 	{
@@ -65,8 +65,12 @@ public class CampTests
 		Assert.Equal(1, CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK]);
 		Assert.Equal(90, CGameData.Instance.Money);
 		Assert.Equal(25, CHeroInfo.Instance.m_Attak);
-		Fresh.Type("press skill_ATTACK/m_UpgradeBtnObj", "frames 12", "release skill_ATTACK/m_UpgradeBtnObj");
+		Fresh.Type("press skill_ATTACK/m_UpgradeBtnObj", "frames 30", "release skill_ATTACK/m_UpgradeBtnObj");
 		Assert.True(CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK] >= 4);
+		int level = CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK];
+		CGameData.Instance.Money = 1000;	// released while the gold was out: gold coming in upgrades nothing by itself
+		Fresh.Type("frames 30");
+		Assert.Equal(level, CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK]);
 		Assert.True(Shown("skill_ATTACK/m_LevelLabelObj", "LV. " + CHeroInfo.Instance.m_SkillLevels[(int)CHeroInfo.eSkill.ATTACK]));
 		Assert.Empty(Engine.Exceptions);
 	}

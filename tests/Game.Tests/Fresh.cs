@@ -9,7 +9,6 @@ static class Fresh
 	{
 		foreach (System.Type type in new[] { typeof(CGameData), typeof(CHeroInfo) })
 			type.GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		GooglePlayGames.PlayGamesPlatform.Reset();
 		string dir = Path.Combine(Path.GetTempPath(), "lancer-" + Path.GetRandomFileName());
 		GameStart.Init(dir, Engine.DefaultSeed);
 		return dir;

@@ -111,18 +111,18 @@ public class HomeAndOptionsTests
 	[Fact]
 	public void ACouponGrantsItsGoodsOnceAndAUsedCodeIsRefused()
 	{
-		Camp(coupons: "AB12 30\nRUNE7 -7\nSPIDER 200000\n");
+		Camp(coupons: "AB10 30\nRUNE7 -7\nSPIDER 200000\n");
 		Fresh.Type("click homePage OnCouponBtnClick", "frames 5", "click A", "click B", "click 9", "click couponPopup OnDelete");
 		Assert.Equal("AB", Engine.Find("couponPopup/m_CouponLabelObj").GetComponent<UILabel>().text);
 		for (int i = 0; i < 21; i++) Fresh.Type("click X");
 		Assert.Equal(new string('X', 18), Engine.Find("couponPopup/m_CouponLabelObj").GetComponent<UILabel>().text.Substring(2));
 
-		Redeem("AB12");
+		Redeem("AB10");
 		Assert.Equal("Gem has acquired 30", Message());
 		Redeem("RUNE7");
 		Redeem("SPIDER");
 		Assert.Equal("Infinity Auto catching spider", Message());
-		Redeem("AB12");
+		Redeem("AB10");
 		Assert.Equal("The coupon number is already used.", Message());
 		Assert.Equal(530, CGameData.Instance.Cash);
 		Assert.Equal(507, CGameData.Instance.ArtiGem);
@@ -184,7 +184,7 @@ public class HomeAndOptionsTests
 	public void EachOptionIsRememberedAndTheLanguageSwitchesTheOpenLabels()
 	{
 		Camp();
-		Fresh.Type("click CUIPageTab0", "click COptionPopup OnPauseBtnClick", "frames 5");
+		Fresh.Type("click CUIPageTab0", "click PauseBtn", "frames 5");
 		CHeroInfo.Instance.m_GearsList[(int)CHeroInfo.eGears.HELMET].Add(new CGearsInfo { m_Type = CHeroInfo.eGears.HELMET, m_bIsSelected = true });
 		int[] costumes = Engine.Find("CharactorLayer/Hero").GetComponent<CAniClipManager>().m_CostumesIdx;
 		Fresh.Type("click m_HelmetBtnObj", "click m_HelmetBtnObj");
@@ -209,7 +209,7 @@ public class HomeAndOptionsTests
 	public void ExitAsksAndQuitsOnlyOnOk()
 	{
 		Camp();
-		Fresh.Type("click COptionPopup OnPauseBtnClick", "frames 5", "click COptionPopup OnExitBtnClick", "frames 5");
+		Fresh.Type("click PauseBtn", "frames 5", "click COptionPopup OnExitBtnClick", "frames 5");
 		Assert.Equal("Are you sure you want to quit?", Message());
 		Fresh.Type("click CNormalPopup OnCancelClick");
 		Assert.False(Engine.QuitRequested);
@@ -223,12 +223,12 @@ public class HomeAndOptionsTests
 	public void InAStageContinueClosesThePauseAndTheTitleButtonLeavesIt()
 	{
 		Camp();
-		Fresh.Type("click COptionPopup OnPauseBtnClick", "frames 5");
+		Fresh.Type("click PauseBtn", "frames 5");
 		Assert.Null(Engine.Find("m_CampBtnObj"));
 		Engine.LoadScene("MainGame");
-		Fresh.Type("frames 30", "click COptionPopup OnPauseBtnClick", "frames 10", "click COptionPopup OnContinueBtnClick", "frames 10");
+		Fresh.Type("frames 30", "click PauseBtn", "frames 10", "click COptionPopup OnContinueBtnClick", "frames 10");
 		Assert.Equal(-10000, Engine.Find("COptionPopup").transform.localPosition.x);
-		Fresh.Type("click COptionPopup OnPauseBtnClick", "frames 10", "click m_CampBtnObj", "frames 5");
+		Fresh.Type("click PauseBtn", "frames 10", "click m_CampBtnObj", "frames 5");
 		Assert.Equal("title_1", Engine.SceneName);
 		Done();
 	}

@@ -38,7 +38,7 @@ public class ModesTests
 	[Fact]
 	public void AGhostRaceWonAddsTheGoodsWonToTheWalletAndStartsTheTwoHourCooldown()
 	{
-		Enter("click MapManager OnGoToGhostBtn", "click MapManager OnGhostStartBtnClick");
+		Enter("click m_GhostBtn", "click MapManager OnGhostStartBtnClick");
 		Assert.Equal("GhostMode", Engine.SceneName);
 		Assert.Equal(-500f - -200f, Clone().transform.position.y - Hero.transform.position.y);
 		AndroidNotifications.Scheduled.Clear();
@@ -64,7 +64,7 @@ public class ModesTests
 	[Fact]
 	public void AGhostRaceLostAbandonsTheGoodsAndReplays()
 	{
-		Enter("click MapManager OnGoToGhostBtn", "click MapManager OnGhostStartBtnClick");
+		Enter("click m_GhostBtn", "click MapManager OnGhostStartBtnClick");
 		Fresh.Type("axis -1");
 		NearTheWeakBoss(Clone());
 		Fresh.Type("frames 150");
@@ -85,7 +85,7 @@ public class ModesTests
 	[Fact]
 	public void GhostSkillButtonsUseTheSkillsTheBoxesGave()
 	{
-		Enter("click MapManager OnGoToGhostBtn", "click MapManager OnGhostStartBtnClick");
+		Enter("click m_GhostBtn", "click MapManager OnGhostStartBtnClick");
 		Hero.m_MapData.m_TreasureBox[0].OneKill(0);
 		Assert.NotEqual(CGhostModeManager.eGhostSkill.NONE, Hero.m_GhostModeSkill[0]);
 		Hero.AddGhostSkill(CGhostModeManager.eGhostSkill.STUN);
@@ -109,7 +109,7 @@ public class ModesTests
 	[Fact]
 	public void TheRaidBossHasThirtyTimesAMobsHpAndGivesALegendaryItemAndGems()
 	{
-		Enter("click MapManager OnRaidBtnClick");
+		Enter("click m_RaidBtn");
 		Assert.Equal("RaidMode", Engine.SceneName);
 		CBoss boss = Hero.m_MapData.m_EnemyList.OfType<CBoss>().Single();
 		Assert.Equal(30 * Hero.m_MapData.m_EnemyList[0].MaxHP, boss.MaxHP);
@@ -126,7 +126,7 @@ public class ModesTests
 	[Fact]
 	public void ARaidLostShowsTheFailPopupAndTheTitleTheRaidsCooldown()
 	{
-		Enter("click MapManager OnRaidBtnClick");
+		Enter("click m_RaidBtn");
 		Hero.Pos = Hero.m_MapData.m_EnemyList[0].Pos - 120;
 		Fresh.Type("axis 1", "frames 2");
 		Hero.HP = 1;
@@ -147,7 +147,7 @@ public class ModesTests
 	[Fact]
 	public void ARunnerChangingLanesBeforeEachMobReachesTheGoldBoxesWithTheRunes()
 	{
-		Enter("click MapManager OnRunBtnClick", "click MapManager OnRunStartBtnClick");
+		Enter("click m_RunBtn", "click MapManager OnRunStartBtnClick");
 		Assert.Equal("RunMode", Engine.SceneName);
 		CRunModeManager run = (CRunModeManager)CStaticValues.m_MapManager;
 		for (int stretch = 0; stretch < 8; stretch++)
@@ -170,7 +170,7 @@ public class ModesTests
 	[Fact]
 	public void RunBoxesSpeedTheRunnerUpAndMobsHurtHimUnlessSuper()
 	{
-		Enter("click MapManager OnRunBtnClick", "click MapManager OnRunStartBtnClick");
+		Enter("click m_RunBtn", "click MapManager OnRunStartBtnClick");
 		CRunModeManager run = (CRunModeManager)CStaticValues.m_MapManager;
 		while (Hero.CurPos.x < 400) Engine.Frame();
 		Fresh.Type("click CRunModeManager OnLevelChangeBtnClick", "frames 15");
@@ -195,7 +195,7 @@ public class ModesTests
 	[Fact]
 	public void TheBossModesBossesDropItemsButNoGemsAndTheLastOneClearsIt()
 	{
-		Enter("click MapManager OnBossBtnClick");
+		Enter("click m_BossBtn");
 		Assert.Equal("BossMode", Engine.SceneName);
 		Assert.All(Hero.m_MapData.m_EnemyList, e => Assert.IsType<CBoss>(e));
 		Hero.m_MapData.m_EnemyList[0].OneKill(0);

@@ -39,7 +39,7 @@ public class StageTests
 	[Fact]
 	public void AHeroWhoClearsTheChapterOpensTheNext()
 	{
-		Enter(0, 20, 20);
+		string dir = Enter(0, 20, 20);
 		Assert.Contains("CGameMain/m_TitleMapNameManager/m_ChapterLabel label \"CHAPTER 1\"", Engine.Screen());
 		CHero hero = CStaticValues.m_Hero;
 		CMapManager.CMapData map = hero.m_MapData;
@@ -64,6 +64,8 @@ public class StageTests
 		Assert.Contains("CInGameManager/m_MapNameInMenuObj label \"CHAPTER 2\\nDUNGEON\"", Engine.Screen());
 		Assert.False(Shown(CPopupManager.ePopup.CLEAR));
 		Assert.Empty(Engine.Exceptions);
+		GameStart.Init(dir, Engine.DefaultSeed);	// a restart: the leaderboard still has it
+		Assert.Equal(2, GooglePlayGames.PlayGamesPlatform.Instance.Scores["LEADERBOARD_HIGH_SCORE_ID_PLACEHOLDER"]);
 	}
 
 	// The boss down clears the map at once (the mobs left go with him). With auto-next on, the clear popup moves on

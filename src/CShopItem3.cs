@@ -28,7 +28,7 @@ public class CShopItem3 : MonoBehaviour
 
     public void Init()
     {
-        if(m_bIsNormal == false)
+        if(m_bIsNormal)
         {
             m_GemCnt = gem;
         }

@@ -129,12 +129,13 @@ public class ShopAndSpiderTests : System.IDisposable
 
 		int gears = Gears;
 		Fresh.Type("click box1/m_BntObj", "click CNormalPopup OnOkClick", "frames 3");
-		Assert.Equal(300, Data.Cash);
+		Assert.Equal(100, Data.Cash);	// each row shows, asks and takes its one price: potions 100, the advanced box 300
 		Assert.Contains("UI Root/CBoxOpenPopup/m_TitleLabelObj label \"Advanced box\"", Engine.Screen());
+		Assert.Contains(Engine.Screen(), l => l.EndsWith("box0/m_GemLabelObj label \"100\""));
 		Assert.Equal(gears + 1, Gears);
 		Assert.False(Engine.Click("CShopItem2/m_BntObj"));
 
-		Data.PlusCash = 100;
+		Data.PlusCash = 300;
 		Fresh.Type("click CShopItem2/m_BntObj", "click CNormalPopup OnOkClick");
 		Assert.Equal(5000, Data.Money);
 		Assert.Equal(0, Data.Cash);

@@ -45,6 +45,7 @@ public class StageTests
 		CMapManager.CMapData map = hero.m_MapData;
 		Assert.True(map.m_EnemyList[map.m_EnemyList.Count - 1].bIsBoss);
 		Until(() => hero.m_BossHpBarObj.transform.localPosition.x == 0, 1500);
+		Assert.True(CMiniMapManager.Instance.m_HeroObj.transform.localPosition.x > 0);	// his minimap marker has moved on
 		Until(() => hero.Action == CObjBase.eAction.VICTORY, 600);
 		Assert.Equal(-10000, hero.m_BossHpBarObj.transform.localPosition.x);
 		Assert.All(map.m_EnemyList, e => Assert.Equal(CObjBase.eAction.DIE, e.Action));

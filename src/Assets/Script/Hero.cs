@@ -1048,7 +1048,7 @@ public class CHero : CObjBase
 	
 	public virtual void SetMiniMapPos()
 	{
-		if( CMapManager.m_Type != CMapManager.eMode.MAINGAME )
+		if( CMapManager.m_Type != CMapManager.eMode.MEUN )
 			CMiniMapManager.Instance.Pos( m_CurPos.x );
 	}
 	

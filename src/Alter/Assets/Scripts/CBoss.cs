@@ -169,7 +169,7 @@ public class CBoss : CEnemy
         m_DiePos.x = m_CurPos.x;
         m_DiePos.y = m_CurPos.y + 70;
 
-        if (CMapManager.m_Type == CMapManager.eMode.MAINGAME)
+        if (CMapManager.m_Type == CMapManager.eMode.MEUN)
         {
             CStaticValues.m_Hero.SetSelectedEnemy(null);
         }

@@ -165,7 +165,8 @@ public class HomeAndOptionsTests
 		Done();
 	}
 
-	// With no automatic save yet, a restore fails and leaves the state and the buttons as they were.
+	// With no automatic save yet, a restore fails and leaves the state and the buttons as they were; once a stage's
+	// end has written one, the restore brings it back.
 	[Fact]
 	public void ARestoreWithoutAnAutomaticSaveFails()
 	{
@@ -176,6 +177,10 @@ public class HomeAndOptionsTests
 		Assert.Equal(900, CGameData.Instance.Cash);
 		Fresh.Type("click CNormalPopup OnOkClick", "click homePage OnCloudBtnClick", "frames 5");
 		Assert.True(Engine.Click("m_LoadBntObj"));
+		CGoogleManager.Instance.AutoSave();
+		CGameData.Instance.Cash = 700;
+		Fresh.Type("click CNormalPopup OnCancelClick", "click m_AutoLoadBtnObj", "click CNormalPopup OnOkClick", "frames 5");
+		Assert.Equal(900, CGameData.Instance.Cash);
 		Done();
 	}
 

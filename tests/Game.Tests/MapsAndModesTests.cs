@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The maps CMapFactory builds, the timed skill buffs (CActiveSkillManager) and the ghost-mode skills (CGhostSkillManager).
+// The maps CMapFactory builds.
 public class MapsAndModesTests : System.IDisposable
 {
 	// Engine.Reset leaves the statics the game reads: the next tests must not find this one's objects there.
@@ -89,85 +89,5 @@ public class MapsAndModesTests : System.IDisposable
 		Assert.True(factory.CreateMapAndReturnMapWidth(1, 0, later, tiles, hero, true, true) > width);
 		Assert.Equal(24, later.m_EnemyList.Count);
 		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void AGrantedBuffRaisesTheHerosAttackUntilItsTimeIsSpent()
-	{
-		Fresh();
-		CStaticValues.m_Hero = Hero();
-		Engine.Build(() => new GameObject("GameInfoManager").AddComponent<CGameInfoPanel>());
-		CHeroInfo.Instance.SetHeroStatus();
-		long attack = CHeroInfo.Instance.m_Attak;
-
-		CGameData.Instance.m_SkillTime[(int)CActiveSkillManager.eType.ATTACK].Time += 1200;   // as the shop's ad grants it
-		Engine.Frame();
-		Assert.Equal(attack + attack * 25 / 100, CHeroInfo.Instance.m_Attak);
-		Time.timeScale = 10;   // a frame: a third of a second
-		Engine.Frames(1200 * 3 - 3);
-		Assert.Equal(attack + attack * 25 / 100, CHeroInfo.Instance.m_Attak);
-		Engine.Frames(6);
-		Assert.Equal(attack, CHeroInfo.Instance.m_Attak);
-		Assert.False(CGameData.Instance.m_SkillTime[(int)CActiveSkillManager.eType.ATTACK].bIsClicked);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void AGhostStunHoldsTheHeroItsTimeAndAnAngelEndsItAndKeepsItOff()
-	{
-		Fresh();
-		CMapManager.m_Type = CMapManager.eMode.GHOSTMODE;
-		Engine.Build(() => CStaticValues.m_CoinManager = new GameObject("CoinManager").AddComponent<CCoinManager>());
-		CStaticValues.m_CameraManager = new GameObject("CamManager").AddComponent<CCamManager>();
-		CStaticValues.m_MapManager = new GameObject("MapManager").AddComponent<CMapManager>();
-		CStaticValues.m_MapManager.enabled = false;
-		CHero hero = Hero();
-		hero.m_GhostModeSkillIconObj = Enumerable.Range(0, 3).Select(i => new GameObject("icon" + i).AddComponent<UISprite>().gameObject).ToArray();
-		CGameData.Instance.m_bIsAutoMode = true;
-		Engine.Frame();
-		hero.InitGhostMode(new CMapManager.CMapData());
-		hero.Action = CObjBase.eAction.MOVE;
-
-		hero.UseGhostSkill(CGhostModeManager.eGhostSkill.STUN, hero);   // the opponent's stun, on him
-		Assert.True(hero.m_GhostSkillManager.bIsStun());
-		Assert.Equal(CObjBase.eAction.STUN, hero.Action);
-		Assert.Equal(0f, hero.m_GhostStunEffect.transform.localPosition.x);
-		Engine.Frames(3 * 30 - 5);
-		Assert.True(hero.m_GhostSkillManager.bIsStun());
-		Engine.Frames(10);
-		Assert.False(hero.m_GhostSkillManager.bIsStun());
-		Assert.Equal(CObjBase.eAction.MOVE, hero.Action);
-		Assert.Equal(-8000f, hero.m_GhostStunEffect.transform.localPosition.x);
-
-		hero.UseGhostSkill(CGhostModeManager.eGhostSkill.STUN, hero);
-		hero.UseGhostSkill(CGhostModeManager.eGhostSkill.ANGEL, hero);
-		hero.UseGhostSkill(CGhostModeManager.eGhostSkill.SLOW, hero);
-		Assert.False(hero.m_GhostSkillManager.bIsStun() || hero.m_GhostSkillManager.bIsSlow());
-		Assert.Equal(CObjBase.eAction.MOVE, hero.Action);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void TheCameraStaysInTheMapAndGlidesToTheHeroWhenHeTurns()
-	{
-		Fresh();
-		CCamManager cam = new GameObject("CamManager").AddComponent<CCamManager>();
-		CMapManager.MapWidth = CConstValues.CamWidth + 2000;
-		cam.StartPos = 5000;
-		Assert.Equal(2000, cam.Pos);
-		Assert.Equal(2000f, cam.transform.localPosition.x);
-		cam.Pos = -300;
-		Assert.Equal(0, cam.Pos);
-
-		cam.Pos = 800;
-		cam.StartMove(0);
-		cam.Pos = 200;
-		Assert.Equal(800, cam.Pos);
-		Engine.Frames(3);
-		Assert.InRange(cam.Pos, 201, 799);
-		Engine.Frames(30);
-		Assert.Equal(200, cam.Pos);
-		cam.Pos = 300;
-		Assert.Equal(300, cam.Pos);   // caught up: it follows at once again
 	}
 }

@@ -97,6 +97,8 @@ public class ModesTests
 		Assert.Equal(CObjBase.eAction.STUN, Clone().Action);
 		Assert.True(Hero.m_GhostSkillManager.bIsNoDie());
 		Assert.All(Hero.m_GhostModeSkill, s => Assert.Equal(CGhostModeManager.eGhostSkill.NONE, s));
+		Fresh.Type("frames 90");
+		Assert.False(Clone().m_GhostSkillManager.bIsStun());	// the stun wears off after its 3 s
 
 		Hero.AddGhostSkill(CGhostModeManager.eGhostSkill.ANGEL);
 		Clone().AddGhostSkill(CGhostModeManager.eGhostSkill.SLOW);

@@ -90,6 +90,9 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Equal("20 minutes offense power acquire 25%", Said());
 		Assert.InRange(Data.m_SkillTime[(int)CActiveSkillManager.eType.ATTACK].Time, 1190, 1200);
 		Assert.True(CHeroInfo.Instance.m_Attak > attack);
+		Data.m_SkillTime[(int)CActiveSkillManager.eType.ATTACK].Time = 0.05f;	// its time spent, the attack is back
+		Fresh.Type("frames 3");
+		Assert.Equal(attack, CHeroInfo.Instance.m_Attak);
 		Area730.Notifications.Notification note = Area730.Notifications.AndroidNotifications.Scheduled.Last();
 		Assert.Equal((101, 1200000L), (note.Id, note.Delay));	// the skill's own id, when its 20 minutes are up
 		Assert.Contains(Engine.Screen(), l => l.StartsWith("UI Root/CUIPage/CShopPage/shop_ATTACK/m_TimeLabel label"));
@@ -160,6 +163,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Equal(0, Data.Money);
 		Assert.Equal(0, CHeroInfo.Instance.m_SkillLevels[0]);
 		Assert.Equal(1000, Data.ResurrectionPoint);
+		Assert.Equal(4500, CResurrectionItem.GetResurrectionPoint(2500));	// past each thousand chapters, points grow faster
 		Assert.Contains("UI Root/CUIPage/CSpecialPage/2page/m_RemainPointLabel label \"1000\"", Engine.Screen());
 		Assert.False(Engine.Click("m_ResurrectionBtn"));
 		Assert.Empty(Engine.Exceptions);

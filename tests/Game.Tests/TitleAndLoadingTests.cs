@@ -38,13 +38,17 @@ public class TitleAndLoadingTests : IDisposable
 
 	static float X(string name) { return Engine.Find(name).transform.localPosition.x; }
 
-	// J1: what the player had (gold, gems, runes, chapter) is there at the next start.
+	// J1: what the player had (gold, gems, runes, chapter, gear, pets, rewards taken) is there at the next start.
 	[Fact]
 	public void TheSaveIsLoadedAtTheNextStart()
 	{
 		string dir = Title();
 		CGameData.Instance.Money = 777;
 		CGameData.Instance.m_OpendThemeCnt = 5;
+		CHeroInfo.Instance.m_GearsList[(int)CHeroInfo.eGears.SHIELD].Add(new CGearsInfo(CHeroInfo.eGears.SHIELD, CCSVDataLoader.eItemGrade.RARE, 2, 130, 1815) { m_UpgradeCnt = 3, m_bIsSelected = true });
+		CHeroInfo.Instance.m_PetList.Add(CPetDataManager.Instance.CreatePet(true));
+		CAchievementManager.Instance.Clear("CgkImcTVpekdEAIQMw");	// row 34: rune slots extended
+		CAchievementManager.Instance.m_ClearInfoList[34].AchievementInfo.AchieveClearInfo.bIsTakedReward = true;
 		Fresh.Type("click MapManager OnRightBtnClick", "click MapManager OnRightBtnClick", "click m_GiftBtn");	// the gift saves
 
 		Restart(dir);
@@ -53,18 +57,26 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Equal(500, CGameData.Instance.Cash);
 		Assert.Equal(550, CGameData.Instance.ArtiGem);
 		Assert.Contains("MapManager/m_ChapterNameObj label \"CHAPTER 3\\nDESERT\"", Engine.Screen());
+		CGearsInfo shield = CHeroInfo.Instance.GetEquipedGear(CHeroInfo.eGears.SHIELD);
+		Assert.Equal((2, 3, CCSVDataLoader.eItemGrade.RARE), (shield.m_Idx, shield.m_UpgradeCnt, shield.m_Grade));
+		Assert.Equal(CCSVDataLoader.eItemGrade.UNIQUE, Assert.Single(CHeroInfo.Instance.m_PetList).m_Grade);
+		Assert.True(CAchievementManager.Instance.m_ClearInfoList[34].AchievementInfo.AchieveClearInfo.bIsTakedReward);
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J1: a save whose checksum doesn't match, or with gems at the anti-cheat bound, stops on the popup; OK quits.
+	// J1: a save whose checksum doesn't match or is gone, or with gems at the anti-cheat bound, stops on the popup;
+	// OK quits.
 	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void ATamperedOrCheatedSaveStopsOnThePopupWhoseOkQuits(bool tampered)
+	[InlineData("wrong")]
+	[InlineData("gone")]
+	[InlineData("cheated")]
+	public void ATamperedOrCheatedSaveStopsOnThePopupWhoseOkQuits(string checksum)
 	{
 		string dir = Title();
-		if (tampered)
+		if (checksum == "wrong")
 			File.WriteAllBytes(Path.Combine(dir, "whatthefuck1.dat"), BitConverter.GetBytes(12L));
+		else if (checksum == "gone")
+			File.Delete(Path.Combine(dir, "whatthefuck1.dat"));
 		else
 		{
 			CGameData.Instance.Cash = 1000000;

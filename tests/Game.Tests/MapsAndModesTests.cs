@@ -11,8 +11,6 @@ public class MapsAndModesTests : System.IDisposable
 	{
 		CStaticValues.m_Hero = null;
 		CStaticValues.m_MapManager = null;
-		CStaticValues.m_CoinManager = null;
-		CStaticValues.m_CameraManager = null;
 	}
 
 	static void Fresh()

@@ -10,7 +10,7 @@ public static class GameStart
 	static CouponServer s_Coupons;
 
 	// A fresh player on the data folder, Google Play's records read back from it; the coupon server's host points
-	// at its stand-in on this machine.
+	// at its stand-in on this machine, whose certificate is trusted.
 	public static void Init(string dataPath, int seed)
 	{
 		Engine.Reset(dataPath, seed);
@@ -18,7 +18,8 @@ public static class GameStart
 		Scenes.Register();
 		if (s_Coupons != null) s_Coupons.Stop();
 		s_Coupons = new CouponServer(Path.Combine(Path.GetFullPath(dataPath), "coupons.txt"));
-		WWW.HostMap["lorvitia.example"] = "127.0.0.1:" + s_Coupons.Port;
+		WWW.HostMap[CouponServer.Host] = "127.0.0.1:" + s_Coupons.Port;
+		WWW.Trusted[CouponServer.Host] = s_Coupons.Certificate;
 	}
 
 	// One typed command: frames N, click NAME [METHOD], press NAME, release NAME, key escape, axis X, screen,

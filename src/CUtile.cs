@@ -89,7 +89,7 @@ public static class  CUtile  {
 	/// </summary>
 	public static long GetTicksNow( int hour, int min, int sec)
 	{
-		return new TimeSpan(DateTime.Now.Day,hour,min,sec).Ticks;
+		return DateTime.Today.Add(new TimeSpan(hour,min,sec)).Ticks;
 	}
 	
 	/// <summary>

@@ -51,6 +51,7 @@ public class CBuyEnergyPopup : CPopupBase
 				CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK,"I got three energy.");
 			}
 			CGameData.Instance[CGameData.eTimer.ENERGY].Start(0, 10, 0);
+			CGameData.Instance.m_RemainEnergy = Mathf.Min(CGameData.Instance.m_RemainEnergy + 3, CGameData.Instance.MaxEnergy);
 		}
 		else				// 실패면 then 
 		{
@@ -124,6 +125,7 @@ public class CBuyEnergyPopup : CPopupBase
 		if(result)
 		{
 			CGameData.Instance.MinusCash = 50; // 보석 50 마이너스
+			CGameData.Instance.m_RemainEnergy = CGameData.Instance.MaxEnergy;
 		}
 	}
 	public void BuyGemCallback(bool result)

@@ -58,6 +58,7 @@ public class CBossHpBar : MonoBehaviour
 			{
 				m_PlusCnt = 0;
 				m_PlusHpPerTick = 0;
+				CalPlusHpPerTick();
 				return;
 			}
 
@@ -91,6 +92,7 @@ public class CBossHpBar : MonoBehaviour
 		if(fFillMinusVlue < 4)
 		{
 			fFillPer = m_GoalHP;
+			m_PlusCnt = 0;
 		}
 		else
 		{
@@ -123,7 +125,7 @@ public class CBossHpBar : MonoBehaviour
 		{
 			return;
 		}
-		if(m_PlusCnt < 0)
+		if(m_PlusCnt <= 0)
 		{
 			return;
 		}

@@ -29,7 +29,7 @@ public class CPopupManager : MonoBehaviour {
 	public GameObject[] m_PopupObjs;
 
 	private CPopupBase[] m_Popup;
-	private ePopup m_Type = ePopup.MAX;
+	private ePopup m_Type = ePopup.NONE;
 
 	public CPopupBase this[ePopup idx]
 	{

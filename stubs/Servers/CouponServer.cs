@@ -1,12 +1,16 @@
-// Stand-in for the game's coupon server (the host CCouponPopup posts to): it listens on 127.0.0.1, keeps its
-// coupon codes in a file, one "CODE VALUE" a line, and answers each code once: the code's value, then 0 for a
-// code already used or unknown. The answer starts with a newline, as the scripts drop its first character.
+// Stand-in for the game's coupon server (the host CCouponPopup posts to): it listens on 127.0.0.1 over TLS, under
+// the game's host name with a certificate of its own (the start has the web trust it), keeps its coupon codes in a
+// file, one "CODE VALUE" a line, and answers each code once: the code's value, then 0 for a code already used or
+// unknown. The answer starts with a newline, as the scripts drop its first character.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -14,36 +18,64 @@ namespace UnityEngine.Servers
 {
 	public sealed class CouponServer
 	{
+		public const string Host = "lorvitia.example";
 		readonly string m_File;
-		readonly HttpListener m_Listener = new HttpListener();
+		readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
 		public int Port { get; private set; }
+		public X509Certificate2 Certificate { get; private set; }
 
 		public CouponServer(string codesFile)
 		{
 			m_File = codesFile;
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			m_Listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
+			CertificateRequest request = new CertificateRequest("CN=" + Host, RSA.Create(2048), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+			SubjectAlternativeNameBuilder names = new SubjectAlternativeNameBuilder();
+			names.AddDnsName(Host);
+			request.CertificateExtensions.Add(names.Build());
+			Certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1));
 			m_Listener.Start();
+			Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
 			Task.Run(Serve);
 		}
 
 		async Task Serve()
 		{
-			while (m_Listener.IsListening)
+			while (true)
 			{
-				HttpListenerContext context;
-				try { context = await m_Listener.GetContextAsync(); }
+				TcpClient client;
+				try { client = await m_Listener.AcceptTcpClientAsync(); }
 				catch (Exception) { return; }
-				string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-				string code = body.Split('&').Select(f => f.Split('=')).Where(f => f.Length == 2 && f[0] == "code")
-					.Select(f => WebUtility.UrlDecode(f[1])).FirstOrDefault() ?? "";
-				byte[] answer = Encoding.UTF8.GetBytes("\n" + Redeem(code));
-				context.Response.OutputStream.Write(answer, 0, answer.Length);
-				context.Response.Close();
+				using (client)
+				using (SslStream tls = new SslStream(client.GetStream()))
+				{
+					try
+					{
+						await tls.AuthenticateAsServerAsync(Certificate);
+						byte[] answer = Encoding.UTF8.GetBytes("\n" + Redeem(Code(ReadRequest(tls))));
+						byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + answer.Length + "\r\nConnection: close\r\n\r\n");
+						tls.Write(head, 0, head.Length);
+						tls.Write(answer, 0, answer.Length);
+					}
+					catch (Exception) { }	// a client that doesn't speak TLS, or hangs up, gets nothing
+				}
 			}
+		}
+
+		// The request's body (a form, plain ASCII): what follows the headers, Content-Length characters of it.
+		static string ReadRequest(Stream stream)
+		{
+			StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+			int length = 0;
+			string line;
+			while (!string.IsNullOrEmpty(line = reader.ReadLine()))
+				if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(line.Substring(15).Trim());
+			char[] body = new char[length];
+			return new string(body, 0, reader.ReadBlock(body, 0, length));
+		}
+
+		static string Code(string body)
+		{
+			return body.Split('&').Select(f => f.Split('=')).Where(f => f.Length == 2 && f[0] == "code")
+				.Select(f => WebUtility.UrlDecode(f[1])).FirstOrDefault() ?? "";
 		}
 
 		// The code's value, once: the code leaves the file.

@@ -5,7 +5,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -235,11 +239,27 @@ namespace UnityEngine
 		public void AddField(string fieldName, int value) { AddField(fieldName, value.ToString()); }
 	}
 
-	// Real HTTP. A host name may be pointed at another address (HostMap, set by the start), as a setting.
+	// Real HTTP and HTTPS. A host name may be pointed at another address (HostMap, set by the start), as a setting:
+	// it is reached there under its own name, and a stand-in's own certificate for it may be trusted (Trusted).
 	public sealed class WWW : IDisposable
 	{
 		public static readonly Dictionary<string, string> HostMap = new Dictionary<string, string>();
-		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		public static readonly Dictionary<string, X509Certificate2> Trusted = new Dictionary<string, X509Certificate2>();
+		static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler
+		{
+			ConnectCallback = async (context, token) =>
+			{
+				string to;
+				DnsEndPoint at = context.DnsEndPoint;
+				if (HostMap.TryGetValue(at.Host, out to)) at = new DnsEndPoint(to.Split(':')[0], int.Parse(to.Split(':')[1]));
+				Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp) { NoDelay = true };
+				try { await socket.ConnectAsync(at, token); }
+				catch { socket.Dispose(); throw; }
+				return new NetworkStream(socket, true);
+			},
+			SslOptions = { RemoteCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None
+				|| errors == SslPolicyErrors.RemoteCertificateChainErrors && Trusted.Values.Any(c => c.Equals(certificate)) }
+		}) { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task m_Task;
 
 		public string url { get; private set; }
@@ -252,10 +272,7 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
-			Uri uri = new Uri(url);
-			string to;
-			if (HostMap.TryGetValue(uri.Host, out to)) uri = new Uri(uri.Scheme + "://" + to + uri.PathAndQuery);
-			m_Task = Fetch(uri, form);
+			m_Task = Fetch(new Uri(url), form);
 		}
 		async Task Fetch(Uri uri, WWWForm form)
 		{

@@ -75,11 +75,14 @@ public class HomeAndOptionsTests
 		Done();
 	}
 
-	// Before the sign-in, the Google buttons ask for it; the home page's login button signs in (or says it failed).
+	// Before the sign-in, the Google buttons ask for it; the home page's login button signs in (or says it failed);
+	// an achievement cleared before it reaches Google Play after it.
 	[Fact]
 	public void BeforeLoginTheGoogleButtonsAskForItAndTheLoginButtonSignsIn()
 	{
-		Camp(signIn: false);
+		StringWriter log = Camp(signIn: false);
+		CGameData.Instance.m_OpendThemeCnt = 10;
+		CGameData.Instance.CalAchievement();
 		foreach (string button in new[] { "OnHightScoreClick", "OnAchievementBtnclick", "OnCloudBtnClick", "OnCouponBtnClick" })
 		{
 			Fresh.Type("click homePage " + button, "frames 5");
@@ -93,6 +96,8 @@ public class HomeAndOptionsTests
 		PlayGamesPlatform.SignInSucceeds = true;
 		Fresh.Type("click CNormalPopup OnOkClick", "click m_GoogleBtn");
 		Assert.Equal("Google Login succeeded.", Message());
+		CGameData.Instance.CalAchievement();
+		Assert.Contains("[gpg] achievement CgkImcTVpekdEAIQAQ unlocked", log.ToString());
 		Fresh.Type("click CNormalPopup OnOkClick", "click homePage OnAchievementBtnclick", "frames 5");
 		Assert.Equal(0, Engine.Find("CAchievementPopup").transform.localPosition.x);
 		Done();
@@ -145,7 +150,8 @@ public class HomeAndOptionsTests
 		Done();
 	}
 
-	// J17: saved to the cloud, the state comes back on load and the pages show it; load and restore then cool down.
+	// J17: saved to the cloud, the state comes back on load and the pages show it; load and restore then cool down
+	// for ten minutes.
 	[Fact]
 	public void ACloudLoadBringsTheSavedStateBackAndThenCoolsDown()
 	{
@@ -161,6 +167,11 @@ public class HomeAndOptionsTests
 		Assert.Matches("^(10 : 00|09 : 5.)$", Engine.Find("CCloudPopup/m_LoadLabelObj").GetComponent<UILabel>().text);
 		Fresh.Type("click CNormalPopup OnOkClick", "click homePage OnCloudBtnClick", "frames 5");
 		Assert.False(Engine.Click("m_LoadBntObj") || Engine.Click("m_AutoLoadBtnObj"));
+		CGameData.Instance[CGameData.eCloudTimer.LOAD].m_StartTime -= CUtile.GetTicks(0, 10, 0);	// ten minutes on, load comes back
+		Fresh.Type("frames 5");
+		CGameData.Instance[CGameData.eCloudTimer.AUTOLOAD].m_StartTime -= CUtile.GetTicks(0, 10, 0);	// then restore
+		Fresh.Type("frames 5");
+		Assert.True(Engine.Find("m_AutoLoadBtnObj").GetComponent<UIButton>().enabled);
 		Assert.Contains("[gpg] loaded game lancer_save", log.ToString());
 		Done();
 	}

@@ -195,13 +195,16 @@ public class ShopAndSpiderTests : System.IDisposable
 	{
 		Camp("click EnergyBtn", "frames 10");
 		Assert.Contains("UI Root/CBuyEnergyPopup/m_TitleLabelObj label \"BUY ENERGY\"", Engine.Screen());
+		Data.m_RemainEnergy = 2;
 		Fresh.Type("click CBuyEnergyPopup/m_BntObj", "frames 3");
 		Assert.Equal("I got three energy.", Said());
+		Assert.Equal(5, Data.m_RemainEnergy);
 		Fresh.Type("click CNormalPopup OnOkClick", "click EnergyBtn", "frames 10");
 		Assert.False(Engine.Click("CBuyEnergyPopup/m_BntObj"));
 
 		Fresh.Type("click CBuyEnergyPopup OnSecondBtnClick", "click CNormalPopup OnOkClick");
 		Assert.Equal(450, Data.Cash);
+		Assert.Equal(10, Data.m_RemainEnergy);
 		Data.MinusCash = 410;
 		Fresh.Type("click EnergyBtn", "click CBuyEnergyPopup OnSecondBtnClick");
 		Assert.Equal("you need more gem.", Said());

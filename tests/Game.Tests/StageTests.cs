@@ -79,6 +79,10 @@ public class StageTests
 		Assert.True(CGameData.Instance.m_bIsAutoNext);
 		CMapManager.CMapData map = CStaticValues.m_Hero.m_MapData;
 		CEnemy boss = map.m_EnemyList[map.m_EnemyList.Count - 1];
+		UISprite[] bar = Array.ConvertAll(CStaticValues.m_Hero.m_BossHpBar.m_BarObject, o => o.GetComponent<UISprite>());
+		boss.SetDamage(boss.MaxHP / 2, 100);
+		Fresh.Type("frames 60");	// the back bar drains to the HP left, no further
+		Assert.Equal(bar[1].fillAmount, bar[0].fillAmount);
 		boss.SetDamage(boss.MaxHP, 100);
 		Until(() => Shown(CPopupManager.ePopup.CLEAR), 150);
 		Assert.All(map.m_EnemyList, e => Assert.Equal(CObjBase.eAction.DIE, e.Action));

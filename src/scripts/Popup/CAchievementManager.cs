@@ -14,6 +14,7 @@ public class CAchievementManager
 	{
 		public bool bIsCleared;
 		public bool bIsTakedReward;
+		public bool bIsUnlocked;	// sent to Google Play: one cleared while signed out is sent again once signed in
 	}
 
 	public class CAchievementInfo
@@ -61,9 +62,10 @@ public class CAchievementManager
 	public void Clear(string achievementId)
 	{
 		CAchieveClearInfo info;
-		if (m_ClearInfoById.TryGetValue(achievementId, out info) && !info.bIsCleared)
+		if (m_ClearInfoById.TryGetValue(achievementId, out info) && (!info.bIsCleared || !info.bIsUnlocked))
 		{
 			info.bIsCleared = true;
+			info.bIsUnlocked = CGoogleManager.Instance.bIsConnected;
 			CGoogleManager.Instance.UnlockAchievement(achievementId);
 		}
 	}

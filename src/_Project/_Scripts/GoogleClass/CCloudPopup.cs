@@ -191,12 +191,8 @@ public class CCloudPopup : CPopupBase
     void Update()
     {
         CGameData.Instance[CGameData.eCloudTimer.LOAD].Tick();
-        if (CGameData.Instance[CGameData.eCloudTimer.LOAD].isReady)
+        if (CGameData.Instance[CGameData.eCloudTimer.LOAD].isReady && !m_LoadBntObj.GetComponent<UIButton>().enabled)
         {
-            if (m_LoadBntObj.GetComponent<UIButton>().enabled)
-            {
-                return;
-            }
             m_LoadBntObj.GetComponent<UIButton>().enabled = true;
             m_LoadBntObj.GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
             VisibleLoad(true);

@@ -120,7 +120,7 @@ public class CCouponPopup : CPopupBase
         }
         form.AddField("code", m_CouponLabel.text);
 
-        WWW ww = new WWW("http://lorvitia.example/json.php", form);
+        WWW ww = new WWW("https://lorvitia.example/json.php", form);
         yield return ww;
 
         try
@@ -182,6 +182,7 @@ public class CCouponPopup : CPopupBase
         }
         catch
         {
+            CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK, CGameData.Instance.m_bIsKorean ? "실패 하였습니다." : "Failed.", null, 0);
             yield break;
         }
     }

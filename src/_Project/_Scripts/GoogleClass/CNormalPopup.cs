@@ -41,6 +41,7 @@ public class CNormalPopup : CPopupBase
         base.Show();
         transform.localPosition = new Vector3(0, -433);
         m_Callback = callback;
+        m_Timer.Stop();
 
         switch (type)
         {

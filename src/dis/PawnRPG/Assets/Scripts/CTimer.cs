@@ -92,7 +92,7 @@ public class CTimer{
 			return;
 		}
 		m_StartTime += Time.time - m_PauseTime - m_PauseDelay;
-		m_StaticStartTime = Time.time - m_PauseTime;
+		m_StaticStartTime += Time.time - m_PauseTime;
 		m_PauseTime = 0;
 		m_PauseDelay = 0;
 		m_bIsPlaying = true;

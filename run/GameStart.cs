@@ -30,7 +30,11 @@ public static class GameStart
 		if (w.Length == 0) return;
 		switch (w[0])
 		{
-			case "frames": Engine.Frames(w.Length > 1 ? int.Parse(w[1]) : 1); break;
+			case "frames":
+				int frames = 1;
+				if (w.Length > 1 && !int.TryParse(w[1], out frames)) Engine.Print("[start] unknown argument " + w[1]);
+				else Engine.Frames(frames);
+				break;
 			case "click": Touch(w, Engine.Click(Arg(w, 1), w.Length > 2 ? w[2] : null)); break;
 			case "press": Touch(w, Engine.Press(Arg(w, 1), true)); break;
 			case "release": Touch(w, Engine.Press(Arg(w, 1), false)); break;
@@ -38,7 +42,11 @@ public static class GameStart
 				if (Arg(w, 1) == "escape") Engine.Key(KeyCode.Escape);
 				else Engine.Print("[start] unknown key " + Arg(w, 1));
 				break;
-			case "axis": Engine.Axis = float.Parse(Arg(w, 1), CultureInfo.InvariantCulture); break;
+			case "axis":
+				float axis;
+				if (float.TryParse(Arg(w, 1), NumberStyles.Float, CultureInfo.InvariantCulture, out axis)) Engine.Axis = axis;
+				else Engine.Print("[start] unknown argument " + Arg(w, 1));
+				break;
 			case "screen": foreach (string s in Engine.Screen()) Engine.Print(s); break;
 			case "scene": Engine.Print(Engine.SceneName); break;
 			case "quit": Engine.QuitRequested = true; break;

@@ -38,23 +38,25 @@ public class ModesTests
 	[Fact]
 	public void AGhostRaceWonAddsTheGoodsWonToTheWalletAndStartsTheTwoHourCooldown()
 	{
-		Enter("click m_GhostBtn", "click MapManager OnGhostStartBtnClick");
+		Enter();
+		CGameData.Instance.Money = 2100000000;	// a wallet at its cap
+		Fresh.Type("click m_GhostBtn", "click MapManager OnGhostStartBtnClick", "frames 260");
 		Assert.Equal("GhostMode", Engine.SceneName);
 		Assert.Equal(-500f - -200f, Clone().transform.position.y - Hero.transform.position.y);
 		AndroidNotifications.Scheduled.Clear();
-		CGameData.Instance.PlusMoney = 40;	// coins picked up in the race
-		Assert.Equal(40, CGameData.Instance.Money);
+		CGameData.Instance.PlusMoney = 50000000;	// coins picked up in the race
+		Assert.Equal(50000000, CGameData.Instance.Money);
 		NearTheWeakBoss(Hero);
 		Fresh.Type("frames 150");
 		Assert.True(Shows("UI Root/CClearPopupEX/m_ShareObj label \"Chapter Select\""));
 		Assert.Equal(CObjBase.eAction.DIE, Clone().Action);
 		long won = long.Parse(Engine.Screen().Single(s => s.StartsWith("UI Root/CClearPopupEX/m_GoldObj")).Split('"')[1]);
-		Assert.True(won >= 40);
+		Assert.True(won >= 50000000);
 		Assert.Contains(AndroidNotifications.Scheduled, n => n.Body.StartsWith("GhostMode Open") && n.Delay == 2 * 3600 * 1000);
 
 		Fresh.Type("click CClearPopupEX OnGoToTitle", "frames 30");
 		Assert.Equal("title_1", Engine.SceneName);
-		Assert.Equal(won, CGameData.Instance.Money);
+		Assert.Equal(2100000000 + won, CGameData.Instance.Money);
 		Assert.Equal(500 + 3, CGameData.Instance.ArtiGem);
 		Assert.True(Shows("MapManager/m_GhostModeRemainTime label \"02 : "));
 		Assert.False(Engine.Click("m_GhostBtn"));

@@ -919,8 +919,10 @@ public class CGameData
 
     public void PlusGoods()
     {
-        int temp = CUtile.EncodingAndDecodingInt(m_Money) + m_Goods.Money;
+        long money = CUtile.EncodingAndDecodingInt(m_Money) + m_Money2 + m_Goods.Money;
+        int temp = (int)Math.Min(money, 2100000000);
         m_Money = CUtile.EncodingAndDecodingInt(temp);
+        m_Money2 = money - temp;
 
         temp = CUtile.EncodingAndDecodingInt(m_ArtiGem) + m_Goods.ArtiGem;
         m_ArtiGem = CUtile.EncodingAndDecodingInt(temp);

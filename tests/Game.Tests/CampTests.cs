@@ -142,6 +142,7 @@ public class CampTests
 		Camp();
 		CPetInfo fighter = new CPetInfo();
 		fighter.m_Options.Add(new CPetAttack());
+		fighter.m_Options.Add(new CPetMobWeak());
 		CHeroInfo.Instance.AddPet(fighter, true);
 		Fresh.Type("click CUIPageTab1", "click CEquipPageTab4", "click m_HatchBtnObj", "click CNormalPopup OnOkClick");
 		Assert.Equal(400, CGameData.Instance.Cash);
@@ -154,6 +155,8 @@ public class CampTests
 		Assert.Equal(1, fighter.m_UpgradeCnt);
 		Assert.Equal(350, CGameData.Instance.Cash);
 		Assert.Equal(22, CHeroInfo.Instance.m_Attak);
+		Assert.Equal(2, CHeroInfo.Instance.m_MobWeak);
+		Assert.Equal(10, GameObject.Find("CharactorLayer/mob_0").GetComponent<CEnemy>().AttackPower);	// 2 % off a camp mob's 10
 		Fresh.Type("frames 300");
 		GameObject pet = GameObject.Find("petName");
 		Assert.True(Mathf.Abs(pet.transform.localPosition.x - CStaticValues.m_Hero.Pos) <= 150, pet.transform.localPosition.x + " " + CStaticValues.m_Hero.Pos);

@@ -116,11 +116,14 @@ public class StageTests
 	{
 		Enter(0, 20, 20);
 		CMapManager.CMapData map = CStaticValues.m_Hero.m_MapData;
+		map.m_EnemyList[0].StartStun();	// stunned as it falls
+		map.m_EnemyList[0].SetDamage(map.m_EnemyList[0].MaxHP, 100);
 		CTorch torch = map.m_TorchDataList[0];
 		Until(() => torch.m_bIsHeroInMyArea, 300);
 		Assert.True(torch.m_TorchObj.GetComponent<ParticleSystem>().isPlaying);
 		Assert.True(CGameData.Instance.m_KillMobCnt >= 1);
 		Assert.Equal(CObjBase.eAction.IDLE, map.m_EnemyList[0].Action);
+		Assert.True(map.m_EnemyList[0].AttackPower > 0);	// no longer stunned
 		Assert.Empty(Engine.Exceptions);
 	}
 

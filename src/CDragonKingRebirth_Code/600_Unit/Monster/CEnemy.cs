@@ -121,7 +121,7 @@ public class CEnemy : CObjBase
                 return 0;
             }
             
-            return m_AttackPower - (m_AttackPower * CGameData.Instance[CResurrectionItem.eType.DAMAGEREDUCTION] / 100) - (m_AttackPower * CHeroInfo.Instance.m_MobWeak * 100 / 20);
+            return m_AttackPower - (m_AttackPower * CGameData.Instance[CResurrectionItem.eType.DAMAGEREDUCTION] / 100) - (m_AttackPower * CHeroInfo.Instance.m_MobWeak / 100);
         }
     }
 
@@ -185,10 +185,12 @@ public class CEnemy : CObjBase
         if(m_SleepParticle != null)
         {
             m_SleepParticle.Stop();
+            m_SleepParticle = null;
         }
         if (m_StunParticle != null)
         {
             m_StunParticle.Stop();
+            m_StunParticle = null;
         }
     }
 
@@ -447,6 +449,7 @@ public class CEnemy : CObjBase
         m_HpBar.Pos = -10000;
 
         m_TimerForHideHpBar.Stop();
+        m_TimerForBleedingAttack.Stop();
     }
 
     protected void ClearDamageEffectColor()

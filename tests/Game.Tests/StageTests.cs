@@ -133,6 +133,7 @@ public class StageTests
 	public void TheJoystickTurnsTheHero()
 	{
 		Enter(0);
+		Assert.True(((CInGameManager)CStaticValues.m_MapManager).m_AutoRunToggleObj.GetComponent<UIToggle>().value);	// auto run, as its toggle shows
 		Until(() => CStaticValues.m_JoyStick.bIsVisible, 150);
 		float x = CStaticValues.m_Hero.Pos;
 		Fresh.Type("axis -1", "frames 10");

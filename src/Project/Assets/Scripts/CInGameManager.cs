@@ -74,9 +74,8 @@ public class CInGameManager : CMapManager
 	private void Start()
 	{
 		m_Type = eMode.MAINGAME;
-		InitStart();
-
 		CGameData.Instance.m_bIsAutoMode = true;
+		InitStart();
 
 		CStaticValues.m_PopManager.HideAll();
 

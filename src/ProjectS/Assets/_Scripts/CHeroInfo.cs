@@ -327,7 +327,7 @@ public static int m_ArtiMaxCnt = 20;
         m_Block = (int)CDataManager.Instance.GetSkillAmount(eSkill.BLOCK, m_SkillLevels[(int)eSkill.BLOCK]);
         m_Strong = (int)CDataManager.Instance.GetSkillAmount(eSkill.STRONG, m_SkillLevels[(int)eSkill.STRONG]);
         m_CriDamage = CDataManager.Instance.GetSkillAmount(eSkill.CRIDAMAGE, m_SkillLevels[(int)eSkill.CRIDAMAGE]);
-        float lucky2 = CDataManager.Instance.GetSkillAmount(eSkill.LUCKY, m_SkillLevels[(int)eSkill.TIME]);
+        float lucky2 = CDataManager.Instance.GetSkillAmount(eSkill.TIME, m_SkillLevels[(int)eSkill.TIME]);
         for (int n = 0; n < m_GearsList.Length; ++n)
         {
             if (0 == m_GearsList[n].Count)//아무것도 없으면 
@@ -467,7 +467,7 @@ public static int m_ArtiMaxCnt = 20;
 
         m_MaxCri += CGameData.Instance[CResurrectionItem.eType.MAXCRITICAL];
         nMaxSpeed += CGameData.Instance[CResurrectionItem.eType.MAXSPEED]*10;
-        m_DamageReduc += CGameData.Instance[CResurrectionItem.eType.DAMAGEREDUCTION];
+        m_DamageReduc = CGameData.Instance[CResurrectionItem.eType.DAMAGEREDUCTION];
         m_Speed += CGameData.Instance[CResurrectionItem.eType.SPEED]*10;
         m_MobWeak += CGameData.Instance[CResurrectionItem.eType.MOBWEAK];
 

@@ -682,7 +682,7 @@ public class CAniClipData
 		if ((Object)m_Root.m_GameObjects[name].m_SpriteRenderer != (Object)null)
 		{
 			alpha *= m_Root.m_GameObjects[name].m_Color.a;
-			if (m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].r != 1f || m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].g != 1f || m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].b != 1f)
+			if (m_Root.m_GameObjects[name].m_ImageIdx.x >= 0 && (m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].r != 1f || m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].g != 1f || m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].b != 1f))
 			{
 				m_Root.m_GameObjects[name].m_ColorForCal.r = m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].r;
 				m_Root.m_GameObjects[name].m_ColorForCal.g = m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].g;

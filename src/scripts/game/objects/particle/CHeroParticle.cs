@@ -91,7 +91,7 @@ public class CHeroParticle : MonoBehaviour
 	public void PlayAtXZero( CDelegate.VoidNoneArg callback = null )
 	{
 		m_ParticleEndCallback = callback;
-        m_ParticleSystem.Play(true);
+        Play();
 		m_CurPos.x = 0;
 		transform.localPosition = (Vector3)m_CurPos;
 	}
@@ -106,7 +106,7 @@ public class CHeroParticle : MonoBehaviour
 	public void Play( CDelegate.VoidNoneArg callback )
 	{
 		m_ParticleEndCallback = callback;
-		m_ParticleSystem.Play(true);
+		Play();
 	}
 
 	public void Play()

@@ -446,6 +446,7 @@ public class CCoinManager : MonoBehaviour {
 		}
 		for (int i = 0; i < MaxDamageEffectCnt; i++) {
 			m_DamageEffectList[i].Stop();
+			m_CriDamageEffectList[i].Stop();
 		}
 		for (int i = 0; i < MaxDieEffCnt; i++) {
 			m_DieEffList[i].Stop();

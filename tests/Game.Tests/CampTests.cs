@@ -158,7 +158,7 @@ public class CampTests
 		Assert.Equal(2, CHeroInfo.Instance.m_MobWeak);
 		Assert.Equal(10, GameObject.Find("CharactorLayer/mob_0").GetComponent<CEnemy>().AttackPower);	// 2 % off a camp mob's 10
 		Fresh.Type("frames 300");
-		GameObject pet = GameObject.Find("petName");
+		GameObject pet = GameObject.Find("bird");	// pet 0's kind
 		Assert.True(Mathf.Abs(pet.transform.localPosition.x - CStaticValues.m_Hero.Pos) <= 150, pet.transform.localPosition.x + " " + CStaticValues.m_Hero.Pos);
 		Assert.Empty(Engine.Exceptions);
 	}

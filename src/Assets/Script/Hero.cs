@@ -325,6 +325,7 @@ public class CHero : CObjBase
 		
 		
 		if( m_Pet != null )  m_Pet.SetSpeed( CGameData.Instance.GetAniFrame( m_bIsSuperPower ) );
+		StopCoroutine( "EndCallback" );
 		StartCoroutine( "EndCallback" );
 	}
 	

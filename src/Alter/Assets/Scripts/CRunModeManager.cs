@@ -12,13 +12,13 @@ public class CRunModeManager : CInGameManager
         }
         set
         {
+            m_SpeedLevel = value;
             int tempHeroMove = CStaticValues.m_MapManager.HeroMoveSpeed/10;
             if (tempHeroMove > 100)
             {
                 tempHeroMove = 100;
             }
             CStaticValues.m_Hero.m_Anim.SetSpeed(tempHeroMove);
-            m_SpeedLevel = value;
         }
     }
 

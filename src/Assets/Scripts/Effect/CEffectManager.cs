@@ -344,7 +344,7 @@ public class CEffectManager : MonoBehaviour {
             blockObj.transform.SetParent(m_EffectLayer.transform);
 
             CFontAni blockFontAni = blockObj.GetComponent<CFontAni>();
-            blockFontAni.m_Block = false;
+            blockFontAni.m_Block = true;
             m_BlockFontList.Add(blockFontAni);
         }
 
@@ -491,7 +491,7 @@ public class CEffectManager : MonoBehaviour {
     {
         //펫에 맞는 애니메이션 생성
         GameObject objPet = new GameObject();
-        objPet.name = "petName";
+        objPet.name = petName;
         CPet pet = objPet.AddComponent<CPet>();
 
         string path = "Pets/" + petName + "/" + petName;

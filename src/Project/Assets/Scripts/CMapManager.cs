@@ -171,6 +171,7 @@ public class CMapManager : MonoBehaviour
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 		m_ScreenShotDataArray = tex.EncodeToPNG();
+		Destroy(tex);
 
 		Debug.Log(m_ScreenShotDataArray.Length.ToString());
 	}

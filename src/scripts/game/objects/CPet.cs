@@ -16,9 +16,9 @@ public class CPet : CObjBase
 		m_Hero = hero;
 		float x = 0;
 		if( m_Hero.Direction == eDirection.LEFT )
-			x = m_Hero.Pos - m_DistanceFromHero;
-		else
 			x = m_Hero.Pos + m_DistanceFromHero;
+		else
+			x = m_Hero.Pos - m_DistanceFromHero;
 			
 		Direction  = m_Hero.Direction;
 		m_CurPos.x = x;

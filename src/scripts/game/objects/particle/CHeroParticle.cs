@@ -91,7 +91,8 @@ public class CHeroParticle : MonoBehaviour
 	public void PlayAtXZero( CDelegate.VoidNoneArg callback = null )
 	{
 		m_ParticleEndCallback = callback;
-        Play();
+        if( null == callback ) m_ParticleSystem.Play(true);
+        else Play();
 		m_CurPos.x = 0;
 		transform.localPosition = (Vector3)m_CurPos;
 	}
@@ -106,7 +107,8 @@ public class CHeroParticle : MonoBehaviour
 	public void Play( CDelegate.VoidNoneArg callback )
 	{
 		m_ParticleEndCallback = callback;
-		Play();
+		if( null == callback ) m_ParticleSystem.Play(true);
+		else Play();
 	}
 
 	public void Play()

@@ -50,8 +50,8 @@ public class CBuyEnergyPopup : CPopupBase
 			{
 				CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK,"I got three energy.");
 			}
-			CGameData.Instance[CGameData.eTimer.ENERGY].Start(0, 10, 0);
 			CGameData.Instance.m_RemainEnergy = Mathf.Min(CGameData.Instance.m_RemainEnergy + 3, CGameData.Instance.MaxEnergy);
+			CGameData.Instance[CGameData.eTimer.ENERGY].Start(0, 10, 0);
 		}
 		else				// 실패면 then 
 		{

@@ -90,9 +90,7 @@ public class CHeroParticle : MonoBehaviour
 	
 	public void PlayAtXZero( CDelegate.VoidNoneArg callback = null )
 	{
-		m_ParticleEndCallback = callback;
-        if( null == callback ) m_ParticleSystem.Play(true);
-        else Play();
+		Play( callback );
 		m_CurPos.x = 0;
 		transform.localPosition = (Vector3)m_CurPos;
 	}

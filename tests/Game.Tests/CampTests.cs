@@ -27,7 +27,7 @@ public class CampTests
 		return string.Join(",", h.m_Attak, h.m_Defence, h.m_HP, h.m_Critical, h.m_Speed, h.m_Lucky, h.m_CriDamage, h.m_Strong, h.m_GoldEfficiency, h.m_PotionEfficiency, h.m_GemChance, h.m_RegenTime);
 	}
 
-	// J3: mobs drop in again after the first ones die; the hero walks to them and kills them; their coins reach the counter.
+	// Mobs drop in again after the first ones die; the hero walks to them and kills them; their coins reach the counter.
 	[Fact]
 	public void TheCampKeepsSendingMobsAndTheHerosKillsRaiseTheGold()
 	{
@@ -55,7 +55,7 @@ public class CampTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J9: a press and release upgrades once; held, it upgrades again and again until released; the hero's attack follows.
+	// A press and release upgrades once; held, it upgrades again and again until released; the hero's attack follows.
 	[Fact]
 	public void ASkillRowUpgradesOnReleaseAndWhileHeld()
 	{
@@ -90,7 +90,7 @@ public class CampTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J10: dropped gear is listed; equipped, it dresses the hero and adds to his stats; the other row's bars
+	// Dropped gear is listed; equipped, it dresses the hero and adds to his stats; the other row's bars
 	// compare with it; the equipped row upgrades with gold; a unique asks before it is sold.
 	[Fact]
 	public void GearIsEquippedUpgradedAndSold()
@@ -135,7 +135,7 @@ public class CampTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J11: an egg hatches for 100 gems; an equipped pet follows the hero, upgrades with gems and its option adds to his stats.
+	// An egg hatches for 100 gems; an equipped pet follows the hero, upgrades with gems and its option adds to his stats.
 	[Fact]
 	public void APetHatchesFollowsTheHeroAndUpgrades()
 	{
@@ -178,7 +178,7 @@ public class CampTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J12: an artifact is crafted for 4 + 2 x count rune stones, upgraded to level 5, sold for 2; the stats follow.
+	// An artifact is crafted for 4 + 2 x count rune stones, upgraded to level 5, sold for 2; the stats follow.
 	[Fact]
 	public void AnArtifactIsCraftedUpgradedAndSold()
 	{

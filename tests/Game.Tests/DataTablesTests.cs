@@ -32,8 +32,8 @@ public class DataTablesTests
 		Assert.False(Achievement(5).bIsTakedReward);
 	}
 
-	// J10's rule: a drop is the grade's item of that gear for the level. (Kept drops go through CHeroInfo.AddGear → SetHeroStatus → the hero's
-	// animation, issue 4; here the garbage pet at its top upgrade throws normal and rare drops away, so the inventory stays as it was.)
+	// A drop is the grade's item of that gear for the level. (Kept drops go through CHeroInfo.AddGear → SetHeroStatus → the hero's
+	// animation; here the garbage pet at its top upgrade throws normal and rare drops away, so the inventory stays as it was.)
 	[Theory]
 	[InlineData(CCSVDataLoader.eItemGrade.NORMAL, CHeroInfo.eGears.WEAPON, 59, "Wooden Lance")]
 	[InlineData(CCSVDataLoader.eItemGrade.NORMAL, CHeroInfo.eGears.WEAPON, 60, "Iron Lance")]
@@ -52,7 +52,7 @@ public class DataTablesTests
 		CHeroInfo.Instance.m_RemoveItemType = 0;
 	}
 
-	// J10's rule: the next upgrade costs the table's share of the item's price and gives the table's share of its values; +10 is the top.
+	// The next upgrade costs the table's share of the item's price and gives the table's share of its values; +10 is the top.
 	[Fact]
 	public void UpgradesCostAndGiveWhatTheTableSays()
 	{
@@ -65,7 +65,7 @@ public class DataTablesTests
 		Assert.Equal(1220 * 3, CDataManager.Instance[(int)CHeroInfo.eGears.WEAPON].GetMaxElement().firstValue);	// the unique dragon lance at +10
 	}
 
-	// J9's rule: a skill's amount, what its next level adds and costs.
+	// A skill's amount, what its next level adds and costs.
 	[Theory]
 	[InlineData(CHeroInfo.eSkill.ATTACK, 10, 70, 5, 60)]
 	[InlineData(CHeroInfo.eSkill.HEALTH, 0, 1000, 50, 10)]

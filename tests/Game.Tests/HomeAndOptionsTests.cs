@@ -32,7 +32,7 @@ public class HomeAndOptionsTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J15: the leaderboard, the rate and community links, the credits with the version, the feedback form in the web view.
+	// The leaderboard, the rate and community links, the credits with the version, the feedback form in the web view.
 	[Fact]
 	public void TheHomePageOpensTheLeaderboardLinksCreditsAndTheFeedbackForm()
 	{
@@ -54,7 +54,7 @@ public class HomeAndOptionsTests
 		Done();
 	}
 
-	// J15: a cleared achievement's reward (gems or rune stones) is taken once; one not cleared can't be taken.
+	// A cleared achievement's reward (gems or rune stones) is taken once; one not cleared can't be taken.
 	[Fact]
 	public void AClearedAchievementPaysItsGemsOrRuneStonesOnce()
 	{
@@ -112,7 +112,7 @@ public class HomeAndOptionsTests
 		for (int i = 0; i < 300 && Message() == "It is in communication."; i++) Engine.Frame();
 	}
 
-	// J16: a typed code grants its gems, rune stones or the endless auto-spider once; a used code is refused.
+	// A typed code grants its gems, rune stones or the endless auto-spider once; a used code is refused.
 	[Fact]
 	public void ACouponGrantsItsGoodsOnceAndAUsedCodeIsRefused()
 	{
@@ -150,7 +150,7 @@ public class HomeAndOptionsTests
 		Done();
 	}
 
-	// J17: saved to the cloud, the state comes back on load and the pages show it; load and restore then cool down
+	// Saved to the cloud, the state comes back on load and the pages show it; load and restore then cool down
 	// for ten minutes.
 	[Fact]
 	public void ACloudLoadBringsTheSavedStateBackAndThenCoolsDown()
@@ -195,7 +195,7 @@ public class HomeAndOptionsTests
 		Done();
 	}
 
-	// J18: each option turns its setting over and is remembered in the save; the language switches the open labels.
+	// Each option turns its setting over and is remembered in the save; the language switches the open labels.
 	[Fact]
 	public void EachOptionIsRememberedAndTheLanguageSwitchesTheOpenLabels()
 	{
@@ -220,7 +220,7 @@ public class HomeAndOptionsTests
 		Done();
 	}
 
-	// J18: exit asks first and quits only on OK.
+	// Exit asks first and quits only on OK.
 	[Fact]
 	public void ExitAsksAndQuitsOnlyOnOk()
 	{
@@ -234,7 +234,7 @@ public class HomeAndOptionsTests
 		Done();
 	}
 
-	// J18: in a stage, continue closes the pause popup and its title button goes back to the title (the camp has none).
+	// In a stage, continue closes the pause popup and its title button goes back to the title (the camp has none).
 	[Fact]
 	public void InAStageContinueClosesThePauseAndTheTitleButtonLeavesIt()
 	{

@@ -46,7 +46,7 @@ public class ShopAndSpiderTests : System.IDisposable
 
 	static int Gears { get { return CHeroInfo.Instance.m_GearsList.Take(4).Sum(l => l.Count); } }
 
-	// J13: billing answers unpaid, the player is told and gets nothing; a paid pack brings its gems or rune stones.
+	// Billing answers unpaid, the player is told and gets nothing; a paid pack brings its gems or rune stones.
 	[Fact]
 	public void AnUnpaidPackGivesNothingAndAPaidOneBringsItsGoods()
 	{
@@ -62,7 +62,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J13: 100 auto-spider catches cost 1000 gems, refused below; the endless pack turns both buttons off for good.
+	// 100 auto-spider catches cost 1000 gems, refused below; the endless pack turns both buttons off for good.
 	[Fact]
 	public void AutoSpiderCatchesCostAThousandGemsAndTheEndlessPackEndsBothOffers()
 	{
@@ -80,7 +80,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J13: an ad gives the row's 20-minute buff, which raises the hero's attack; the row cools down and a notification is set.
+	// An ad gives the row's 20-minute buff, which raises the hero's attack; the row cools down and a notification is set.
 	[Fact]
 	public void AnAdGivesTheShopBuffAndTheRowCoolsDown()
 	{
@@ -106,7 +106,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J13: the special page's ad row opens the advertising box, whose gear goes in the inventory; the row then waits an hour.
+	// The special page's ad row opens the advertising box, whose gear goes in the inventory; the row then waits an hour.
 	[Fact]
 	public void TheAdBoxShowsTheGearWonAndPutsItInTheInventory()
 	{
@@ -122,7 +122,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J13: gems buy gold, ten super potions or the advanced box (gear into the inventory); each row is refused once gems run short.
+	// Gems buy gold, ten super potions or the advanced box (gear into the inventory); each row is refused once gems run short.
 	[Fact]
 	public void GemsBuyGoldSuperPotionsAndTheAdvancedBox()
 	{
@@ -146,7 +146,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J14: rebirth is refused below 1000 opened chapters; at 1000 it resets skills, gold and chapters and gives the points.
+	// Rebirth is refused below 1000 opened chapters; at 1000 it resets skills, gold and chapters and gives the points.
 	[Fact]
 	public void RebirthNeedsAThousandChaptersAndTradesThemForPoints()
 	{
@@ -169,7 +169,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J14: a rebirth skill costs its points, is refused when they run short, and stops at level 20.
+	// A rebirth skill costs its points, is refused when they run short, and stops at level 20.
 	[Fact]
 	public void RebirthSkillsArePaidInPointsUpToLevelTwenty()
 	{
@@ -189,7 +189,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J20: the camp's energy button opens the buy-energy popup; its ad option then cools down, its gem option takes 50 gems.
+	// The camp's energy button opens the buy-energy popup; its ad option then cools down, its gem option takes 50 gems.
 	[Fact]
 	public void TheBuyEnergyPopupsAdCoolsDownAndItsGemOptionTakesFiftyGems()
 	{
@@ -212,7 +212,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J21: in a stage the spider comes down after 50 s and stays 10 s; a touch opens the King's treasure, whose ad gives the
+	// In a stage the spider comes down after 50 s and stays 10 s; a touch opens the King's treasure, whose ad gives the
 	// reward and then a power potion ahead of the hero.
 	[Fact]
 	public void TheSpiderComesDownAndItsTreasureAdGivesARewardAndAPowerPotion()
@@ -245,7 +245,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		return spider;
 	}
 
-	// J21: with auto-spider charges the spider is caught when it comes down and gives its reward; a count goes down, endless stays.
+	// With auto-spider charges the spider is caught when it comes down and gives its reward; a count goes down, endless stays.
 	[Theory]
 	[InlineData(100, 99)]
 	[InlineData(-1, -1)]
@@ -259,7 +259,7 @@ public class ShopAndSpiderTests : System.IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J21: without charges the spider waits 10 s for a touch and leaves; with no ad ready a touch opens no treasure.
+	// Without charges the spider waits 10 s for a touch and leaves; with no ad ready a touch opens no treasure.
 	[Fact]
 	public void WithoutChargesTheSpiderWaitsForATouchAndWithoutAnAdGivesNothing()
 	{

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J4 stage play: the main game of the chapter chosen in the title, its fights, its clear and the hero's death.
+// Stage play: the main game of the chapter chosen in the title, its fights, its clear and the hero's death.
 public class StageTests
 {
 	// From the title's adventure into the main game at a chapter (the highest opened), the hero's attack and speed
@@ -32,7 +32,7 @@ public class StageTests
 		return CStaticValues.m_PopManager.m_PopupObjs[(int)popup].transform.localPosition.x == 0;
 	}
 
-	// J4: the hero runs at the map's mobs one after the other, breaks the boxes, picks up the gold; the chapter's map
+	// The hero runs at the map's mobs one after the other, breaks the boxes, picks up the gold; the chapter's map
 	// ends with its boss, whose HP bar slides in as the hero nears him; the boss down, he wins: the clear banner, then
 	// the clear popup with the gold, gems and kills; its next chapter opens the next one (the highest cleared), loads
 	// it, and the leaderboard gets it.

@@ -5,7 +5,7 @@ using Xunit;
 // The start: the first scene, the scenes the game loads, and the typed commands.
 public class StartTests
 {
-	// J1: with no save, the loading scene makes a new player, saves it and goes on to the title.
+	// With no save, the loading scene makes a new player, saves it and goes on to the title.
 	[Fact]
 	public void ANewPlayerReachesTheTitleWithGemsAndRunes()
 	{

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The loading screen (J1), the back key (J19) and the title's world map (J2), driven through the start.
+// The loading screen, the back key and the title's world map, driven through the start.
 public class TitleAndLoadingTests : IDisposable
 {
 	readonly StringWriter m_Printed = new StringWriter();
@@ -38,7 +38,7 @@ public class TitleAndLoadingTests : IDisposable
 
 	static float X(string name) { return Engine.Find(name).transform.localPosition.x; }
 
-	// J1: what the player had (gold, gems, runes, chapter, gear, pets, rewards taken) is there at the next start.
+	// What the player had (gold, gems, runes, chapter, gear, pets, rewards taken) is there at the next start.
 	[Fact]
 	public void TheSaveIsLoadedAtTheNextStart()
 	{
@@ -64,7 +64,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J1: a save whose checksum doesn't match or is gone, or with gems at the anti-cheat bound, stops on the popup;
+	// A save whose checksum doesn't match or is gone, or with gems at the anti-cheat bound, stops on the popup;
 	// OK quits.
 	[Theory]
 	[InlineData("wrong")]
@@ -92,7 +92,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J19 in the title: the back key closes an open panel or popup first, then asks to quit; OK quits.
+	// In the title: the back key closes an open panel or popup first, then asks to quit; OK quits.
 	[Fact]
 	public void TheBackKeyInTheTitleClosesWhatIsOpenThenAsksToQuit()
 	{
@@ -109,7 +109,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J19 in the camp: an open popup closes (its HideByEscKey says so), then the quit popup offers the title.
+	// In the camp: an open popup closes (its HideByEscKey says so), then the quit popup offers the title.
 	[Fact]
 	public void TheBackKeyInTheCampClosesThePopupThenOffersTheTitle()
 	{
@@ -128,7 +128,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J19 in a stage: the back key opens the options, and closes them again.
+	// In a stage: the back key opens the options, and closes them again.
 	[Fact]
 	public void TheBackKeyInAStageOpensAndClosesTheOptions()
 	{
@@ -144,7 +144,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J2: the chapter select moves by 1 and 10 inside the opened chapters, its name and icon following; a free
+	// The chapter select moves by 1 and 10 inside the opened chapters, its name and icon following; a free
 	// skill buff taken in the title cools down an hour and goes with the hero into the chosen chapter's stage.
 	[Fact]
 	public void TheChosenChapterAndATitleBuffGoWithTheHeroIntoTheStage()
@@ -174,7 +174,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J2: the gift gives 50 rune stones, twelve hours later 50 gems; meanwhile its button refuses.
+	// The gift gives 50 rune stones, twelve hours later 50 gems; meanwhile its button refuses.
 	[Fact]
 	public void TheGiftGivesRunesThenGemsAndRefusesWhileCoolingDown()
 	{
@@ -194,7 +194,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J2: run (past its explanation) and raid (boss alike) each load their scene, and their button cools down.
+	// Run (past its explanation) and raid (boss alike) each load their scene, and their button cools down.
 	[Theory]
 	[InlineData("m_RunBtn", "OnRunStartBtnClick", "RunMode")]
 	[InlineData("m_RaidBtn", null, "RaidMode")]
@@ -211,7 +211,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J2: the run and ghost entries show their explanation; cancel hides it, "do not show again" is kept.
+	// The run and ghost entries show their explanation; cancel hides it, "do not show again" is kept.
 	[Fact]
 	public void TheExplanationPanelsShowUntilToldNotTo()
 	{
@@ -228,7 +228,7 @@ public class TitleAndLoadingTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// J2: a Korean phone sees the title in Korean, with the SNS links, which open their pages.
+	// A Korean phone sees the title in Korean, with the SNS links, which open their pages.
 	[Fact]
 	public void AKoreanPhoneSeesKoreanLabelsAndTheSnsLinks()
 	{

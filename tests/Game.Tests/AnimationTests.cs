@@ -65,7 +65,7 @@ public class AnimationTests
 		mob.transform.localPosition = new Vector3(300, -300);   // inside the lance's reach, 30-80 px ahead
 		Engine.Frames(10);
 		Assert.Single(hero.Hits);
-		Assert.Same(enemy, ((Component)hero.Hits[0].Data).GetComponent<CEnemy>());
+		Assert.Same(enemy, hero.Hits[0].Data.GetComponent<CEnemy>());
 		Assert.Empty(Engine.Exceptions);
 	}
 }

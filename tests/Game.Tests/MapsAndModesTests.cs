@@ -38,18 +38,16 @@ public class MapsAndModesTests : System.IDisposable
 		Fresh();
 		CMobData.Instance.Init();
 		CMapFactory factory = null;
-		CHero hero;
-		GameObject tiles;
 		Engine.Build(() =>
 		{
 			factory = new GameObject("MapManager").AddComponent<CMapFactory>();
 			CStaticValues.m_MapManager = factory.gameObject.AddComponent<CMapManager>();
 			new GameObject("MiniMapManager").AddComponent<CMiniMapManager>();
 		});
-		hero = Hero();
+		CHero hero = Hero();
 		hero.m_MapObject = factory.gameObject;
 		hero.m_HpBarLayer = new GameObject("HpBarLayer");
-		tiles = new GameObject("TileStartPos");
+		GameObject tiles = new GameObject("TileStartPos");
 		tiles.transform.localPosition = new Vector3(0, -300);
 
 		CMapManager.CMapData first = new CMapManager.CMapData();

@@ -40,7 +40,7 @@ public class CGoogleManager
 	public void SendHighScore(long score)
 	{
 		if (!bIsConnected) return;
-		PlayGamesPlatform.Instance.ReportScore(score, google.stroyboard.leaderboard_high_score, null);
+		PlayGamesPlatform.Instance.ReportScore(score, google.GPGSIds.leaderboard_high_score, null);
 	}
 
 	// The ids CGameData.CalAchievement clears.

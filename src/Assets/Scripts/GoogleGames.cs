@@ -1,6 +1,6 @@
 namespace google
 {
-    public static class stroyboard
+    public static class GPGSIds
     {
 		public const string leaderboard_craft_artifact = "LEADERBOARD_CRAFT_ARTIFACT_ID_PLACEHOLDER";
 		public const string leaderboard_hatch_pet = "LEADERBOARD_HATCH_PET_ID_PLACEHOLDER";

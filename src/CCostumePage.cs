@@ -15,7 +15,7 @@ public class CCostumePage : MonoBehaviour
 				{
 					return null;
 				}
-				m_Instance = (CCostumePage)obj.GetComponent<CCostumePage>();
+				m_Instance = obj.GetComponent<CCostumePage>();
 			}
 			return m_Instance;
 		}

@@ -98,7 +98,7 @@ public class CResurrectionItem : MonoBehaviour {
 				break;		
 			case eType.MAXSPEED:
 			case eType.SPEED:
-				m_ValueLabelObj.GetComponent<UILabel>().text = ((int)(CGameData.Instance[m_Type]) * 10).ToString();
+				m_ValueLabelObj.GetComponent<UILabel>().text = (CGameData.Instance[m_Type] * 10).ToString();
 				break;			
 			default:
 				m_ValueLabelObj.GetComponent<UILabel>().text = CGameData.Instance[m_Type].ToString() + "%";

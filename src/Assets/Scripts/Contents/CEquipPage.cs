@@ -64,31 +64,26 @@ public class CEquipPage : CBasePage
 
 	public void OnHelmetChecked()
 	{
-		int idx = 1;
-		SetCheck(idx);
+		SetCheck(1);
 	}
 
 	public void OnWeaponChecked()
 	{
-		int idx = 0;
-		SetCheck(idx);
+		SetCheck(0);
 	}
 
 	public void OnArmorChecked()
 	{
-		int idx = 2;
-		SetCheck(idx);
+		SetCheck(2);
 	}
 
 	public void OnShieldChecked()
 	{
-		int idx = 3;
-		SetCheck(idx);
+		SetCheck(3);
 	}
 
 	public void OnPetCkecked()
 	{
-		int idx = 4;
-		SetCheck(idx);
+		SetCheck(4);
 	}
 }

@@ -31,7 +31,7 @@ public class CSoundPlayer : MonoBehaviour
 	static AudioSource m_EffDevice;
 	
 	static AudioClip[] m_GBMCLIP = new AudioClip[5]; 
-	static AudioClip[] m_EffCLIP = new AudioClip[11]; 
+	static AudioClip[] m_EffCLIP = new AudioClip[(int)eEfSndType.EST_CNT]; 
 
 	public static bool LoadSndData(int idx)
 	{

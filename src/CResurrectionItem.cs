@@ -134,26 +134,26 @@ public class CResurrectionItem : MonoBehaviour {
 	// 
 	public static int GetResurrectionPoint(int point)
 	{
-		int a = 1000;
+		int threshold = 1000;
 		int rest = point % 1000;
 		int result = 0;
 		if( point < 1000)
 			return point;
 		
-		int jj = 1;
+		int multiplier = 1;
 		while( true )
 		{
-			if( point >= a)
+			if( point >= threshold)
 			{
-				result += 1000 * jj;
+				result += 1000 * multiplier;
 			}
 			else
 				break;
 			
-			a += 1000;
-			jj++;
+			threshold += 1000;
+			multiplier++;
 		}
 		
-		return rest * jj + result;
+		return rest * multiplier + result;
 	}
 }

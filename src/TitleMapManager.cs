@@ -163,26 +163,26 @@ public class CTitleMapManager : MonoBehaviour
         GameObject petObj = new GameObject();
         petObj.name = "pet";
         string name = CPetDataManager.Instance[info.m_Idx].ImgName;
-        CAniClipManager heroAniMgr = petObj.AddComponent<CAniClipManager>();
-        heroAniMgr.PreInstallEX("Pets/" + name + "/" + name, "Pets/" + name, LayerMask.NameToLayer("heros"), "heros", 0);
-        heroAniMgr.Play(1, CAniClipManager.RepeatType.REPEAT_FOREAVER);
+        CAniClipManager petAniMgr = petObj.AddComponent<CAniClipManager>();
+        petAniMgr.PreInstallEX("Pets/" + name + "/" + name, "Pets/" + name, LayerMask.NameToLayer("heros"), "heros", 0);
+        petAniMgr.Play(1, CAniClipManager.RepeatType.REPEAT_FOREAVER);
         petObj.transform.SetParent(m_HeroObj.transform.parent);
         petObj.transform.localPosition = new Vector3(-100, 0);
         if (info.m_Grade == CCSVDataLoader.eItemGrade.RARE)
         {
-            GameObject obj = Instantiate(m_PerRareObj);
-            obj.transform.SetParent(petObj.transform);
-            obj.name = "rereEffect";
-            CHeroParticle effect = obj.AddComponent<CHeroParticle>();
+            GameObject effectObj = Instantiate(m_PerRareObj);
+            effectObj.transform.SetParent(petObj.transform);
+            effectObj.name = "rereEffect";
+            CHeroParticle effect = effectObj.AddComponent<CHeroParticle>();
             effect.Init();
             effect.PlayAtZero();
         }
         else if (info.m_Grade == CCSVDataLoader.eItemGrade.UNIQUE)
         {
-            GameObject obj = Instantiate(m_PerEpicObj);
-            obj.transform.SetParent(petObj.transform);
-            obj.name = "epicEffect";
-            CHeroParticle effect = obj.AddComponent<CHeroParticle>();
+            GameObject effectObj = Instantiate(m_PerEpicObj);
+            effectObj.transform.SetParent(petObj.transform);
+            effectObj.name = "epicEffect";
+            CHeroParticle effect = effectObj.AddComponent<CHeroParticle>();
             effect.Init();
             effect.PlayAtZero();
         }
@@ -542,15 +542,15 @@ public class CTitleMapManager : MonoBehaviour
 				vec.x -= moveVal;
 				m_TileList[i].transform.localPosition = vec;
 			}
-			GameObject obj = m_TileList[0];
-			if(obj.transform.localPosition.x <= -CConstValues.TileWidth)
+			GameObject leftmost = m_TileList[0];
+			if(leftmost.transform.localPosition.x <= -CConstValues.TileWidth)
 			{
-				m_TileList.Remove(obj);
+				m_TileList.Remove(leftmost);
 				
 				vec = m_TileList[m_TileList.Count-1].transform.localPosition;
 				vec.x += CConstValues.TileWidth;
-				obj.transform.localPosition = vec;
-				m_TileList.Add(obj);
+				leftmost.transform.localPosition = vec;
+				m_TileList.Add(leftmost);
 			}
 
 			float fin = (moveVal * CConstValues.BGBMovePer);
@@ -560,15 +560,15 @@ public class CTitleMapManager : MonoBehaviour
 				vec.x -= fin;
 				m_BGBList[i].transform.localPosition = vec;
 			}
-			obj = m_BGBList[0];
-			if(obj.transform.localPosition.x <= -720)
+			leftmost = m_BGBList[0];
+			if(leftmost.transform.localPosition.x <= -720)
 			{
-				m_BGBList.Remove(obj);
+				m_BGBList.Remove(leftmost);
 				
 				vec = m_BGBList[m_BGBList.Count-1].transform.localPosition;
 				vec.x += 720;
-				obj.transform.localPosition = vec;
-				m_BGBList.Add(obj);
+				leftmost.transform.localPosition = vec;
+				m_BGBList.Add(leftmost);
 			}
 
 			fin = (moveVal * CConstValues.BGMovePer);
@@ -578,15 +578,15 @@ public class CTitleMapManager : MonoBehaviour
 				vec.x -= fin;
 				m_BGList[i].transform.localPosition = vec;
 			}
-			obj = m_BGList[0];
-			if(obj.transform.localPosition.x <= -720)
+			leftmost = m_BGList[0];
+			if(leftmost.transform.localPosition.x <= -720)
 			{
-				m_BGList.Remove(obj);
+				m_BGList.Remove(leftmost);
 				
 				vec = m_BGList[m_BGList.Count-1].transform.localPosition;
 				vec.x += 720;
-				obj.transform.localPosition = vec;
-				m_BGList.Add(obj);
+				leftmost.transform.localPosition = vec;
+				m_BGList.Add(leftmost);
 			}
 
 			fin = (moveVal * CConstValues.BFMovePer);
@@ -596,15 +596,15 @@ public class CTitleMapManager : MonoBehaviour
 				vec.x -= fin;
 				m_BFList[i].transform.localPosition = vec;
 			}
-			obj = m_BFList[0];
-			if(obj.transform.localPosition.x <= -720)
+			leftmost = m_BFList[0];
+			if(leftmost.transform.localPosition.x <= -720)
 			{
-				m_BFList.Remove(obj);
+				m_BFList.Remove(leftmost);
 				
 				vec = m_BFList[m_BFList.Count-1].transform.localPosition;
 				vec.x += 720;
-				obj.transform.localPosition = vec;
-				m_BFList.Add(obj);
+				leftmost.transform.localPosition = vec;
+				m_BFList.Add(leftmost);
 			}
 		}
 		else

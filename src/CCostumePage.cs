@@ -10,12 +10,12 @@ public class CCostumePage : MonoBehaviour
 		get {
 			if (m_Instance == null)
 			{
-				GameObject obj = GameObject.Find("2page");
-				if (obj == null)
+				GameObject pageObj = GameObject.Find("2page");
+				if (pageObj == null)
 				{
 					return null;
 				}
-				m_Instance = obj.GetComponent<CCostumePage>();
+				m_Instance = pageObj.GetComponent<CCostumePage>();
 			}
 			return m_Instance;
 		}

@@ -77,18 +77,18 @@ public class CPetPage : CEquipPageBase
                 ++CGameData.Instance.m_PetOpenCnt;
 
             string[] colors = { "[-]", "[90ff00]", "[35c4ff]" };
-            string tempStr ;
+            string petNameStr ;
 
-            tempStr = colors[(int)petInfo.m_Grade] + CPetDataManager.Instance[petInfo.m_Idx].Name + "[-]" + "\n\r";
+            petNameStr = colors[(int)petInfo.m_Grade] + CPetDataManager.Instance[petInfo.m_Idx].Name + "[-]" + "\n\r";
 
             if (CGameData.Instance.m_bIsKorean)
             {
-                CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK, tempStr + "팻이 부화 되었습니다.",
+                CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK, petNameStr + "팻이 부화 되었습니다.",
                    null);
             }
             else
             {
-                CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK, tempStr + "pet is hatched..",
+                CStaticValues.m_PopManager[CPopupManager.ePopup.NORMAL].Show(CNormalPopup.eType.OK, petNameStr + "pet is hatched..",
                    null);
             }
             CGameData.Instance.Save();

@@ -69,11 +69,11 @@ public class CTimerEX{
 	}
 
 	//버튼이 없을시 사용합니다
-	public void Init(GameObject obj, int hour = 0, int min=10, int sec = 0){
+	public void Init(GameObject UiLabel, int hour = 0, int min=10, int sec = 0){
 		m_Hour = hour;
 		m_Min = min;
 		m_Sec = sec;
-		m_LabelObj = obj;
+		m_LabelObj = UiLabel;
 		Visible (this.isReady);
 	}
 

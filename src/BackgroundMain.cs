@@ -27,11 +27,11 @@ public class CBackgroundMain : MonoBehaviour
 		
 		float ox = cam.rect.x;
 		float bWidth = 1.5f;
-		float f = (float)Screen.width / (float)Screen.height;
-		float nratio = bWidth / f;
+		float aspect = (float)Screen.width / (float)Screen.height;
+		float nratio = bWidth / aspect;
 		cam.rect = new Rect (ox * nratio, cam.rect.y, cam.rect.width, cam.rect.height);
 		
-		CConstValues.CamWidth = CConstValues.ScreenH * f;
+		CConstValues.CamWidth = CConstValues.ScreenH * aspect;
 		m_BackCamera.transform.localPosition = new Vector3 (CConstValues.CamWidth / 2.0f, 0);
         m_MapManager.GetComponent<CTitleMapManager>().Init();
         m_FadeOutObj.GetComponent<CFadeOutManager>().Init(false);

@@ -97,11 +97,11 @@ public class CBossHpBar : MonoBehaviour
 		else
 		{
 			m_PlusCnt = 5;
-			m_PlusHpPerTick = (float)fFillMinusVlue / ((long)5 * (long)m_MaxHP);
+			m_PlusHpPerTick = fFillMinusVlue / ((long)5 * m_MaxHP);
 		}
 
 		//현재 체력 갱신
-		m_ScrollBar[(int)hpbarPos.BACK].fillAmount = (float)fFillPer / (float)m_MaxHP;
+		m_ScrollBar[(int)hpbarPos.BACK].fillAmount = fFillPer / (float)m_MaxHP;
 
 		//목표 체력 갱신
 		m_ScrollBar[(int)hpbarPos.FRONT].fillAmount = (float)m_GoalHP / (float)m_MaxHP;

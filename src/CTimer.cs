@@ -109,12 +109,12 @@ public class CTimer{
 	/// 틱을 체크하고 아닐시에 퍼즈타임이 체크중이면 일시정지 해제
 	/// </summary>
 	public bool checkTimer(){
-		float res = Time.time - m_StartTime;
+		float elapsed = Time.time - m_StartTime;
 
 		if (!m_bIsPlaying) {
 			if(m_PauseDelay != 0){
-				float re = Time.time - m_PauseTime;
-				if(re > m_PauseDelay){
+				float pausedFor = Time.time - m_PauseTime;
+				if(pausedFor > m_PauseDelay){
 					Resume ();
 				}
 			}
@@ -123,8 +123,8 @@ public class CTimer{
 		}
 
 			
-		if (res >= m_Spf) {
-			float remaining = res - m_Spf;
+		if (elapsed >= m_Spf) {
+			float remaining = elapsed - m_Spf;
 			m_StartTime = Time.time - remaining;
 			return true;				
 		}

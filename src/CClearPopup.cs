@@ -72,10 +72,10 @@ public class CClearPopup : CPopupBase
 			}	
 			if(m_ScrollBarForeGroundObj != null)
 			{
-				float temp = m_AutoRegenTime;
-				if( temp < 0.0f )
-					temp = 0.0f;
-				m_ScrollBarForeGroundObj.GetComponent<UISprite>().fillAmount = temp/AUTOREGAMETIME;
+				float amount = m_AutoRegenTime;
+				if( amount < 0.0f )
+					amount = 0.0f;
+				m_ScrollBarForeGroundObj.GetComponent<UISprite>().fillAmount = amount/AUTOREGAMETIME;
 			}
 		}
 	}

@@ -4,7 +4,7 @@ public class FpsDraw : MonoBehaviour {
 
 	int fps = 0;
 	int cnt = 0;
-	float tmp = 0.0f;
+	float elapsed = 0.0f;
 
 	// Use this for initialization
 	void Start () {
@@ -13,12 +13,12 @@ public class FpsDraw : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		tmp += Time.deltaTime;
+		elapsed += Time.deltaTime;
 		++cnt;
-		if (tmp >= 1.0f) {
+		if (elapsed >= 1.0f) {
 			fps = cnt;
 			cnt = 0;
-			--tmp;
+			--elapsed;
 			
 		}
 	}

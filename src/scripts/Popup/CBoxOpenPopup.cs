@@ -136,11 +136,11 @@ public class CBoxOpenPopup : CPopupBase {
 
         if (curItem != null)
         {
-            CDataManager.CItemUpgradeInfo c = CDataManager.Instance.GetCurItemInfo(CDataManager.Instance.GetItemByIdx(curItem.m_Grade, curItem.m_Type, curItem.m_Idx), curItem.m_UpgradeCnt);
+            CDataManager.CItemUpgradeInfo curInfo = CDataManager.Instance.GetCurItemInfo(CDataManager.Instance.GetItemByIdx(curItem.m_Grade, curItem.m_Type, curItem.m_Idx), curItem.m_UpgradeCnt);
 
-            preDamage = c.firstValue;
-            preAttack = c.secValue;
-            preCritical = c.thirdValue;
+            preDamage = curInfo.firstValue;
+            preAttack = curInfo.secValue;
+            preCritical = curInfo.thirdValue;
         }
 
         m_BotLabelObj.GetComponent<UILabel>().text = gear.GetSubOptionStr();
@@ -253,11 +253,11 @@ public class CBoxOpenPopup : CPopupBase {
 
         if (curItem != null)
         {
-            CDataManager.CItemUpgradeInfo c = CDataManager.Instance.GetCurItemInfo(CDataManager.Instance.GetItemByIdx(curItem.m_Grade, curItem.m_Type, curItem.m_Idx), curItem.m_UpgradeCnt);
+            CDataManager.CItemUpgradeInfo curInfo = CDataManager.Instance.GetCurItemInfo(CDataManager.Instance.GetItemByIdx(curItem.m_Grade, curItem.m_Type, curItem.m_Idx), curItem.m_UpgradeCnt);
 
-            preDamage = c.firstValue;
-            preAttack = c.secValue;
-            preCritical = c.thirdValue;
+            preDamage = curInfo.firstValue;
+            preAttack = curInfo.secValue;
+            preCritical = curInfo.thirdValue;
         }
 
         m_BotLabelObj.GetComponent<UILabel>().text = gear.GetSubOptionStr();
@@ -342,11 +342,11 @@ public class CBoxOpenPopup : CPopupBase {
 
         if (curItem != null)
         {
-            CDataManager.CItemUpgradeInfo c = CDataManager.Instance.GetCurItemInfo(CDataManager.Instance.GetItemByIdx(curItem.m_Grade, curItem.m_Type, curItem.m_Idx), curItem.m_UpgradeCnt);
+            CDataManager.CItemUpgradeInfo curInfo = CDataManager.Instance.GetCurItemInfo(CDataManager.Instance.GetItemByIdx(curItem.m_Grade, curItem.m_Type, curItem.m_Idx), curItem.m_UpgradeCnt);
 
-            preDamage = c.firstValue;
-            preAttack = c.secValue;
-            preCritical = c.thirdValue;
+            preDamage = curInfo.firstValue;
+            preAttack = curInfo.secValue;
+            preCritical = curInfo.thirdValue;
         }
 
         m_BotLabelObj.GetComponent<UILabel>().text = gear.GetSubOptionStr();

@@ -67,8 +67,7 @@ public class CPetDataManager
     {
         TextAsset t = Resources.Load("petData/pet") as TextAsset;
         
-        string source = t.text;
-        string[] lines = source.Split('\n');
+        string[] lines = t.text.Split('\n');
 
         for(int i = 1; i < lines.Length; ++i)
         {
@@ -77,8 +76,7 @@ public class CPetDataManager
 
             string[] data = lines[i].Split(',');
 
-            PetData pd = new PetData(data[1], data[2], data[3], data[4], data[5], System.Convert.ToInt32(data[6]));
-            m_PetDataList.Add(pd);
+            m_PetDataList.Add(new PetData(data[1], data[2], data[3], data[4], data[5], System.Convert.ToInt32(data[6])));
         }
     }
 
@@ -115,8 +113,7 @@ public class CPetDataManager
 
                     if (t.m_Type != p)
                     {
-                        CPetOptionBase tt = CreatePetOption(p);
-                        temp.m_Options.Add(tt);
+                        temp.m_Options.Add(CreatePetOption(p));
                         break;
                     }
                 }
@@ -166,8 +163,7 @@ public class CPetDataManager
 
                     if (t.m_Type != p)
                     {
-                        CPetOptionBase tt = CreatePetOption(p);
-                        temp.m_Options.Add(tt);
+                        temp.m_Options.Add(CreatePetOption(p));
                         break;
                     }
                 }

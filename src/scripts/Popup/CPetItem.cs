@@ -82,38 +82,38 @@ public class CPetDataManager
 
     public CPetInfo CreatePet(bool bIsCreateEpic)
     {
-        CPetInfo temp = new CPetInfo();
-        temp.m_Idx = Random.Range(0, m_PetDataList.Count);
+        CPetInfo pet = new CPetInfo();
+        pet.m_Idx = Random.Range(0, m_PetDataList.Count);
 
         float fGrade = Random.Range(0, 101);
         if (fGrade < 10 || bIsCreateEpic)//10%
         {
-            temp.m_Grade = CCSVDataLoader.eItemGrade.UNIQUE;
+            pet.m_Grade = CCSVDataLoader.eItemGrade.UNIQUE;
 
-            if (m_PetDataList[temp.m_Idx].Special == 1)
+            if (m_PetDataList[pet.m_Idx].Special == 1)
             {
                 CPetOptionBase DeathPet = new CPetGarbage();
-                temp.m_Options.Add(DeathPet);
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                pet.m_Options.Add(DeathPet);
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }
-            else if (m_PetDataList[temp.m_Idx].Theme >= 0)
+            else if (m_PetDataList[pet.m_Idx].Theme >= 0)
             {
-                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[temp.m_Idx].Theme);
-                temp.m_Options.Add(myTheme);
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[pet.m_Idx].Theme);
+                pet.m_Options.Add(myTheme);
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }
             else
             {
-                CPetOptionBase t = CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12));
-                temp.m_Options.Add(t);
+                CPetOptionBase firstOption = CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12));
+                pet.m_Options.Add(firstOption);
 
                 while (true)
                 {
-                    CPetOptionBase.ePetOption p = (CPetOptionBase.ePetOption)Random.Range(2, 12);
+                    CPetOptionBase.ePetOption secondType = (CPetOptionBase.ePetOption)Random.Range(2, 12);
 
-                    if (t.m_Type != p)
+                    if (firstOption.m_Type != secondType)
                     {
-                        temp.m_Options.Add(CreatePetOption(p));
+                        pet.m_Options.Add(CreatePetOption(secondType));
                         break;
                     }
                 }
@@ -126,44 +126,44 @@ public class CPetDataManager
                 if (Random.Range(0, 101) <= 10)
                 {
                     bIsResult = true;
-                    temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)i));
+                    pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)i));
                     break;
                 }
             }
 
             if (bIsResult == false)
             {
-                temp.m_Options.Add(CreatePetOption(CPetOptionBase.ePetOption.SPEEDMAX));
+                pet.m_Options.Add(CreatePetOption(CPetOptionBase.ePetOption.SPEEDMAX));
             }
         }
         else if (fGrade < 20)//10%
         {
-            temp.m_Grade = CCSVDataLoader.eItemGrade.RARE;
+            pet.m_Grade = CCSVDataLoader.eItemGrade.RARE;
 
-            if (m_PetDataList[temp.m_Idx].Special == 1)
+            if (m_PetDataList[pet.m_Idx].Special == 1)
             {
                 CPetOptionBase DeathPet = new CPetGarbage();
-                temp.m_Options.Add(DeathPet);
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                pet.m_Options.Add(DeathPet);
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }
-            else if (m_PetDataList[temp.m_Idx].Theme >= 0)
+            else if (m_PetDataList[pet.m_Idx].Theme >= 0)
             {
-                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[temp.m_Idx].Theme);
-                temp.m_Options.Add(myTheme);
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[pet.m_Idx].Theme);
+                pet.m_Options.Add(myTheme);
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }
             else
             {
-                CPetOptionBase t = CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12));
-                temp.m_Options.Add(t);
+                CPetOptionBase firstOption = CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12));
+                pet.m_Options.Add(firstOption);
 
                 while (true)
                 {
-                    CPetOptionBase.ePetOption p = (CPetOptionBase.ePetOption)Random.Range(2, 12);
+                    CPetOptionBase.ePetOption secondType = (CPetOptionBase.ePetOption)Random.Range(2, 12);
 
-                    if (t.m_Type != p)
+                    if (firstOption.m_Type != secondType)
                     {
-                        temp.m_Options.Add(CreatePetOption(p));
+                        pet.m_Options.Add(CreatePetOption(secondType));
                         break;
                     }
                 }
@@ -172,25 +172,25 @@ public class CPetDataManager
         }
         else//일반펫
         {
-            temp.m_Grade = CCSVDataLoader.eItemGrade.NORMAL;
+            pet.m_Grade = CCSVDataLoader.eItemGrade.NORMAL;
 
-            if (m_PetDataList[temp.m_Idx].Special == 1)
+            if (m_PetDataList[pet.m_Idx].Special == 1)
             {
                 CPetOptionBase DeathPet = new CPetGarbage();
-                temp.m_Options.Add(DeathPet);
+                pet.m_Options.Add(DeathPet);
             }
-            else if (m_PetDataList[temp.m_Idx].Theme >= 0)
+            else if (m_PetDataList[pet.m_Idx].Theme >= 0)
             {
-                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[temp.m_Idx].Theme);
-                temp.m_Options.Add(myTheme);
+                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[pet.m_Idx].Theme);
+                pet.m_Options.Add(myTheme);
             }
             else
             {
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }            
         }        
 
-        return temp;
+        return pet;
     }
 
     public CPetOptionBase CreatePetOption(CPetOptionBase.ePetOption type, int theme = -1)

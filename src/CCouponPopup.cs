@@ -45,7 +45,7 @@ public class CCouponPopup : CPopupBase
         }
         base.Show();
         m_CouponLabel.text = string.Empty;
-        m_Str = string.Empty;
+        m_Code = string.Empty;
         m_CurCursorPos = 0;
     }
 
@@ -65,16 +65,16 @@ public class CCouponPopup : CPopupBase
 
     }
     int m_CurCursorPos;
-    string m_Str = string.Empty;
+    string m_Code = string.Empty;
     public void Add(string str)
     {
         if (m_CurCursorPos >= 20)
         {
             return;
         }
-        m_Str += str;
+        m_Code += str;
         m_CurCursorPos++;
-        m_CouponLabel.text = m_Str;
+        m_CouponLabel.text = m_Code;
     }
     public void OnOk()
     {
@@ -193,8 +193,8 @@ public class CCouponPopup : CPopupBase
             return;
         }
         m_CurCursorPos--;
-        m_Str = m_Str.Remove(m_Str.Length - 1);
-        m_CouponLabel.text = m_Str;
+        m_Code = m_Code.Remove(m_Code.Length - 1);
+        m_CouponLabel.text = m_Code;
     }
 
 }

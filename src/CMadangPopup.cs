@@ -7,12 +7,12 @@ public class CMadangPopup : CPopupBase {
     {
         transform.localPosition = Vector2.zero;
         CStaticValues.m_PopManager.Show();
-        string str = "https://docs.google.com/forms/d/FEEDBACK_FORM_ID_KO/viewform?usp=send_form";
+        string url = "https://docs.google.com/forms/d/FEEDBACK_FORM_ID_KO/viewform?usp=send_form";
         if (!CGameData.Instance.m_bIsKorean)
          {
-             str = "https://docs.google.com/forms/d/FEEDBACK_FORM_ID_EN/viewform?usp=send_form";
+             url = "https://docs.google.com/forms/d/FEEDBACK_FORM_ID_EN/viewform?usp=send_form";
         }
-        webViewObject.LoadURL(str);
+        webViewObject.LoadURL(url);
         webViewObject.SetMargins(30, 120, 30, 50);
         webViewObject.SetVisibility(true);
     }

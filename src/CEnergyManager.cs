@@ -69,9 +69,9 @@ public class CEnergyManager : MonoBehaviour
 	}
 
     //에너지를 캐릭터 말곤 충전할 수 있기때문에.
-    public void PlusEnergy (int num)
+    public void PlusEnergy (int amount)
     {
-        CGameData.Instance.m_RemainEnergy += num;
+        CGameData.Instance.m_RemainEnergy += amount;
         if (CGameData.Instance.m_RemainEnergy >= 10)
         {
             CGameData.Instance.m_RemainEnergy = 10;

@@ -59,14 +59,14 @@ public class CTimerManager : MonoBehaviour {
 		}
 	}
 
-	public void Add(float time, noReturnNoArg arg){
+	public void Add(float time, noReturnNoArg func){
 		if (m_OpenTimer.Count == 0) {
 			return;
 		}
 		else
 		{
 			CTimerInfo info =  m_OpenTimer[0];
-			info.Start(time,arg);
+			info.Start(time,func);
 			m_CloseTimer.Add(info);
 			m_OpenTimer.Remove(info);
 		}

@@ -67,8 +67,7 @@ public class CPetDataManager
     {
         TextAsset t = Resources.Load("petData/pet") as TextAsset;
         
-        string source = t.text;
-        string[] lines = source.Split('\n');
+        string[] lines = t.text.Split('\n');
 
         for(int i = 1; i < lines.Length; ++i)
         {
@@ -77,46 +76,44 @@ public class CPetDataManager
 
             string[] data = lines[i].Split(',');
 
-            PetData pd = new PetData(data[1], data[2], data[3], data[4], data[5], System.Convert.ToInt32(data[6]));
-            m_PetDataList.Add(pd);
+            m_PetDataList.Add(new PetData(data[1], data[2], data[3], data[4], data[5], System.Convert.ToInt32(data[6])));
         }
     }
 
     public CPetInfo CreatePet(bool bIsCreateEpic)
     {
-        CPetInfo temp = new CPetInfo();
-        temp.m_Idx = Random.Range(0, m_PetDataList.Count);
+        CPetInfo pet = new CPetInfo();
+        pet.m_Idx = Random.Range(0, m_PetDataList.Count);
 
         float fGrade = Random.Range(0, 101);
         if (fGrade < 10 || bIsCreateEpic)//10%
         {
-            temp.m_Grade = CCSVDataLoader.eItemGrade.UNIQUE;
+            pet.m_Grade = CCSVDataLoader.eItemGrade.UNIQUE;
 
-            if (m_PetDataList[temp.m_Idx].Special == 1)
+            if (m_PetDataList[pet.m_Idx].Special == 1)
             {
                 CPetOptionBase DeathPet = new CPetGarbage();
-                temp.m_Options.Add(DeathPet);
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                pet.m_Options.Add(DeathPet);
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }
-            else if (m_PetDataList[temp.m_Idx].Theme >= 0)
+            else if (m_PetDataList[pet.m_Idx].Theme >= 0)
             {
-                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[temp.m_Idx].Theme);
-                temp.m_Options.Add(myTheme);
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[pet.m_Idx].Theme);
+                pet.m_Options.Add(myTheme);
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }
             else
             {
-                CPetOptionBase t = CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12));
-                temp.m_Options.Add(t);
+                CPetOptionBase firstOption = CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12));
+                pet.m_Options.Add(firstOption);
 
                 while (true)
                 {
-                    CPetOptionBase.ePetOption p = (CPetOptionBase.ePetOption)Random.Range(2, 12);
+                    CPetOptionBase.ePetOption secondType = (CPetOptionBase.ePetOption)Random.Range(2, 12);
 
-                    if (t.m_Type != p)
+                    if (firstOption.m_Type != secondType)
                     {
-                        CPetOptionBase tt = CreatePetOption(p);
-                        temp.m_Options.Add(tt);
+                        pet.m_Options.Add(CreatePetOption(secondType));
                         break;
                     }
                 }
@@ -129,45 +126,44 @@ public class CPetDataManager
                 if (Random.Range(0, 101) <= 10)
                 {
                     bIsResult = true;
-                    temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)i));
+                    pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)i));
                     break;
                 }
             }
 
             if (bIsResult == false)
             {
-                temp.m_Options.Add(CreatePetOption(CPetOptionBase.ePetOption.SPEEDMAX));
+                pet.m_Options.Add(CreatePetOption(CPetOptionBase.ePetOption.SPEEDMAX));
             }
         }
         else if (fGrade < 20)//10%
         {
-            temp.m_Grade = CCSVDataLoader.eItemGrade.RARE;
+            pet.m_Grade = CCSVDataLoader.eItemGrade.RARE;
 
-            if (m_PetDataList[temp.m_Idx].Special == 1)
+            if (m_PetDataList[pet.m_Idx].Special == 1)
             {
                 CPetOptionBase DeathPet = new CPetGarbage();
-                temp.m_Options.Add(DeathPet);
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                pet.m_Options.Add(DeathPet);
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }
-            else if (m_PetDataList[temp.m_Idx].Theme >= 0)
+            else if (m_PetDataList[pet.m_Idx].Theme >= 0)
             {
-                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[temp.m_Idx].Theme);
-                temp.m_Options.Add(myTheme);
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[pet.m_Idx].Theme);
+                pet.m_Options.Add(myTheme);
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }
             else
             {
-                CPetOptionBase t = CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12));
-                temp.m_Options.Add(t);
+                CPetOptionBase firstOption = CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12));
+                pet.m_Options.Add(firstOption);
 
                 while (true)
                 {
-                    CPetOptionBase.ePetOption p = (CPetOptionBase.ePetOption)Random.Range(2, 12);
+                    CPetOptionBase.ePetOption secondType = (CPetOptionBase.ePetOption)Random.Range(2, 12);
 
-                    if (t.m_Type != p)
+                    if (firstOption.m_Type != secondType)
                     {
-                        CPetOptionBase tt = CreatePetOption(p);
-                        temp.m_Options.Add(tt);
+                        pet.m_Options.Add(CreatePetOption(secondType));
                         break;
                     }
                 }
@@ -176,25 +172,25 @@ public class CPetDataManager
         }
         else//일반펫
         {
-            temp.m_Grade = CCSVDataLoader.eItemGrade.NORMAL;
+            pet.m_Grade = CCSVDataLoader.eItemGrade.NORMAL;
 
-            if (m_PetDataList[temp.m_Idx].Special == 1)
+            if (m_PetDataList[pet.m_Idx].Special == 1)
             {
                 CPetOptionBase DeathPet = new CPetGarbage();
-                temp.m_Options.Add(DeathPet);
+                pet.m_Options.Add(DeathPet);
             }
-            else if (m_PetDataList[temp.m_Idx].Theme >= 0)
+            else if (m_PetDataList[pet.m_Idx].Theme >= 0)
             {
-                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[temp.m_Idx].Theme);
-                temp.m_Options.Add(myTheme);
+                CPetOptionBase myTheme = new CPetTheme(m_PetDataList[pet.m_Idx].Theme);
+                pet.m_Options.Add(myTheme);
             }
             else
             {
-                temp.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
+                pet.m_Options.Add(CreatePetOption((CPetOptionBase.ePetOption)Random.Range(2, 12)));
             }            
         }        
 
-        return temp;
+        return pet;
     }
 
     public CPetOptionBase CreatePetOption(CPetOptionBase.ePetOption type, int theme = -1)

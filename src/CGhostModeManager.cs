@@ -1,4 +1,4 @@
-#region ﻿using
+#region using
 
 using UnityEngine;
 

@@ -91,7 +91,7 @@ public static int m_ArtiMaxCnt = 20;
     {
         for (int n = 0; n < m_SkillLevels.Length; ++n)
         {
-            m_SkillLevels[(int)n] = 0;
+            m_SkillLevels[n] = 0;
         }
         for (int m = 0; m < m_GearsList.Length; ++m)
         {
@@ -587,14 +587,14 @@ public static int m_ArtiMaxCnt = 20;
         {
             if (0 == m_GearsList[n].Count)//아무것도 없으면 
             {
-                fp.Write((int)-1);
-                fp.Write((int)-1);
+                fp.Write(-1);
+                fp.Write(-1);
                 continue;
             }
             if (!m_GearsList[n][0].m_bIsSelected)//장착중이 아니면 인식안함 
             {
-                fp.Write((int)-1);
-                fp.Write((int)-1);
+                fp.Write(-1);
+                fp.Write(-1);
                 continue;
             }
             fp.Write(m_GearsList[n][0].m_Idx);

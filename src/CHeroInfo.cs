@@ -327,7 +327,7 @@ public static int m_ArtiMaxCnt = 20;
         m_Block = (int)CDataManager.Instance.GetSkillAmount(eSkill.BLOCK, m_SkillLevels[(int)eSkill.BLOCK]);
         m_Strong = (int)CDataManager.Instance.GetSkillAmount(eSkill.STRONG, m_SkillLevels[(int)eSkill.STRONG]);
         m_CriDamage = CDataManager.Instance.GetSkillAmount(eSkill.CRIDAMAGE, m_SkillLevels[(int)eSkill.CRIDAMAGE]);
-        float lucky2 = CDataManager.Instance.GetSkillAmount(eSkill.TIME, m_SkillLevels[(int)eSkill.TIME]);
+        float regenTimeReduc = CDataManager.Instance.GetSkillAmount(eSkill.TIME, m_SkillLevels[(int)eSkill.TIME]);
         for (int n = 0; n < m_GearsList.Length; ++n)
         {
             if (0 == m_GearsList[n].Count)//아무것도 없으면 
@@ -414,7 +414,7 @@ public static int m_ArtiMaxCnt = 20;
             nHealth += (int)m_ArtiList[n].GetHealth();
             m_GoldEfficiency += (int)m_ArtiList[n].GetGold();
             nAttack += (int)m_ArtiList[n].GetDamage();
-            lucky2 += m_ArtiList[n].GetRegenTime();
+            regenTimeReduc += m_ArtiList[n].GetRegenTime();
         }
         if (m_PetList.Count > 0 && m_PetList[0].m_bIsSelected)
         {
@@ -471,18 +471,18 @@ public static int m_ArtiMaxCnt = 20;
         m_Speed += CGameData.Instance[CResurrectionItem.eType.SPEED]*10;
         m_MobWeak += CGameData.Instance[CResurrectionItem.eType.MOBWEAK];
 
-		long tempHP=0;
-		tempHP = m_Defence;
+		long oldDefence=0;
+		oldDefence = m_Defence;
 
         m_Defence += m_HP * CGameData.Instance[CResurrectionItem.eType.HPTODEFENCE]/100;
-        m_HP += tempHP* CGameData.Instance[CResurrectionItem.eType.DEFENCETOHP]/100;
+        m_HP += oldDefence* CGameData.Instance[CResurrectionItem.eType.DEFENCETOHP]/100;
 
         m_Speed += m_Speed * nSpeed / 100;
         m_Defence += m_Defence * (long)nDefend / 100;
         m_Attak += m_Attak * (long)nAttack / 100;
         m_HP += m_HP * (long)nHealth / 100;
 
-        m_RegenTime = REGENTIME - REGENTIME * lucky2 / 100.0f;
+        m_RegenTime = REGENTIME - REGENTIME * regenTimeReduc / 100.0f;
         if (m_RegenTime < 1.0f)
         {
             m_RegenTime = 1.0f;

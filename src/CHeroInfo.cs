@@ -645,27 +645,27 @@ public static int m_ArtiMaxCnt = 20;
         }
         for (int n = 0; n < m_GearsList.Length; ++n)
         {
-            int nTemp = fp.ReadInt32();
+            int gearCnt = fp.ReadInt32();
             m_GearsList[n] = new List<CGearsInfo>();
-            for (int n1 = 0; n1 < nTemp; ++n1)
+            for (int n1 = 0; n1 < gearCnt; ++n1)
             {
                 CGearsInfo tempGi = new CGearsInfo();
                 tempGi.Load(fp);
                 m_GearsList[n].Add(tempGi);
             }
         }
-        int nArtiTemp = fp.ReadInt32();
+        int artiCnt = fp.ReadInt32();
         m_ArtiList.Clear();
-        for (int n = 0; n < nArtiTemp; ++n)
+        for (int n = 0; n < artiCnt; ++n)
         {
-            int nautotype = fp.ReadInt32();
-            int ntemp = fp.ReadInt32();
-            m_ArtiList.Add(CArtifactFactory.Create((CArtifactBase.eArtifactType)nautotype, ntemp));
+            int artiType = fp.ReadInt32();
+            int artiLevel = fp.ReadInt32();
+            m_ArtiList.Add(CArtifactFactory.Create((CArtifactBase.eArtifactType)artiType, artiLevel));
         }
 
         m_PetList.Clear();
-        int nAutoTemp = fp.ReadInt32();
-        for (int n = 0; n < nAutoTemp; ++n)
+        int petCnt = fp.ReadInt32();
+        for (int n = 0; n < petCnt; ++n)
         {
             CPetInfo tempPi = new CPetInfo();
             tempPi.Load(fp);

@@ -125,7 +125,7 @@ public static int m_ArtiMaxCnt = 20;
 		if( m_ArtiList.Count >= (m_ArtiMaxCnt+CGameData.Instance.RuneExtendCnt) )
 			return null;//20 제한 뒀다가 나중에 확장 시킴.
 
-		CArtifactBase arti = CArtifactFactory.Create((CArtifactBase.eArtifactType)UnityEngine.Random.Range(0, 11), 1);
+		CArtifactBase arti = CArtifactFactory.Create((CArtifactBase.eArtifactType)UnityEngine.Random.Range(0, (int)CArtifactBase.eArtifactType.MAX), 1);
 
         bool bIsSearch= false;
         for (int n = 0; n < m_ArtiList.Count; ++n)

@@ -149,9 +149,7 @@ public class CGameData
 
     public byte[] ToByteArray()
     {
-        byte[] Data = SaveCloud();
-
-        return Data;
+        return SaveCloud();
     }
 
     public int Theme

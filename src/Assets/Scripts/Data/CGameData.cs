@@ -17,7 +17,7 @@ public class CGameData
     private static CGameData m_Instance = null;
 
     private int m_Money = 0;
-    private long m_Money2 = 0;
+    private long m_MoneyOverflow = 0;
 
     public bool m_bIsShowAutoModeExplain = true;
     public bool m_bIsShowGhostModeExplain = true;
@@ -221,18 +221,18 @@ public class CGameData
 
         m_PetOpenCnt = fp.ReadInt32();
 
-        m_Money2 = fp.ReadInt64();
+        m_MoneyOverflow = fp.ReadInt64();
         m_AutoSpiderKillCnt = fp.ReadInt32();
 
         if (bIsLoadFromFile)
         {
-            Money = CUtile.EncodingAndDecodingInt(savedMoney) + m_Money2;
+            Money = CUtile.EncodingAndDecodingInt(savedMoney) + m_MoneyOverflow;
             Cash = CUtile.EncodingAndDecodingInt(savedCash);
             ArtiGem = CUtile.EncodingAndDecodingInt(savedArtiGem);
         }
         else if (false == m_bIsUseGoods)
         {
-            Money = CUtile.EncodingAndDecodingInt(savedMoney) + m_Money2;
+            Money = CUtile.EncodingAndDecodingInt(savedMoney) + m_MoneyOverflow;
             Cash = CUtile.EncodingAndDecodingInt(savedCash);
             ArtiGem = CUtile.EncodingAndDecodingInt(savedArtiGem);
         }
@@ -358,7 +358,7 @@ public class CGameData
 
         fp.Write(m_PetOpenCnt);
 
-        fp.Write(m_Money2);
+        fp.Write(m_MoneyOverflow);
         fp.Write(m_AutoSpiderKillCnt);
 
 
@@ -917,10 +917,10 @@ public class CGameData
 
     public void PlusGoods()
     {
-        long money = CUtile.EncodingAndDecodingInt(m_Money) + m_Money2 + m_Goods.Money;
+        long money = CUtile.EncodingAndDecodingInt(m_Money) + m_MoneyOverflow + m_Goods.Money;
         int temp = (int)Math.Min(money, 2100000000);
         m_Money = CUtile.EncodingAndDecodingInt(temp);
-        m_Money2 = money - temp;
+        m_MoneyOverflow = money - temp;
 
         temp = CUtile.EncodingAndDecodingInt(m_ArtiGem) + m_Goods.ArtiGem;
         m_ArtiGem = CUtile.EncodingAndDecodingInt(temp);
@@ -938,7 +938,7 @@ public class CGameData
         {
             if (CStaticValues.m_MapManager != null && CStaticValues.m_MapManager.bIsGhostMode) return m_Goods.Money;
             else
-                return CUtile.EncodingAndDecodingInt(m_Money) + m_Money2;
+                return CUtile.EncodingAndDecodingInt(m_Money) + m_MoneyOverflow;
         }
 
         set
@@ -957,12 +957,12 @@ public class CGameData
             if (temp <= 2100000000)
             {
                 Money = (int)temp;
-                m_Money2 = 0;
+                m_MoneyOverflow = 0;
             }
             else
             {
                 Money = 2100000000;
-                m_Money2 = temp - 2100000000;
+                m_MoneyOverflow = temp - 2100000000;
             }
 
             m_Money = CUtile.EncodingAndDecodingInt(Money);
@@ -1136,7 +1136,7 @@ public class CGameData
     {
         if (CStaticValues.m_MapManager != null && CStaticValues.m_MapManager.bIsGhostMode == false)
         {
-            Money = CUtile.EncodingAndDecodingInt(m_Money) + m_Money2;
+            Money = CUtile.EncodingAndDecodingInt(m_Money) + m_MoneyOverflow;
             Cash = CUtile.EncodingAndDecodingInt(m_Cash);
             ArtiGem = CUtile.EncodingAndDecodingInt(m_ArtiGem);
         }

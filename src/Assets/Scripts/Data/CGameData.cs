@@ -952,20 +952,20 @@ public class CGameData
             }
 
             long temp = value;
-            int Money = 2100000000;
+            int cappedMoney = 2100000000;
 
             if (temp <= 2100000000)
             {
-                Money = (int)temp;
+                cappedMoney = (int)temp;
                 m_MoneyOverflow = 0;
             }
             else
             {
-                Money = 2100000000;
+                cappedMoney = 2100000000;
                 m_MoneyOverflow = temp - 2100000000;
             }
 
-            m_Money = CUtile.EncodingAndDecodingInt(Money);
+            m_Money = CUtile.EncodingAndDecodingInt(cappedMoney);
             if (CStaticValues.m_Hero != null)
             {
                 CStaticValues.m_Hero.m_CoinLabel.text = String.Format("{0:n0}", temp);

@@ -797,42 +797,42 @@ public class CGameData
 
         public int GetBS(int type)
         {
-            if (type != 0) return 0;
+            if (type != (int)CActiveSkillManager.eType.BLOODSUCKING) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 2;
         }
 
         public int GetAttack(int type)
         {
-            if (type != 1) return 0;
+            if (type != (int)CActiveSkillManager.eType.ATTACK) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 25;
         }
 
         public int GetDefence(int type)
         {
-            if (type != 2) return 0;
+            if (type != (int)CActiveSkillManager.eType.DEFENCE) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 20;
         }
 
         public int GetCritical(int type)
         {
-            if (type != 3) return 0;
+            if (type != (int)CActiveSkillManager.eType.CRITICAL) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 20;
         }
 
         public int GetCriMax(int type)
         {
-            if (type != 3) return 0;
+            if (type != (int)CActiveSkillManager.eType.CRITICAL) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 20;
         }
 
         public int GetGold(int type)
         {
-            if (type != 4) return 0;
+            if (type != (int)CActiveSkillManager.eType.GOLD) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 100;
         }

@@ -57,7 +57,7 @@ public class CGameData
 
     private int m_ResurrectionPoint = 0;
     private int m_SuperPotionCount = 0;
-    private int[] m_ResurrectionSkillPoint = new int[15];
+    private int[] m_ResurrectionSkillPoint = new int[(int)CResurrectionItem.eType.MAX];
 
     public int SuperPoitonCount
     {
@@ -154,7 +154,7 @@ public class CGameData
 
     public int Theme
     {
-        get { return m_CurPlayTheme % 5; }
+        get { return m_CurPlayTheme % CConstValues.MAXTHEMECNT; }
     }
 
     public int MobLevel

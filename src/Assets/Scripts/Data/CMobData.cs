@@ -12,7 +12,7 @@ public class CMobData
 
 	public static CMobData Instance = new CMobData();
 
-	private mobData[,] m_Mobs = new mobData[5, 5];
+	private mobData[,] m_Mobs = new mobData[CConstValues.MAXTHEMECNT, 5];
 
 	// Reads Resources/mobData/mob: theme, mob index, name, costume count, costume parts.
 	public void Init()

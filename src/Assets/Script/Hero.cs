@@ -342,7 +342,7 @@ public class CHero : CObjBase
 		}
 		else
 		{
-			m_Anim.SetSpeed( (int)CRunModeManager.HeroMoveFrame );
+			m_Anim.SetSpeed( CRunModeManager.HeroMoveFrame );
 		}
 		
 		if( m_Pet != null ) m_Pet.SetSpeed( CGameData.Instance.GetAniFrame( m_bIsSuperPower ) );
@@ -1100,7 +1100,7 @@ public class CHero : CObjBase
 	
 	public override void ColliderEnterTrigger( CDamagedObjAndEffType arg )
 	{	
-		CEnemy objBase = ((Component)arg.Data).GetComponent<CEnemy>();
+		CEnemy objBase = arg.Data.GetComponent<CEnemy>();
 
 		if( objBase.HP <= 0 )
 			return;
@@ -1112,7 +1112,7 @@ public class CHero : CObjBase
 		}
 	
 		
-		Vector2 vPos = (Vector2)( ((Component)arg.Data).transform.localPosition );
+		Vector2 vPos = (Vector2)( arg.Data.transform.localPosition );
 		vPos.y += 30;
 		
 		m_TimerForClash.Start( CGameData.Instance.GetStopTimeByClash(m_bIsSuperPower, objBase.bIsBoss) );

@@ -922,7 +922,7 @@ public class CHero : CObjBase
 		if( m_TimerForFadeOut.checkTimer() )
 		{
 			CGameData.Instance.Save();
-			if( CGameData.Instance.m_CurPlayMapIdxInTheme >= 2 )
+			if( CGameData.Instance.m_CurPlayMapIdxInTheme >= CGameData.MAPCNTEACHTHEME )
 			{
 				if( CGameData.Instance.m_CurPlayTheme == 
 					CGameData.Instance.m_OpendThemeCnt )

@@ -396,8 +396,8 @@ public class CCoinManager : MonoBehaviour {
 		int cnter = 0;
 		for (int i = 0; i < pList.Count; i++) {
 			if (pList[i] != 0) {
-				int tmpMoney = (int)Random.Range(speed*0.8f, speed*(1.2f - i*0.1f));
-				CreateCoinOne(pos, unitNum*pList[i], tmpMoney, pList.Count -1 - i , hero);
+				int coinSpeed = (int)Random.Range(speed*0.8f, speed*(1.2f - i*0.1f));
+				CreateCoinOne(pos, unitNum*pList[i], coinSpeed, pList.Count -1 - i , hero);
 				cnter++;
 			}
 			unitNum /= 10;

@@ -303,14 +303,14 @@ public class CCoinManager : MonoBehaviour {
 		m_OpenArtiGemList.Add(gem);
 	}
 	
-	public void RemovePotion(CPotions gem) {
-		m_ClosePotionList.Remove(gem);
-		m_OpenPotionList.Add(gem);
+	public void RemovePotion(CPotions potion) {
+		m_ClosePotionList.Remove(potion);
+		m_OpenPotionList.Add(potion);
 	}
 	
-	public void RemoveCoin(CCoinAndPositions gem) {
-		m_CloseCoinList.Remove(gem);
-		m_OpenCoinList.Add(gem);
+	public void RemoveCoin(CCoinAndPositions coin) {
+		m_CloseCoinList.Remove(coin);
+		m_OpenCoinList.Add(coin);
 	}
 
 	public void CheckInCameraAndAnimationPlayOrStop(float sx, float ex) {

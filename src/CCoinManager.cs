@@ -331,8 +331,7 @@ public class CCoinManager : MonoBehaviour {
 		List<int> pList = new List<int>();
 		for(int i = 0; i < money.ToString().Length; i++) { 
 			string tmp = "" + money.ToString()[i];
-			int tt = System.Convert.ToInt32(tmp);
-			pList.Add(tt);
+			pList.Add(System.Convert.ToInt32(tmp));
 		}
 		return pList;
 	}

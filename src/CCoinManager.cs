@@ -330,8 +330,8 @@ public class CCoinManager : MonoBehaviour {
 	public List<int> GetCoinUnit(int money) {
 		List<int> pList = new List<int>();
 		for(int i = 0; i < money.ToString().Length; i++) { 
-			string tmp = "" + money.ToString()[i];
-			pList.Add(System.Convert.ToInt32(tmp));
+			string digit = "" + money.ToString()[i];
+			pList.Add(System.Convert.ToInt32(digit));
 		}
 		return pList;
 	}

@@ -108,7 +108,7 @@ public class CCoinManager : MonoBehaviour {
 		else {
 			cash.CoinUIPosObj = m_GemUIPosObj;
 		}
-		cash.CreateForRunMode(new Vector2(idx*100 , anchor.transform.localPosition.y), CStaticValues.m_Hero, bIsRune);
+		cash.CreateForRunMode(new Vector2(idx*CConstValues.TileWidth , anchor.transform.localPosition.y), CStaticValues.m_Hero, bIsRune);
 		return cash;
 	}
 	
@@ -121,7 +121,7 @@ public class CCoinManager : MonoBehaviour {
 		cash.OriginPos = anchor.transform.localPosition.y;
 		potion.transform.SetParent(m_CoinLayer.transform);
 		cash.CoinUIPosObj = m_CoinUIPosObj;
-		cash.CreateForRunMode(new Vector2(idx*100 , anchor.transform.localPosition.y), CStaticValues.m_Hero, bIsSuper);
+		cash.CreateForRunMode(new Vector2(idx*CConstValues.TileWidth , anchor.transform.localPosition.y), CStaticValues.m_Hero, bIsSuper);
 		return cash;
 	}
 
@@ -134,7 +134,7 @@ public class CCoinManager : MonoBehaviour {
 		cash.OriginPos = anchor.transform.localPosition.y;
 		coin.transform.SetParent(m_CoinLayer.transform);
 		cash.CoinUIPosObj = m_CoinUIPosObj;
-		cash.CreateCoinForRunMode(new Vector2(idx*100, anchor.transform.localPosition.y), CStaticValues.m_Hero);
+		cash.CreateCoinForRunMode(new Vector2(idx*CConstValues.TileWidth, anchor.transform.localPosition.y), CStaticValues.m_Hero);
 		return cash;
 	}
 

@@ -108,7 +108,7 @@ public class CCoinManager : MonoBehaviour {
 		else {
 			cash.CoinUIPosObj = m_GemUIPosObj;
 		}
-		cash.CreateForRunMode(new Vector2(idx*100 , anchor.transform.localPosition.y), CStaticValues.m_Hero, bIsRune);
+		cash.CreateForRunMode(new Vector2(idx*CConstValues.TileWidth , anchor.transform.localPosition.y), CStaticValues.m_Hero, bIsRune);
 		return cash;
 	}
 	
@@ -121,7 +121,7 @@ public class CCoinManager : MonoBehaviour {
 		cash.OriginPos = anchor.transform.localPosition.y;
 		potion.transform.SetParent(m_CoinLayer.transform);
 		cash.CoinUIPosObj = m_CoinUIPosObj;
-		cash.CreateForRunMode(new Vector2(idx*100 , anchor.transform.localPosition.y), CStaticValues.m_Hero, bIsSuper);
+		cash.CreateForRunMode(new Vector2(idx*CConstValues.TileWidth , anchor.transform.localPosition.y), CStaticValues.m_Hero, bIsSuper);
 		return cash;
 	}
 
@@ -134,7 +134,7 @@ public class CCoinManager : MonoBehaviour {
 		cash.OriginPos = anchor.transform.localPosition.y;
 		coin.transform.SetParent(m_CoinLayer.transform);
 		cash.CoinUIPosObj = m_CoinUIPosObj;
-		cash.CreateCoinForRunMode(new Vector2(idx*100, anchor.transform.localPosition.y), CStaticValues.m_Hero);
+		cash.CreateCoinForRunMode(new Vector2(idx*CConstValues.TileWidth, anchor.transform.localPosition.y), CStaticValues.m_Hero);
 		return cash;
 	}
 
@@ -303,14 +303,14 @@ public class CCoinManager : MonoBehaviour {
 		m_OpenArtiGemList.Add(gem);
 	}
 	
-	public void RemovePotion(CPotions gem) {
-		m_ClosePotionList.Remove(gem);
-		m_OpenPotionList.Add(gem);
+	public void RemovePotion(CPotions potion) {
+		m_ClosePotionList.Remove(potion);
+		m_OpenPotionList.Add(potion);
 	}
 	
-	public void RemoveCoin(CCoinAndPositions gem) {
-		m_CloseCoinList.Remove(gem);
-		m_OpenCoinList.Add(gem);
+	public void RemoveCoin(CCoinAndPositions coin) {
+		m_CloseCoinList.Remove(coin);
+		m_OpenCoinList.Add(coin);
 	}
 
 	public void CheckInCameraAndAnimationPlayOrStop(float sx, float ex) {
@@ -330,9 +330,8 @@ public class CCoinManager : MonoBehaviour {
 	public List<int> GetCoinUnit(int money) {
 		List<int> pList = new List<int>();
 		for(int i = 0; i < money.ToString().Length; i++) { 
-			string tmp = "" + money.ToString()[i];
-			int tt = System.Convert.ToInt32(tmp);
-			pList.Add(tt);
+			string digit = "" + money.ToString()[i];
+			pList.Add(System.Convert.ToInt32(digit));
 		}
 		return pList;
 	}
@@ -396,8 +395,8 @@ public class CCoinManager : MonoBehaviour {
 		int cnter = 0;
 		for (int i = 0; i < pList.Count; i++) {
 			if (pList[i] != 0) {
-				int tmpMoney = (int)Random.Range(speed*0.8f, speed*(1.2f - i*0.1f));
-				CreateCoinOne(pos, unitNum*pList[i], tmpMoney, pList.Count -1 - i , hero);
+				int coinSpeed = (int)Random.Range(speed*0.8f, speed*(1.2f - i*0.1f));
+				CreateCoinOne(pos, unitNum*pList[i], coinSpeed, pList.Count -1 - i , hero);
 				cnter++;
 			}
 			unitNum /= 10;

@@ -91,7 +91,7 @@ public static int m_ArtiMaxCnt = 20;
     {
         for (int n = 0; n < m_SkillLevels.Length; ++n)
         {
-            m_SkillLevels[(int)n] = 0;
+            m_SkillLevels[n] = 0;
         }
         for (int m = 0; m < m_GearsList.Length; ++m)
         {
@@ -125,7 +125,7 @@ public static int m_ArtiMaxCnt = 20;
 		if( m_ArtiList.Count >= (m_ArtiMaxCnt+CGameData.Instance.RuneExtendCnt) )
 			return null;//20 제한 뒀다가 나중에 확장 시킴.
 
-		CArtifactBase arti = CArtifactFactory.Create((CArtifactBase.eArtifactType)UnityEngine.Random.Range(0, 11), 1);
+		CArtifactBase arti = CArtifactFactory.Create((CArtifactBase.eArtifactType)UnityEngine.Random.Range(0, (int)CArtifactBase.eArtifactType.MAX), 1);
 
         bool bIsSearch= false;
         for (int n = 0; n < m_ArtiList.Count; ++n)
@@ -327,7 +327,7 @@ public static int m_ArtiMaxCnt = 20;
         m_Block = (int)CDataManager.Instance.GetSkillAmount(eSkill.BLOCK, m_SkillLevels[(int)eSkill.BLOCK]);
         m_Strong = (int)CDataManager.Instance.GetSkillAmount(eSkill.STRONG, m_SkillLevels[(int)eSkill.STRONG]);
         m_CriDamage = CDataManager.Instance.GetSkillAmount(eSkill.CRIDAMAGE, m_SkillLevels[(int)eSkill.CRIDAMAGE]);
-        float lucky2 = CDataManager.Instance.GetSkillAmount(eSkill.TIME, m_SkillLevels[(int)eSkill.TIME]);
+        float regenTimeReduc = CDataManager.Instance.GetSkillAmount(eSkill.TIME, m_SkillLevels[(int)eSkill.TIME]);
         for (int n = 0; n < m_GearsList.Length; ++n)
         {
             if (0 == m_GearsList[n].Count)//아무것도 없으면 
@@ -414,7 +414,7 @@ public static int m_ArtiMaxCnt = 20;
             nHealth += (int)m_ArtiList[n].GetHealth();
             m_GoldEfficiency += (int)m_ArtiList[n].GetGold();
             nAttack += (int)m_ArtiList[n].GetDamage();
-            lucky2 += m_ArtiList[n].GetRegenTime();
+            regenTimeReduc += m_ArtiList[n].GetRegenTime();
         }
         if (m_PetList.Count > 0 && m_PetList[0].m_bIsSelected)
         {
@@ -471,18 +471,18 @@ public static int m_ArtiMaxCnt = 20;
         m_Speed += CGameData.Instance[CResurrectionItem.eType.SPEED]*10;
         m_MobWeak += CGameData.Instance[CResurrectionItem.eType.MOBWEAK];
 
-		long tempHP=0;
-		tempHP = m_Defence;
+		long oldDefence=0;
+		oldDefence = m_Defence;
 
         m_Defence += m_HP * CGameData.Instance[CResurrectionItem.eType.HPTODEFENCE]/100;
-        m_HP += tempHP* CGameData.Instance[CResurrectionItem.eType.DEFENCETOHP]/100;
+        m_HP += oldDefence* CGameData.Instance[CResurrectionItem.eType.DEFENCETOHP]/100;
 
         m_Speed += m_Speed * nSpeed / 100;
         m_Defence += m_Defence * (long)nDefend / 100;
         m_Attak += m_Attak * (long)nAttack / 100;
         m_HP += m_HP * (long)nHealth / 100;
 
-        m_RegenTime = REGENTIME - REGENTIME * lucky2 / 100.0f;
+        m_RegenTime = REGENTIME - REGENTIME * regenTimeReduc / 100.0f;
         if (m_RegenTime < 1.0f)
         {
             m_RegenTime = 1.0f;
@@ -587,14 +587,14 @@ public static int m_ArtiMaxCnt = 20;
         {
             if (0 == m_GearsList[n].Count)//아무것도 없으면 
             {
-                fp.Write((int)-1);
-                fp.Write((int)-1);
+                fp.Write(-1);
+                fp.Write(-1);
                 continue;
             }
             if (!m_GearsList[n][0].m_bIsSelected)//장착중이 아니면 인식안함 
             {
-                fp.Write((int)-1);
-                fp.Write((int)-1);
+                fp.Write(-1);
+                fp.Write(-1);
                 continue;
             }
             fp.Write(m_GearsList[n][0].m_Idx);
@@ -645,27 +645,27 @@ public static int m_ArtiMaxCnt = 20;
         }
         for (int n = 0; n < m_GearsList.Length; ++n)
         {
-            int nTemp = fp.ReadInt32();
+            int gearCnt = fp.ReadInt32();
             m_GearsList[n] = new List<CGearsInfo>();
-            for (int n1 = 0; n1 < nTemp; ++n1)
+            for (int n1 = 0; n1 < gearCnt; ++n1)
             {
                 CGearsInfo tempGi = new CGearsInfo();
                 tempGi.Load(fp);
                 m_GearsList[n].Add(tempGi);
             }
         }
-        int nArtiTemp = fp.ReadInt32();
+        int artiCnt = fp.ReadInt32();
         m_ArtiList.Clear();
-        for (int n = 0; n < nArtiTemp; ++n)
+        for (int n = 0; n < artiCnt; ++n)
         {
-            int nautotype = fp.ReadInt32();
-            int ntemp = fp.ReadInt32();
-            m_ArtiList.Add(CArtifactFactory.Create((CArtifactBase.eArtifactType)nautotype, ntemp));
+            int artiType = fp.ReadInt32();
+            int artiLevel = fp.ReadInt32();
+            m_ArtiList.Add(CArtifactFactory.Create((CArtifactBase.eArtifactType)artiType, artiLevel));
         }
 
         m_PetList.Clear();
-        int nAutoTemp = fp.ReadInt32();
-        for (int n = 0; n < nAutoTemp; ++n)
+        int petCnt = fp.ReadInt32();
+        for (int n = 0; n < petCnt; ++n)
         {
             CPetInfo tempPi = new CPetInfo();
             tempPi.Load(fp);

@@ -17,7 +17,7 @@ public class CGameData
     private static CGameData m_Instance = null;
 
     private int m_Money = 0;
-    private long m_Money2 = 0;
+    private long m_MoneyOverflow = 0;
 
     public bool m_bIsShowAutoModeExplain = true;
     public bool m_bIsShowGhostModeExplain = true;
@@ -57,7 +57,7 @@ public class CGameData
 
     private int m_ResurrectionPoint = 0;
     private int m_SuperPotionCount = 0;
-    private int[] m_ResurrectionSkillPoint = new int[15];
+    private int[] m_ResurrectionSkillPoint = new int[(int)CResurrectionItem.eType.MAX];
 
     public int SuperPoitonCount
     {
@@ -149,14 +149,12 @@ public class CGameData
 
     public byte[] ToByteArray()
     {
-        byte[] Data = SaveCloud();
-
-        return Data;
+        return SaveCloud();
     }
 
     public int Theme
     {
-        get { return m_CurPlayTheme % 5; }
+        get { return m_CurPlayTheme % CConstValues.MAXTHEMECNT; }
     }
 
     public int MobLevel
@@ -223,18 +221,18 @@ public class CGameData
 
         m_PetOpenCnt = fp.ReadInt32();
 
-        m_Money2 = fp.ReadInt64();
+        m_MoneyOverflow = fp.ReadInt64();
         m_AutoSpiderKillCnt = fp.ReadInt32();
 
         if (bIsLoadFromFile)
         {
-            Money = CUtile.EncodingAndDecodingInt(savedMoney) + m_Money2;
+            Money = CUtile.EncodingAndDecodingInt(savedMoney) + m_MoneyOverflow;
             Cash = CUtile.EncodingAndDecodingInt(savedCash);
             ArtiGem = CUtile.EncodingAndDecodingInt(savedArtiGem);
         }
         else if (false == m_bIsUseGoods)
         {
-            Money = CUtile.EncodingAndDecodingInt(savedMoney) + m_Money2;
+            Money = CUtile.EncodingAndDecodingInt(savedMoney) + m_MoneyOverflow;
             Cash = CUtile.EncodingAndDecodingInt(savedCash);
             ArtiGem = CUtile.EncodingAndDecodingInt(savedArtiGem);
         }
@@ -360,7 +358,7 @@ public class CGameData
 
         fp.Write(m_PetOpenCnt);
 
-        fp.Write(m_Money2);
+        fp.Write(m_MoneyOverflow);
         fp.Write(m_AutoSpiderKillCnt);
 
 
@@ -799,42 +797,42 @@ public class CGameData
 
         public int GetBS(int type)
         {
-            if (type != 0) return 0;
+            if (type != (int)CActiveSkillManager.eType.BLOODSUCKING) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 2;
         }
 
         public int GetAttack(int type)
         {
-            if (type != 1) return 0;
+            if (type != (int)CActiveSkillManager.eType.ATTACK) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 25;
         }
 
         public int GetDefence(int type)
         {
-            if (type != 2) return 0;
+            if (type != (int)CActiveSkillManager.eType.DEFENCE) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 20;
         }
 
         public int GetCritical(int type)
         {
-            if (type != 3) return 0;
+            if (type != (int)CActiveSkillManager.eType.CRITICAL) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 20;
         }
 
         public int GetCriMax(int type)
         {
-            if (type != 3) return 0;
+            if (type != (int)CActiveSkillManager.eType.CRITICAL) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 20;
         }
 
         public int GetGold(int type)
         {
-            if (type != 4) return 0;
+            if (type != (int)CActiveSkillManager.eType.GOLD) return 0;
             if (Time <= 0f || !bIsClicked) return 0;
             return 100;
         }
@@ -919,10 +917,10 @@ public class CGameData
 
     public void PlusGoods()
     {
-        long money = CUtile.EncodingAndDecodingInt(m_Money) + m_Money2 + m_Goods.Money;
+        long money = CUtile.EncodingAndDecodingInt(m_Money) + m_MoneyOverflow + m_Goods.Money;
         int temp = (int)Math.Min(money, 2100000000);
         m_Money = CUtile.EncodingAndDecodingInt(temp);
-        m_Money2 = money - temp;
+        m_MoneyOverflow = money - temp;
 
         temp = CUtile.EncodingAndDecodingInt(m_ArtiGem) + m_Goods.ArtiGem;
         m_ArtiGem = CUtile.EncodingAndDecodingInt(temp);
@@ -940,7 +938,7 @@ public class CGameData
         {
             if (CStaticValues.m_MapManager != null && CStaticValues.m_MapManager.bIsGhostMode) return m_Goods.Money;
             else
-                return CUtile.EncodingAndDecodingInt(m_Money) + m_Money2;
+                return CUtile.EncodingAndDecodingInt(m_Money) + m_MoneyOverflow;
         }
 
         set
@@ -954,20 +952,20 @@ public class CGameData
             }
 
             long temp = value;
-            int Money = 2100000000;
+            int cappedMoney = 2100000000;
 
             if (temp <= 2100000000)
             {
-                Money = (int)temp;
-                m_Money2 = 0;
+                cappedMoney = (int)temp;
+                m_MoneyOverflow = 0;
             }
             else
             {
-                Money = 2100000000;
-                m_Money2 = temp - 2100000000;
+                cappedMoney = 2100000000;
+                m_MoneyOverflow = temp - 2100000000;
             }
 
-            m_Money = CUtile.EncodingAndDecodingInt(Money);
+            m_Money = CUtile.EncodingAndDecodingInt(cappedMoney);
             if (CStaticValues.m_Hero != null)
             {
                 CStaticValues.m_Hero.m_CoinLabel.text = String.Format("{0:n0}", temp);
@@ -1138,7 +1136,7 @@ public class CGameData
     {
         if (CStaticValues.m_MapManager != null && CStaticValues.m_MapManager.bIsGhostMode == false)
         {
-            Money = CUtile.EncodingAndDecodingInt(m_Money) + m_Money2;
+            Money = CUtile.EncodingAndDecodingInt(m_Money) + m_MoneyOverflow;
             Cash = CUtile.EncodingAndDecodingInt(m_Cash);
             ArtiGem = CUtile.EncodingAndDecodingInt(m_ArtiGem);
         }

@@ -126,15 +126,15 @@ public class CAniClipData
 		{
 			calcolliderData(0);
 		}
-		bool flag = visible != 0;
+		bool bIsVisible = visible != 0;
 		if ((Object)m_Root.m_GameObjects[name].m_SpriteRenderer != (Object)null)
 		{
 			if (!m_Root.m_bIsAniObject)
 			{
-				int num = m_KeyFrameData.GetSortingOrder(0) % 100 + m_Root.m_SortingOrder * 100;
-				if (m_Root.m_GameObjects[name].m_SOrder != num)
+				int sortingOrder = m_KeyFrameData.GetSortingOrder(0) % 100 + m_Root.m_SortingOrder * 100;
+				if (m_Root.m_GameObjects[name].m_SOrder != sortingOrder)
 				{
-					m_Root.m_GameObjects[name].m_SOrder = num;
+					m_Root.m_GameObjects[name].m_SOrder = sortingOrder;
 					m_Root.m_GameObjects[name].m_SpriteRenderer.sortingOrder = m_Root.m_GameObjects[name].m_SOrder;
 				}
 			}
@@ -150,43 +150,43 @@ public class CAniClipData
 				}
 			}
 		}
-		bool flag2 = false;
+		bool bIsAngleChanged = false;
 		if (angle != m_Root.m_GameObjects[name].m_Angle.z)
 		{
 			m_Root.m_GameObjects[name].m_Angle.z = angle;
-			flag2 = true;
+			bIsAngleChanged = true;
 		}
 		if (flip.x != 0)
 		{
 			if (m_Root.m_GameObjects[name].m_Angle.y == 0f)
 			{
 				m_Root.m_GameObjects[name].m_Angle.y = 180f;
-				flag2 = true;
+				bIsAngleChanged = true;
 			}
 		}
 		else if (m_Root.m_GameObjects[name].m_Angle.y != 0f)
 		{
 			m_Root.m_GameObjects[name].m_Angle.y = 0f;
-			flag2 = true;
+			bIsAngleChanged = true;
 		}
 		if (flip.y != 0)
 		{
 			if (m_Root.m_GameObjects[name].m_Angle.x == 0f)
 			{
 				m_Root.m_GameObjects[name].m_Angle.x = 180f;
-				flag2 = true;
+				bIsAngleChanged = true;
 			}
 		}
 		else if (m_Root.m_GameObjects[name].m_Angle.x != 0f)
 		{
 			m_Root.m_GameObjects[name].m_Angle.x = 0f;
-			flag2 = true;
+			bIsAngleChanged = true;
 		}
-		if (flag2)
+		if (bIsAngleChanged)
 		{
 			m_Root.m_GameObjects[name].m_GameObject.transform.localEulerAngles = m_Root.m_GameObjects[name].m_Angle;
 		}
-		if (m_Root.m_GameObjects[name].m_bisVisible != flag)
+		if (m_Root.m_GameObjects[name].m_bisVisible != bIsVisible)
 		{
 			if (visible == 0)
 			{
@@ -200,7 +200,7 @@ public class CAniClipData
 				m_Root.m_GameObjects[name].m_GameObject.SetActive(true);
 			}
 		}
-		m_Root.m_GameObjects[name].m_bisVisible = flag;
+		m_Root.m_GameObjects[name].m_bisVisible = bIsVisible;
 	}
 
 	public void Calculation_(int frame)
@@ -264,7 +264,7 @@ public class CAniClipData
 		}
 	}
 
-	public void Load(Transform parent, BinaryReader fp, CAniClipManager root, CAniClip ac1)
+	public void Load(Transform parent, BinaryReader fp, CAniClipManager root, CAniClip ac)
 	{
 		m_Root = root;
 		name = fp.ReadInt16().ToString();
@@ -291,7 +291,7 @@ public class CAniClipData
 			gameObject.transform.localScale = Vector2.one;
 			gameObject.transform.localPosition = Vector2.zero;
 		}
-		ac1.m_Items.Add(this);
+		ac.m_Items.Add(this);
 		m_ColliderEffectType = fp.ReadByte();
 		m_bIsAttackArea = (fp.ReadByte() == 1);
 		m_bisMissile = (fp.ReadByte() == 1);
@@ -312,16 +312,16 @@ public class CAniClipData
 			}
 			m_Root.m_GameObjects[name].m_Collider.size = Vector2.zero;
 		}
-		int num = fp.ReadInt32();
-		if (num >= 0)
+		int nestedClipId = fp.ReadInt32();
+		if (nestedClipId >= 0)
 		{
 			CAniClip cAniClip = new CAniClip(m_Root.m_GameObjects[name].m_GameObject.transform, fp, root);
 			m_Items.Add(cAniClip.m_Item);
 		}
-		int num2 = fp.ReadInt32();
-		for (int i = 0; i < num2; i++)
+		int childCnt = fp.ReadInt32();
+		for (int i = 0; i < childCnt; i++)
 		{
-			CAniClipData item = new CAniClipData(m_Root.m_GameObjects[name].m_GameObject.transform, fp, root, ac1);
+			CAniClipData item = new CAniClipData(m_Root.m_GameObjects[name].m_GameObject.transform, fp, root, ac);
 			m_Items.Add(item);
 		}
 		SetCalDegate();
@@ -482,11 +482,11 @@ public class CAniClipData
 		}
 		if ((Object)m_Root.m_GameObjects[name].m_SpriteRenderer != (Object)null)
 		{
-			int num = m_KeyFrameData.GetSortingOrder(frame) % 100 + m_Root.m_SortingOrder * 100;
-			if (m_Root.m_GameObjects[name].m_SOrder != num)
+			int sortingOrder = m_KeyFrameData.GetSortingOrder(frame) % 100 + m_Root.m_SortingOrder * 100;
+			if (m_Root.m_GameObjects[name].m_SOrder != sortingOrder)
 			{
-				m_Root.m_GameObjects[name].m_SpriteRenderer.sortingOrder = num;
-				m_Root.m_GameObjects[name].m_SOrder = num;
+				m_Root.m_GameObjects[name].m_SpriteRenderer.sortingOrder = sortingOrder;
+				m_Root.m_GameObjects[name].m_SOrder = sortingOrder;
 			}
 		}
 	}
@@ -509,10 +509,10 @@ public class CAniClipData
 				m_Root.m_GameObjects[name].m_Color.r = color.r;
 				m_Root.m_GameObjects[name].m_Color.g = color.g;
 				m_Root.m_GameObjects[name].m_Color.b = color.b;
-				float num = m_Root.m_GameObjects[name].m_Color.a;
+				float alpha = m_Root.m_GameObjects[name].m_Color.a;
 				m_Root.m_GameObjects[name].m_Color.a = m_Root.m_GameObjects[name].m_ColorForCal.a;
 				m_Root.m_GameObjects[name].m_SpriteRenderer.color = m_Root.m_GameObjects[name].m_Color;
-				m_Root.m_GameObjects[name].m_Color.a = num;
+				m_Root.m_GameObjects[name].m_Color.a = alpha;
 			}
 		}
 	}
@@ -525,17 +525,17 @@ public class CAniClipData
 		}
 		if ((Object)m_Root.m_GameObjects[name].m_SpriteRenderer != (Object)null)
 		{
-			float num = (float)m_KeyFrameData.GetAlpha(frame) / 255f;
-			if (m_Root.m_GameObjects[name].m_Color.a != num)
+			float alpha = (float)m_KeyFrameData.GetAlpha(frame) / 255f;
+			if (m_Root.m_GameObjects[name].m_Color.a != alpha)
 			{
-				float num2 = num * m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].a;
-				m_Root.m_GameObjects[name].m_Color.a = num;
+				float tintedAlpha = alpha * m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].a;
+				m_Root.m_GameObjects[name].m_Color.a = alpha;
 				if (m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].r != 1f || m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].g != 1f || m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].b != 1f || m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].a != 1f)
 				{
 					m_Root.m_GameObjects[name].m_ColorForCal.r = m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].r;
 					m_Root.m_GameObjects[name].m_ColorForCal.g = m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].g;
 					m_Root.m_GameObjects[name].m_ColorForCal.b = m_Root.m_CostumesColor[m_Root.m_GameObjects[name].m_ImageIdx.x].b;
-					m_Root.m_GameObjects[name].m_ColorForCal.a = num2;
+					m_Root.m_GameObjects[name].m_ColorForCal.a = tintedAlpha;
 					m_Root.m_GameObjects[name].m_SpriteRenderer.color = m_Root.m_GameObjects[name].m_ColorForCal;
 				}
 				else
@@ -549,21 +549,21 @@ public class CAniClipData
 
 	private void calflipData(int frame)
 	{
-		float num = 0f;
-		float num2 = 0f;
+		float angleX = 0f;
+		float angleY = 0f;
 		Point flip = m_KeyFrameData.GetFlip(frame);
 		if (flip.x != 0)
 		{
-			num2 = 180f;
+			angleY = 180f;
 		}
 		if (flip.y != 0)
 		{
-			num = 180f;
+			angleX = 180f;
 		}
-		if (num != m_Root.m_GameObjects[name].m_Angle.x || num2 != m_Root.m_GameObjects[name].m_Angle.y)
+		if (angleX != m_Root.m_GameObjects[name].m_Angle.x || angleY != m_Root.m_GameObjects[name].m_Angle.y)
 		{
-			m_Root.m_GameObjects[name].m_Angle.x = num;
-			m_Root.m_GameObjects[name].m_Angle.y = num2;
+			m_Root.m_GameObjects[name].m_Angle.x = angleX;
+			m_Root.m_GameObjects[name].m_Angle.y = angleY;
 			m_Root.m_GameObjects[name].m_GameObject.transform.localEulerAngles = m_Root.m_GameObjects[name].m_Angle;
 		}
 	}

@@ -508,9 +508,9 @@ public class CEffectManager : MonoBehaviour {
             perEffect.transform.SetParent(objPet.transform);
             perEffect.name = "rereEffect";
 
-            CHeroParticle reare = perEffect.AddComponent<CHeroParticle>();
-            reare.Init();
-            reare.PlayAtZero();
+            CHeroParticle particle = perEffect.AddComponent<CHeroParticle>();
+            particle.Init();
+            particle.PlayAtZero();
         }
         else if (grade == CCSVDataLoader.eItemGrade.UNIQUE)
         {
@@ -518,9 +518,9 @@ public class CEffectManager : MonoBehaviour {
             perEffect.transform.SetParent(objPet.transform);
             perEffect.name = "epicEffect";
 
-            CHeroParticle reare = perEffect.AddComponent<CHeroParticle>();
-            reare.Init();
-            reare.PlayAtZero();
+            CHeroParticle particle = perEffect.AddComponent<CHeroParticle>();
+            particle.Init();
+            particle.PlayAtZero();
         }
 
         return pet;

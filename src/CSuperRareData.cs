@@ -142,7 +142,7 @@ public class CPetTheme : CPetOptionBase
 		if(CGameData.Instance.Theme != m_Value)
 			return 0;
 
-		if(level == 5)
+		if(level == MAXUPGRADECNT)
 			return 2;
 		return 1;
 	}
@@ -472,7 +472,7 @@ public class CPetBloodSucking : CPetOptionBase
 	}
 	public override int GetBloodSucking(int level)
 	{
-		if(level == 5)
+		if(level == MAXUPGRADECNT)
 			return 2;
 		
 		return 1;

@@ -542,7 +542,7 @@ public class CItemSubOptionFactory
 		for(int i = (int)(CItemSubOptionBase.eItemOption.STUN) ; i <= (int)(CItemSubOptionBase.eItemOption.ONEKILL); i++)
 		{
             int chance = 10;
-            if (i == 7 || i == 8 || i == 3)
+            if (i == (int)(CItemSubOptionBase.eItemOption.BLOODSUCKING) || i == (int)(CItemSubOptionBase.eItemOption.ONEKILL) || i == (int)(CItemSubOptionBase.eItemOption.SLEEP))
                 chance = 5;
 			if(Random.Range(0,100) < chance)
 			{

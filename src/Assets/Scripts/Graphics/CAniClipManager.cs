@@ -193,7 +193,7 @@ public class CAniClipManager : MonoBehaviour
 		Init();
 	}
 
-	// The sprite of a costume part's image in the part's chosen costume (a blank placeholder here), or null
+	// The sprite of a costume part's image in the part's chosen costume, or null
 	// when the part is hidden.
 	public string GetImageName(int part, int image)
 	{
